@@ -1,0 +1,256 @@
+using PeltaLio.XaiConnect.CommonXaiConnect.Class;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Windows.Forms.Integration;
+
+namespace App.MeasureCharts
+{
+	/// <summary>
+	/// Draws logged values either as a single line or as points coloured by alarm thresholds,
+	/// depending on the data mode.
+	/// </summary>
+	internal class Data333ChartDrawer
+	{
+		public Data333ChartDrawer(AppInfo appInfo)
+		{
+			this.appInfo = appInfo;
+			this.xmlOperator = new XmlOperatorLibrary(this.appInfo);
+			this.fileOperator = new FileOperatorLibrary(this.appInfo);
+		}
+
+		public void Draw(System.Windows.Controls.Grid gdpMap, MeasureInfo mi, bool blnOutPutImage = false)
+		{
+			if (mi.MData333.DataMode == CommonEnum.DataModes333.ConcentrationMeasurementWithAlarms)
+			{
+				this.Make333ChartOnlyAlarm(gdpMap, mi, blnOutPutImage);
+				return;
+			}
+			this.Make333ChartConcentrate(gdpMap, mi, blnOutPutImage);
+		}
+
+		private void Make333ChartConcentrate(System.Windows.Controls.Grid gdpMap, MeasureInfo mi, bool blnOutPutImage = false)
+		{
+			List<Data333Detail1> dataRecords = mi.MData333.DataRecords;
+			Chart chart = (Chart)((WindowsFormsHost)gdpMap.Children[0]).Child;
+			if (blnOutPutImage)
+			{
+				chart.Width = 1080;
+				chart.Height = 400;
+			}
+			else
+			{
+				System.Windows.Media.Matrix transformToDevice = PresentationSource.FromVisual(Application.Current.MainWindow).CompositionTarget.TransformToDevice;
+				double m = transformToDevice.M11;
+				double m2 = transformToDevice.M22;
+				chart.Width = (int)(400.0 * m);
+				chart.Height = (int)(340.0 * m2);
+			}
+			chart.ChartAreas.Clear();
+			chart.ChartAreas.Add("GRAPH");
+			ChartArea chartArea = chart.ChartAreas["GRAPH"];
+			chartArea.AxisX.Title = AppResources.ResourceKeys.cP();
+			chartArea.AxisY.Title = AppResources.ResourceKeys.cJ();
+			// Total logged time: interval times gaps between records, e.g. 10 s and 31 records
+			// give 300. With no records this is negative.
+			int originalRange = this.getOriginalRange(mi, dataRecords);
+			chartArea.AxisX.Minimum = 0.0;
+			chartArea.AxisX.Maximum = (double)originalRange * 1.1;
+			chartArea.AxisX.Interval = ((double)this.getLabelInterval(originalRange));
+			chartArea.AxisY.Minimum = 0.0;
+			chartArea.AxisY.Maximum = 5500.0;
+			chartArea.AxisY.Interval = 1000.0;
+			// Labels are centred on 0, 1000 and so on up to 5000, each spanning plus or minus 500.
+			CustomLabel item = new CustomLabel(-500.0, 500.0, AppResources.ResourceKeys.cp(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(500.0, 1500.0, AppResources.ResourceKeys.cQ(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(1500.0, 2500.0, AppResources.ResourceKeys.cq(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(2500.0, 3500.0, AppResources.ResourceKeys.cR(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(3500.0, 4500.0, AppResources.ResourceKeys.cr(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(4500.0, 5500.0, AppResources.ResourceKeys.cS(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
+			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
+			chartArea.AxisX.MajorGrid.Enabled = true;
+			chartArea.AxisY.MajorGrid.Enabled = true;
+			Series series = new Series();
+			series.ChartType = SeriesChartType.Line;
+			series.MarkerStyle = MarkerStyle.Circle;
+			series.MarkerColor = Color.FromArgb(255, 0, 0, 0);
+			series.MarkerSize = 5;
+			series.Color = Color.FromArgb(255, 0, 0, 0);
+			int num2 = 0;
+			for (int i = 0; i < dataRecords.Count; i++)
+			{
+				// X is elapsed time, advancing by the logging interval per record, starting at 0.
+				series.Points.AddXY((double)num2, (double)dataRecords[i].MeasuredValue);
+				num2 += mi.MData333.LoggingInterval1;
+			}
+			chart.Series.Clear();
+			chart.Series.Add(series);
+			chart.Legends.Clear();
+			if (blnOutPutImage)
+			{
+				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.cK() + mi.MeasureKey + AppResources.ResourceKeys.ck();
+				chart.SaveImage(filename, ChartImageFormat.Png);
+			}
+		}
+
+		private void Make333ChartOnlyAlarm(System.Windows.Controls.Grid gdpMap, MeasureInfo mi, bool blnOutPutImage = false)
+		{
+			List<Data333Detail1> dataRecords = mi.MData333.DataRecords;
+			Data333Detail2 dataRecordDecision = mi.MData333.DataRecordDecision2;
+			Chart chart = (Chart)((WindowsFormsHost)gdpMap.Children[0]).Child;
+			if (blnOutPutImage)
+			{
+				chart.Width = 1080;
+				chart.Height = 400;
+			}
+			else
+			{
+				// Unlike the other charts this size is not scaled for display DPI.
+				chart.Width = 400;
+				chart.Height = 340;
+			}
+			chart.ChartAreas.Clear();
+			chart.ChartAreas.Add("GRAPH");
+			ChartArea chartArea = chart.ChartAreas["GRAPH"];
+			chartArea.AxisX.Title = AppResources.ResourceKeys.cP();
+			chartArea.AxisY.Title = AppResources.ResourceKeys.cJ();
+			int num = this.getTimeOnChart(mi);
+			int num2 = this.getOriginalRange(mi, dataRecords);
+			chartArea.AxisX.Minimum = 0.0;
+			chartArea.AxisX.Maximum = (double)num * 1.1;
+			chartArea.AxisX.Interval = ((double)this.getLabelInterval(num));
+			// Y runs from 1 to 5.9 with five labelled bands centred on 1 to 5.
+			chartArea.AxisY.Minimum = 1.0;
+			chartArea.AxisY.Maximum = 5.9;
+			chartArea.AxisY.Interval = 1.0;
+			CustomLabel item = new CustomLabel(0.5, 1.5, AppResources.ResourceKeys.cp(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(1.5, 2.5, AppResources.ResourceKeys.cs(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(2.5, 3.5, AppResources.ResourceKeys.al(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(3.5, 4.5, AppResources.ResourceKeys.aM(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			item = new CustomLabel(4.5, 5.5, AppResources.ResourceKeys.cT(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(item);
+			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
+			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
+			chartArea.AxisX.MajorGrid.Enabled = true;
+			chartArea.AxisY.MajorGrid.Enabled = true;
+			Series series = new Series();
+			series.ChartType = SeriesChartType.Point;
+			series.MarkerStyle = MarkerStyle.Circle;
+			series.MarkerColor = Color.FromArgb(255, 0, 255, 0);
+			series.MarkerSize = 5;
+			Series series2 = new Series();
+			series2.ChartType = SeriesChartType.Point;
+			series2.MarkerStyle = MarkerStyle.Circle;
+			series2.MarkerColor = Color.FromArgb(255, 255, 255, 0);
+			series2.MarkerSize = 5;
+			Series series3 = new Series();
+			series3.ChartType = SeriesChartType.Point;
+			series3.MarkerStyle = MarkerStyle.Circle;
+			series3.MarkerColor = Color.FromArgb(255, 255, 0, 0);
+			series3.MarkerSize = 5;
+			int num3 = 0;
+			// Stretches logged time onto the measurement time axis, e.g. a measurement time of 60
+			// over an original range of 300 gives 0.2. A range of 0, from one record or a zero
+			// interval, gives an infinite or undefined scale.
+			double num4 = (double)num / (double)num2;
+			for (int i = 0; i < dataRecords.Count; i++)
+			{
+				// With AL1 at 0 only one threshold applies: below AL2 is green and at or above is
+				// red.
+				if (dataRecordDecision.DeterminationThresholdAL1 == 0 && dataRecordDecision.DeterminationThresholdAL2 >= 1)
+				{
+					if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL2)
+					{
+						series.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+					else
+					{
+						series3.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+				}
+				else if (dataRecordDecision.DeterminationThresholdAL1 == dataRecordDecision.DeterminationThresholdAL2 && dataRecordDecision.DeterminationThresholdAL2 >= 1)
+				{
+					if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL2)
+					{
+						series2.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+					else
+					{
+						series3.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+				}
+				else if (dataRecordDecision.DeterminationThresholdAL1 >= 1 && dataRecordDecision.DeterminationThresholdAL2 > dataRecordDecision.DeterminationThresholdAL1)
+				{
+					if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL1)
+					{
+						series.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+					else if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL2)
+					{
+						series2.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+					else
+					{
+						series3.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+					}
+				}
+				num3 += mi.MData333.LoggingInterval1;
+			}
+			chart.Series.Clear();
+			chart.Series.Add(series);
+			chart.Series.Add(series2);
+			chart.Series.Add(series3);
+			chart.Legends.Clear();
+			// Names are set after the series are added; the legend shows them once drawn.
+			series.Name = AppResources.ResourceKeys.ct();
+			series2.Name = AppResources.ResourceKeys.cU();
+			series3.Name = AppResources.ResourceKeys.cu();
+			Legend legend = new Legend();
+			legend.DockedToChartArea = "GRAPH";
+			legend.Alignment = System.Drawing.StringAlignment.Near;
+			chart.Legends.Add(legend);
+			if (blnOutPutImage)
+			{
+				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.cK() + mi.MeasureKey + AppResources.ResourceKeys.ck();
+				chart.SaveImage(filename, ChartImageFormat.Png);
+			}
+		}
+
+		private int getTimeOnChart(MeasureInfo mi)
+		{
+			return mi.MData333.DataRecordDecision2.MeasurementTime;
+		}
+
+		private int getOriginalRange(MeasureInfo mi, List<Data333Detail1> dataRecords)
+		{
+			return mi.MData333.LoggingInterval1 * (dataRecords.Count - 1);
+		}
+
+		private int getLabelInterval(int timeOnChart)
+		{
+			return timeOnChart;
+		}
+
+		protected AppInfo appInfo;
+
+		protected XmlOperatorLibrary xmlOperator;
+
+		protected FileOperatorLibrary fileOperator;
+	}
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Xml.Serialization;
+
+namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
+{
+    // プロファイル別出力（ＯＧＦ形式）入力ファイル ※BOE-GC本体形式(パターンＣ)用レイアウト
+    [XmlRoot("Type304")]
+    public class Pdf304
+    {
+        /// <summary>
+        /// This is the start-of-measurement line. Its sample shows a label followed by a timestamp.
+        /// </summary>
+        [XmlElement("LogData")]
+        public PdfTypeText LogData { get; set; }                                //            測定開始: 2021-09-29 10:33:24
+
+        [XmlElement("DateTime")]
+        public PdfTypeText DateTime { get; set; }                               //            2021-10-01 10:48:53
+
+        /// <summary>
+        /// This label and the result label below are not created in the constructor. They stay null
+        /// when their elements are missing from the XML.
+        /// </summary>
+        [XmlElement("LabelFinalBumpTestDate")]
+        public PdfTypeText LabelFinalBumpTestDate { get; set; }                 //            日常点検日時：
+
+        [XmlElement("LabelFinalBumpTestResult")]
+        public PdfTypeText LabelFinalBumpTestResult { get; set; }               //            点検結果 ：
+
+        [XmlElement("FinalBumpTestDate")]
+        public PdfTypeText FinalBumpTestDate { get; set; }                      //            2021-09-30 11:16:29
+
+        [XmlElement("FinalBumpTestResult")]
+        public PdfTypeText FinalBumpTestResult { get; set; }                    //            OK
+
+        [XmlElement("DetectorSN")]
+        public PdfTypeText DetectorSN { get; set; }                             //            Serial : LAA030800002
+
+        [XmlElement("DetectorModelName")]
+        public PdfTypeText DetectorModelName { get; set; }                      //            Model  : MO-302
+
+        /// <summary>
+        /// The sample shows a "Management code" caption on this field, even though the property is
+        /// named after the company.
+        /// </summary>
+        [XmlElement("CompanyName")]
+        public PdfTypeText CompanyName { get; set; }                            //            Management code : Company Name
+
+        [XmlElement("DivisionName")]
+        public PdfTypeText DivisionName { get; set; }                           //            User code : Division Name
+
+        [XmlElement("RapporteurName")]
+        public PdfTypeText RapporteurName { get; set; }                         //            Rapporteur
+
+        [XmlElement("EmployeeCode")]
+        public PdfTypeText EmployeeCode { get; set; }                           //            Operator code
+
+        /// <summary>
+        /// The three image slots are placed by layout only. Their content is supplied elsewhere.
+        /// </summary>
+        [XmlElement("Image1")]
+        public PdfTypeImage Image1 { get; set; }
+
+        [XmlElement("Image2")]
+        public PdfTypeImage Image2 { get; set; }
+
+        [XmlElement("Image3")]
+        public PdfTypeImage Image3 { get; set; }
+
+        /// <summary>
+        /// The fields from here to Peak carry a single identification result line.
+        /// </summary>
+        [XmlElement("IdentificationResult")]
+        public PdfTypeText IdentificationResult { get; set; }                   // OB001
+
+        [XmlElement("DayNo")]
+        public PdfTypeText DayNo { get; set; }                                  // 1
+
+        [XmlElement("Concentration")]
+        public PdfTypeText Concentration { get; set; }                          // 361.734
+
+        [XmlElement("Peak")]
+        public PdfTypeText Peak { get; set; }                                   // 1
+
+        /// <summary>
+        /// Comment uses the multi-line text type, unlike the other fields, so it can wrap over
+        /// several lines.
+        /// </summary>
+        [XmlElement("Comment")]
+        public PdfTypeMultiText Comment { get; set; }                           //            Comment : 
+
+        /// <summary>
+        /// ChartImage is also left out of the constructor. It is null unless the XML supplies it.
+        /// </summary>
+        [XmlElement("ChartImage")]
+        public PdfTypeImage ChartImage { get; set; }
+
+        /// <summary>
+        /// The sample shows "current / total" page numbering.
+        /// </summary>
+        [XmlElement("Page")]
+        public PdfTypeText Page { get; set; }                                   // 1 / 1
+
+        /// <summary>
+        /// When an element is absent, the XML serializer keeps the value set here. So every field
+        /// created below is never null after loading and can be read without checks.
+        /// </summary>
+        public Pdf304()
+        {
+            LogData = new PdfTypeText();
+            DateTime = new PdfTypeText();
+            FinalBumpTestDate = new PdfTypeText();
+            FinalBumpTestResult = new PdfTypeText();
+            DetectorSN = new PdfTypeText();
+            DetectorModelName = new PdfTypeText();
+            CompanyName = new PdfTypeText();
+            DivisionName = new PdfTypeText();
+            RapporteurName = new PdfTypeText();
+            EmployeeCode = new PdfTypeText();
+            Image1 = new PdfTypeImage();
+            Image2 = new PdfTypeImage();
+            Image3 = new PdfTypeImage();
+            IdentificationResult = new PdfTypeText();
+            DayNo = new PdfTypeText();
+            Concentration = new PdfTypeText();
+            Peak = new PdfTypeText();
+            Comment = new PdfTypeMultiText();
+            Page = new PdfTypeText();
+        }
+    }
+}
