@@ -136,7 +136,12 @@ namespace PeltaLio.XaiConnect.Common.Class.SendMail {
 
       _socket = new TcpClient();
 
-      _socket.Connect(SmtpServer, SmtpPort);
+      try {
+        _socket.Connect(SmtpServer, SmtpPort);
+      } catch (SocketException e) {
+        // 接続できない場合も、呼び出し元が捕捉するSmtpExceptionとして送出する
+        throw new SmtpException(e.Message, e);
+      }
 
       // タイムアウトを設定
       _socket.ReceiveTimeout = StmpTimeout;
@@ -357,8 +362,8 @@ namespace PeltaLio.XaiConnect.Common.Class.SendMail {
         if (!string.IsNullOrEmpty(data)) {
           sb.Append("--").Append(boundary).Append("\r\n");
           sb.Append("Content-Transfer-Encoding: base64\r\n");
-          sb.Append("Content-Type: application/octet-stream; name=" + GetBase64StringForSend(Path.GetFileName(filePath)) + "\r\n");
-          sb.Append("Content-Disposition: attachment; filename=" + GetBase64StringForSend(Path.GetFileName(filePath)) + "\r\n");
+          sb.Append("Content-Type: application/octet-stream; name=\"" + GetBase64StringForSend(Path.GetFileName(filePath)) + "\"\r\n");
+          sb.Append("Content-Disposition: attachment; filename=\"" + GetBase64StringForSend(Path.GetFileName(filePath)) + "\"\r\n");
           sb.Append("\r\n").Append(data).Append("\r\n");
         }
       }
@@ -520,8 +525,8 @@ namespace PeltaLio.XaiConnect.Common.Class.SendMail {
         }
       }
 
-      //データの返却
-      return Convert.ToBase64String(data);
+      //データの返却（SMTPの行長制限を超えないよう76文字ごとに改行する）
+      return Convert.ToBase64String(data, Base64FormattingOptions.InsertLineBreaks);
     }
   }
 }
