@@ -35,5 +35,51 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
                 resourceCulture = value;
             }
         }
+    
+
+        /// <summary>
+        ///   メールアドレス選択：送信先が選択されていないときのメッセージID（MAILADDRESS_NOSELECT_I01_1）
+        /// </summary>
+        internal static string SD1001059_Msg1 {
+            get {
+                return ResourceManager.GetString("SD1001059_Msg1", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   メールアドレス選択：並べ替えの第1キー（行のプロパティ名）（MailAddress）
+        /// </summary>
+        internal static string SD1001059_SortString1 {
+            get {
+                return ResourceManager.GetString("SD1001059_SortString1", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   メールアドレス選択：並べ替えの第2キー（行のプロパティ名）（IsSelect）
+        /// </summary>
+        internal static string SD1001059_SortString2 {
+            get {
+                return ResourceManager.GetString("SD1001059_SortString2", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   コメント編集：項目名（コメント）
+        /// </summary>
+        internal static string SD1004014_Item1 {
+            get {
+                return ResourceManager.GetString("SD1004014_Item1", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   コメント編集：編集を破棄して戻るときの確認メッセージID（COMMENTEDIT_BACKCONFIRM_Q01_2）
+        /// </summary>
+        internal static string SD1004014_Msg1 {
+            get {
+                return ResourceManager.GetString("SD1004014_Msg1", resourceCulture);
+            }
+        }
     }
 }

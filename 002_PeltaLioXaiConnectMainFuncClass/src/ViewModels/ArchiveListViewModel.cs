@@ -15,7 +15,6 @@ using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
-using PeltaLio.XaiConnect.Common.Class.Definition;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
 
 namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
@@ -480,7 +479,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             CommonEnum.FrmResults result = commonLibrary.ShowMessage(messageDispInfo2);
 
             //YesNoメッセージを表示して、OKボタンを押下された場合
-            if (result == CommonEnum.FrmResults.OK)
+            if (result == CommonEnum.FrmResults.Ok)
             {
                 //アーカイブフォルダから測定レコードの一覧へ移動する
                 fileOperatorLibrary.MoveReportToList(reportKey);
@@ -531,7 +530,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             CommonEnum.FrmResults result = commonLibrary.ShowMessage(messageDispInfo2);
 
             //YesNoメッセージを表示して、OKボタンを押下された場合
-            if (result == CommonEnum.FrmResults.OK)
+            if (result == CommonEnum.FrmResults.Ok)
             {
                 // Measures are deleted before their report, and only the keys that loaded
                 // successfully are in MeasureKeyList. Any measure that failed to load is not
@@ -580,7 +579,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             CommonEnum.FrmResults result = commonLibrary.ShowMessage(messageDispInfo2);
 
             //YesNoメッセージを表示して、OKボタンを押下された場合
-            if (result == CommonEnum.FrmResults.OK)
+            if (result == CommonEnum.FrmResults.Ok)
             {
                 // The cutoff is counted from midnight today. Example: today 2024-05-31 minus 3
                 // months gives 2024-02-29, because AddMonths clamps to the last valid day.

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Xceed.Wpf.Toolkit;
 using PeltaLio.XaiConnect.Common.Class;
+using PeltaLio.XaiConnect.Common.Class.EnumExtention;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
@@ -168,10 +169,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.RefreshMeasuerList(false);
 
             //地図作成
-            MapFileExporter.ExportMapFiles(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonEnum.MapType.ArchiveMeasureList.GetString());
+            MapFileExporter.ExportMapFiles(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonEnum.MapType.ArchiveMeasureList.ToText());
 
             //URI
-            this.Uri = System.IO.Path.Combine(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonEnum.MapType.ArchiveMeasureList.GetString());
+            this.Uri = System.IO.Path.Combine(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonEnum.MapType.ArchiveMeasureList.ToText());
 
             //地図制御
             this.mapWeb.Visibility = Visibility.Hidden;
@@ -399,7 +400,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // drawn on the map.
                 var key = MapList.Last().MeasureKey;
                 var record = this.MeasureRecords.Where(n => n.MeasureKey == key).First();
-                this.MapId = (record.Id != 0 ? CommonEnum.ControlInfoType.MapIdPre.GetString() + record.Id.ToString() : string.Empty);
+                this.MapId = (record.Id != 0 ? CommonEnum.ControlInfoType.MapIdPre.ToText() + record.Id.ToString() : string.Empty);
 
                 StringBuilder locationData = new StringBuilder();
                 StringBuilder lineBinData = new StringBuilder();
@@ -522,7 +523,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     MessageId = CommonMessageData.vsreportMoveConfirmed
                 };
                 //使用者の確認ダイアログを表示する
-                if (this.common.ShowMessage(msgDispInfo) == CommonEnum.FrmResults.btnResultsOK)
+                if (this.common.ShowMessage(msgDispInfo) == CommonEnum.FrmResults.Ok)
                 {
                     //フォルダ移動
                     this.fileOperatorLibrary.MoveMeasureToList(measureKey);
@@ -601,7 +602,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     MessageId = CommonMessageData.vscheck_Delete
                 };
                 //使用者の確認ダイアログを表示する
-                if (this.common.ShowMessage(msgDispInfo) == CommonEnum.FrmResults.btnResultsOK)
+                if (this.common.ShowMessage(msgDispInfo) == CommonEnum.FrmResults.Ok)
                 {
                     //まとめて削除
                     foreach (var data in MapList)
@@ -653,7 +654,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 MessageId = CommonMessageData.vscheck_Delete
             };
             //使用者に確認ダイアログを表示する
-            if (this.common.ShowMessage(msgDispInfo2) == CommonEnum.FrmResults.btnResultsOK)
+            if (this.common.ShowMessage(msgDispInfo2) == CommonEnum.FrmResults.Ok)
             {
                 //選択肢例外判定
                 DateTime sysdate = DateTime.Now.Date;

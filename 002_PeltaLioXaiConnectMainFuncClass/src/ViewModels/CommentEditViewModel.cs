@@ -23,7 +23,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
         public CommentEditViewModel(AppInfo appInfo, Window owner, CommentEdit page) {
             this.appInfo = appInfo;
 
-            commonLib = new CommonLibrary(this.appInfo, owner, Resources.Culture);
+            commonLib = new CommonLibrary(this.appInfo, owner, nameof(CommentEdit));
             this.checkLib = new CheckLibrary(appInfo, owner);
 
             // The text box itself is kept because the line-count check reads it, while the length
@@ -77,12 +77,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
         /// </summary>
         public bool SaveComment() {
             // Check
-            if (checkLib.CheckText(Resources.SD1004014_Item1, Comment, 1600, false) == CommonEnum.CheckResults.Error) {
+            if (checkLib.CheckText(Resources.SD1004014_Item1, Comment, 1600, false) == CommonEnum.CheckResults.Err) {
                 return false;
             }
             // Line count is checked on the text box, so it follows the displayed lines; 40 is
             // passed for both limits.
-            if (checkLib.CheckTextLineCount(Resources.SD1004014_Item1, txtComment, 40, 40) == CommonEnum.CheckResults.Error) {
+            if (checkLib.CheckTextLineCount(Resources.SD1004014_Item1, txtComment, 40, 40) == CommonEnum.CheckResults.Err) {
                 return false;
             }
             appInfo.AppKeyInfo.Comment = Comment;
@@ -103,7 +103,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
                 var disMsgInfo = new MessageDispInfo {
                     MessageId = Resources.SD1004014_Msg1
                 };
-                if (commonLib.ShowMessage(disMsgInfo) == CommonEnum.FrmResults.OK) {
+                if (commonLib.ShowMessage(disMsgInfo) == CommonEnum.FrmResults.Ok) {
 
                     // On OK the original comment is written back so the discarded edit does not
                     // survive; any other answer keeps the screen open.

@@ -230,32 +230,32 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo save(string key)
         {
             //会社名文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionCompanyField(), CompanyName, 30, false) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionCompanyField(), CompanyName, 30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // 担当者名の文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionRapporteurField(), RapporteurName, 25, false) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionRapporteurField(), RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             //部署名文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionDivisionField(), DivisionName, 60, false) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionDivisionField(), DivisionName, 60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // 社員番号の文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionEmployeeCodeField(), EmployeeCode, 5, false) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionEmployeeCodeField(), EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // コメント1の文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionComment1Field(), Comment1, 400, false) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionComment1Field(), Comment1, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // コメント2の行数チェック
-            if (checkLib.CheckTextLineCount(AppResources.ResourceKeys.AttentionComment2Field(), comment1, 10, 40) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckTextLineCount(AppResources.ResourceKeys.AttentionComment2Field(), comment1, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
@@ -502,7 +502,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo messageInfo = new MessageDispInfo();
             messageInfo.MessageId = AppResources.ResourceKeys.SaveReportMessageId();
-            if (commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.YES)
+            if (commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
                 // 保存データのチェック
                 try
@@ -527,7 +527,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 MessageDispInfo messageInfo = new MessageDispInfo();
                 messageInfo.MessageId = AppResources.ResourceKeys.NoSaveMessageId();
-                if (commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.YES)
+                if (commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
                 {
                     // Temporary files are removed only when the user agrees to discard changes.
                     fileOperatorLibrary.deleteAllTemp();
@@ -558,7 +558,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo messageInfo2 = new MessageDispInfo();
             messageInfo2.MessageId = AppResources.ResourceKeys.ReleaseMeasureDataMessageId();
-            if (commonLibrary.ShowMessage(messageInfo2) == CommonEnum.FrmResults.YES)
+            if (commonLibrary.ShowMessage(messageInfo2) == CommonEnum.FrmResults.Ok)
             {
                 // Does nothing when no grid row is current, even after the user confirmed.
                 if (!(listview.CurrentItem != null && listview.CurrentItem.GetType() == typeof(MeasureRecord))) return;

@@ -209,9 +209,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.Bitmap2 = this.fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName2);
             this.Bitmap3 = this.fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName3);
 
-            this.EditStatus1 = CommonEnum.EditStatus.NoEdit;
-            this.EditStatus2 = CommonEnum.EditStatus.NoEdit;
-            this.EditStatus3 = CommonEnum.EditStatus.NoEdit;
+            this.EditStatus1 = CommonEnum.EditStatus.None;
+            this.EditStatus2 = CommonEnum.EditStatus.None;
+            this.EditStatus3 = CommonEnum.EditStatus.None;
 
             bool isReEdit = false;
 
@@ -256,7 +256,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     this.MeasureRecords.Add(mr);
 
                     // 計測モードがグラフ式の測定データが含まれているかチェックする
-                    if (measure.MData333.DataMode == CommonEnum.DataModes333.Graph)
+                    if (measure.MData333.DataMode == CommonEnum.DataModes333.Monitor)
                     {
                         isIncludeGraphMode = true;
                     }
@@ -292,42 +292,42 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         {
             // 会社名チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0208()
-                    , this.CompanyName, 30, false) == CommonEnum.CheckResults.ResultNg)
+                    , this.CompanyName, 30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 立案者チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0212()
-                    , this.RapporteurName, 25, false) == CommonEnum.CheckResults.ResultNg)
+                    , this.RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 部署名チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0214()
-                    , this.DivisionName, 60, false) == CommonEnum.CheckResults.ResultNg)
+                    , this.DivisionName, 60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 社員番号チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0216()
-                    , this.EmployeeCode, 5, false) == CommonEnum.CheckResults.ResultNg)
+                    , this.EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // コメント①チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0218()
-                    , this.Comment1, 400, false) == CommonEnum.CheckResults.ResultNg)
+                    , this.Comment1, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // コメント②チェック
             if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.Get_0182()
-                    , this._txtComment2, 10, 40) == CommonEnum.CheckResults.ResultNg)
+                    , this._txtComment2, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
@@ -485,9 +485,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.Bitmap2 = this.fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName2);
             this.Bitmap3 = this.fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName3);
 
-            this.EditStatus1 = CommonEnum.EditStatus.NoEdit;
-            this.EditStatus2 = CommonEnum.EditStatus.NoEdit;
-            this.EditStatus3 = CommonEnum.EditStatus.NoEdit;
+            this.EditStatus1 = CommonEnum.EditStatus.None;
+            this.EditStatus2 = CommonEnum.EditStatus.None;
+            this.EditStatus3 = CommonEnum.EditStatus.None;
 
             // A report opened from a single chart consumes only that key; one opened from the
             // measurement list consumes every key now in the report. Removing them keeps the same
@@ -614,7 +614,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             outputMessage.MessageId = AppResources.ResourceKeys.Get_0176();
 
             // 確認メッセージ
-            if (this.commonLibrary.ShowMessage(outputMessage) == CommonEnum.FrmResults.Yes)
+            if (this.commonLibrary.ShowMessage(outputMessage) == CommonEnum.FrmResults.Ok)
             {
                 try
                 {
@@ -654,7 +654,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 MessageDispInfo messageInfo = new MessageDispInfo();
                 messageInfo.MessageId = AppResources.ResourceKeys.Get_0092();
 
-                if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Yes)
+                if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
                 {
                     this.fileOperatorLibrary.deleteAllTemp();
                     return true;
@@ -686,7 +686,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             messageInfo = new MessageDispInfo();
             messageInfo.MessageId = AppResources.ResourceKeys.Get_0158();
 
-            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Yes)
+            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
 
                 // Nothing happens when no row is current or the current item is not a measurement
@@ -734,9 +734,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     || this.Comment2 != this.Report.ReportComment2
                     || addCount > 0
                     || delCount > 0
-                    || this.EditStatus1 != CommonEnum.EditStatus.NoEdit
-                    || this.EditStatus2 != CommonEnum.EditStatus.NoEdit
-                    || this.EditStatus3 != CommonEnum.EditStatus.NoEdit)
+                    || this.EditStatus1 != CommonEnum.EditStatus.None
+                    || this.EditStatus2 != CommonEnum.EditStatus.None
+                    || this.EditStatus3 != CommonEnum.EditStatus.None)
                 {
                     isChanged = true;
                 }

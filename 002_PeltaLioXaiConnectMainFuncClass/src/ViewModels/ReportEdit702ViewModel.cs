@@ -37,6 +37,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private TextBox twoDeePintTextBox;
 
         /// <summary>
+        /// 画面の項目名と書式
+        /// </summary>
+        private readonly EnvironmentMessages environmentMessages = new EnvironmentMessages();
+
+        /// <summary>
         /// 個別報告書にグラフ記録するかフラグ
         /// </summary>
         private bool isChartFlag;
@@ -231,11 +236,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             Bitmap3 = this.fileOperatorLibrary.getReportPicture(reportFilePath, this.Report.ImageName3);
 
             //編集状態を初期化する
-            this.EditStatus1 = CommonEnum.EditStatus.Current;
+            this.EditStatus1 = CommonEnum.EditStatus.None;
 
-            this.EditStatus2 = CommonEnum.EditStatus.Current;
+            this.EditStatus2 = CommonEnum.EditStatus.None;
 
-            this.EditStatus3 = CommonEnum.EditStatus.Current;
+            this.EditStatus3 = CommonEnum.EditStatus.None;
 
             //測定データの取得
             MeasureRecords.Clear();
@@ -301,7 +306,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo EditReportInfo(string reportKey)
         {
             //会社名チェック
-            if( this.checkLib.CheckText(this.environmentMessages.CompanyNameCLm, this.CompanyName, 30, false) == CommonEnum.CheckResults.Error )
+            if( this.checkLib.CheckText(this.environmentMessages.CompanyNameCLm, this.CompanyName, 30, false) == CommonEnum.CheckResults.Err )
             {
                 // Each validation failure returns null before any file is touched. Callers treat
                 // null as "stop without saving".
@@ -309,31 +314,31 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             }
 
             //報告書姓名チェック
-            if (this.checkLib.CheckText(this.environmentMessages.RapporteurCLm, this.RapporteurName, 25, false) == CommonEnum.CheckResults.Error)
+            if (this.checkLib.CheckText(this.environmentMessages.RapporteurCLm, this.RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             //報告書部署名チェック
-            if (this.checkLib.CheckText(this.environmentMessages.DivisionCLm, this.DivisionName, 60, false) == CommonEnum.CheckResults.Error)
+            if (this.checkLib.CheckText(this.environmentMessages.DivisionCLm, this.DivisionName, 60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             //報告書社員番号チェック
-            if (this.checkLib.CheckText(this.environmentMessages.EmployeeCodeCLm, this.EmployeeCode, 5, false) == CommonEnum.CheckResults.Error)
+            if (this.checkLib.CheckText(this.environmentMessages.EmployeeCodeCLm, this.EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             //報告書コメント1チェック
-            if (this.checkLib.CheckText(this.environmentMessages.ReportCommentCLm, this.Comment1, 400, false) == CommonEnum.CheckResults.Error)
+            if (this.checkLib.CheckText(this.environmentMessages.ReportCommentCLm, this.Comment1, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             //報告書コメント2チェック
-            if (this.checkLib.CheckTextLineCount(this.environmentMessages.ReportCommentCLm, twoDeePintTextBox, 10, 40) == CommonEnum.CheckResults.Error)
+            if (this.checkLib.CheckTextLineCount(this.environmentMessages.ReportCommentCLm, twoDeePintTextBox, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
@@ -514,9 +519,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             Bitmap3 = this.fileOperatorLibrary.getReportPicture(reportFilePath, this.Report.ImageName3);
 
             //編集状態を初期化する
-            this.EditStatus1 = CommonEnum.EditStatus.Current;
-            this.EditStatus2 = CommonEnum.EditStatus.Current;
-            this.EditStatus3 = CommonEnum.EditStatus.Current;
+            this.EditStatus1 = CommonEnum.EditStatus.None;
+            this.EditStatus2 = CommonEnum.EditStatus.None;
+            this.EditStatus3 = CommonEnum.EditStatus.None;
 
             //測定データ編集から遷移された場合は、
             //作成した登録情報を遷移元の編集データリストから削除する
@@ -646,7 +651,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             messageDispInfo.MessageId = MessageIDDefinition.MI_Q_ID_306;
 
             //「はい」が押された場合
-            if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Yes)
+            if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Ok)
             {
                 try
                 {
@@ -688,7 +693,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 //「前処理に戻りますか」画面を開く
                 MessageDispInfo messageDispInfo = new MessageDispInfo();
                 messageDispInfo.MessageId = MessageIDDefinition.MI_Q_ID_308;
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Yes)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Ok)
                 {
                     //編集中ファイルの削除
                     this.fileOperatorLibrary.deleteAllTemp();
@@ -722,7 +727,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 MessageDispInfo messageDispInfo = new MessageDispInfo();
                 messageDispInfo.MessageId = MessageIDDefinition.MI_Q_ID_309;
                 //「はい」が押された場合
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Yes)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Ok)
                 {
                     // CurrentItem can be null or a non-record row, such as a placeholder, so
                     // release silently stops in those cases.
@@ -776,9 +781,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     || this.Comment2 != this.Report.ReportComment2      //報告書コメント2
                     || measureDataCount != 0                             //追加された測定データ
                     || removedKeyCount != 0                              //解除された測定データ
-                    || this.EditStatus1 != CommonEnum.EditStatus.Current    //会社名編集フラグ
-                    || this.EditStatus2 != CommonEnum.EditStatus.Current   //部署名編集フラグ
-                    || this.EditStatus3 != CommonEnum.EditStatus.Current //報告者名編集フラグ
+                    || this.EditStatus1 != CommonEnum.EditStatus.None    //会社名編集フラグ
+                    || this.EditStatus2 != CommonEnum.EditStatus.None   //部署名編集フラグ
+                    || this.EditStatus3 != CommonEnum.EditStatus.None //報告者名編集フラグ
                     )
                 {
                     //1つでも違えばtrue
@@ -816,5 +821,27 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             return this.MeasureRecords.Where(record => record.MeasureKey == selectKey.Key).Count() == 0;
         }
 
+    
+
+        #region 画面の項目名と書式
+
+        /// <summary>
+        /// 個別報告書編集画面の項目名と書式
+        /// </summary>
+        private class EnvironmentMessages
+        {
+            public readonly string CompanyNameCLm = "会社名";
+            public readonly string RapporteurCLm = "報告者名";
+            public readonly string DivisionCLm = "部署名";
+            public readonly string EmployeeCodeCLm = "社員番号";
+            public readonly string ReportCommentCLm = "コメント";
+            public readonly string InfoDateFormat = "yyyy/MM/dd HH:mm:ss";        // 報告日・測定日時
+            public readonly string ReportKeyPrefix = "Report_";                   // 報告書キーの接頭辞
+            public readonly string ReportKeyFormat = "yyyyMMddHHmmss";            // 報告書キーの日時部
+            public readonly string DetailReportPdfPostfix = ".pdf";
+            public readonly string PDFFilter = "PDFファイル (*.pdf)|*.pdf";
+        }
+
+        #endregion
     }
 }

@@ -21,7 +21,6 @@ using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.MainFunc.Class.Views;
 using PeltaLio.XaiConnect.SubFunc.Class.Info;
-using SharpKml.Engine;
 
 namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 {
@@ -346,9 +345,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.Bitmap3 = fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName3);
 
             // 編集状態の初期化
-            this.EditStatus1 = CommonEnum.EditStatus.NOEDIT;
-            this.EditStatus2 = CommonEnum.EditStatus.NOEDIT;
-            this.EditStatus3 = CommonEnum.EditStatus.NOEDIT;
+            this.EditStatus1 = CommonEnum.EditStatus.None;
+            this.EditStatus2 = CommonEnum.EditStatus.None;
+            this.EditStatus3 = CommonEnum.EditStatus.None;
 
             // マップの初期化
             MapHost.CenterLat = reportInfo.CenterLat;
@@ -485,29 +484,29 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo saveReportInfo(String outputReportKey)
         {
             // 入力チェック
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_COMPANYNAME, CompanyName, 30, false) == CommonEnum.CheckResults.ERROR)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_COMPANYNAME, CompanyName, 30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_RAPPORTEURNAME, RapporteurName, 25, false) == CommonEnum.CheckResults.ERROR)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_RAPPORTEURNAME, RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_DIVISIONNAME, DivisionName, 60, false) == CommonEnum.CheckResults.ERROR)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_DIVISIONNAME, DivisionName, 60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_EMPLOYEECODE, EmployeeCode, 5, false) == CommonEnum.CheckResults.ERROR)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_EMPLOYEECODE, EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_COMMENT1, Comment1, 400, false) == CommonEnum.CheckResults.ERROR)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_COMMENT1, Comment1, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // The second comment is checked on the text box itself, at most 10 lines of 40
             // characters.
-            if (checkLib.CheckTextLineCount(CommonString.XAP10080707_ITEM_COMMENT2, _textBoxComment2, 10, 40) == CommonEnum.CheckResults.ERROR)
+            if (checkLib.CheckTextLineCount(CommonString.XAP10080707_ITEM_COMMENT2, _textBoxComment2, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
@@ -650,9 +649,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.Bitmap1 = fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName1);
             this.Bitmap2 = fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName2);
             this.Bitmap3 = fileOperatorLibrary.getReportPicture(this.reportFilePath, this.Report.ImageName3);
-            this.EditStatus1 = CommonEnum.EditStatus.NOEDIT;
-            this.EditStatus2 = CommonEnum.EditStatus.NOEDIT;
-            this.EditStatus3 = CommonEnum.EditStatus.NOEDIT;
+            this.EditStatus1 = CommonEnum.EditStatus.None;
+            this.EditStatus2 = CommonEnum.EditStatus.None;
+            this.EditStatus3 = CommonEnum.EditStatus.None;
 
             // 保存した測定キーをアプリケーションキーから除く
             if (!String.IsNullOrEmpty(appInfo.AppKeyInfo.MeasureKey))
@@ -957,7 +956,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (String.IsNullOrEmpty(reportFilePath))
             {
                 dispInfo.MessageId = CommonString.XAP10080707_INFO_QUESTION;
-                if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.CLICK_OK)
+                if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.Ok)
                 {
                     isReSave = true;
                 }
@@ -972,11 +971,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 dispInfo.MessageId = CommonString.XAP10080707_INFO_DEF_END_SNDALL;
                 CommonEnum.FrmResults frmResult = commonLibrary.ShowMessage(dispInfo);
-                if (frmResult == CommonEnum.FrmResults.CLICK_OK)
+                if (frmResult == CommonEnum.FrmResults.Ok)
                 {
                     isReSave = true;
                 }
-                else if (frmResult != CommonEnum.FrmResults.CLICK_CANCEL)
+                else if (frmResult != CommonEnum.FrmResults.Cancel)
                 {
                     // 処理終了
                     this.deletePdf(outputReportKey);
@@ -986,7 +985,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             else
             {
                 dispInfo.MessageId = CommonString.XAP10080707_ERROR_QUEST_SNDALL;
-                if (commonLibrary.ShowMessage(dispInfo) != CommonEnum.FrmResults.CLICK_OK)
+                if (commonLibrary.ShowMessage(dispInfo) != CommonEnum.FrmResults.Ok)
                 {
                     // 処理終了
                     this.deletePdf(outputReportKey);
@@ -1041,7 +1040,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 String filePath = fileOperatorLibrary.getReportPdfFilePath(outputReportKey);
 
                 List<String> attachmentList = new List<String>() { filePath };
-                String ret = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.REPORT, mailAddressList, attachmentList);
+                String ret = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.Report, mailAddressList, attachmentList);
                 // SendMail returns the send date string, and an empty result means failure. That
                 // date is saved into the report before the report is archived.
                 if (String.IsNullOrEmpty(ret))
@@ -1103,7 +1102,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MessageDispInfo dispInfo = new MessageDispInfo();
             dispInfo.MessageId = CommonString.XAP10080707_ERROR_INTERIM_SAVE;
             // 許可された場合
-            if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.CLICK_OK)
+            if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.Ok)
             {
                 try
                 {
@@ -1149,7 +1148,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // 破棄確認
                 MessageDispInfo dispInfo = new MessageDispInfo();
                 dispInfo.MessageId = CommonString.XAP10080707_ERROR_WRM_ABN;
-                if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.CLICK_OK)
+                if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.Ok)
                 {                    
                     // 一時ファイルをクリアする
                     fileOperatorLibrary.deleteAllTemp();
@@ -1180,7 +1179,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 削除確認メッセージ
             MessageDispInfo dispInfo = new MessageDispInfo();
             dispInfo.MessageId = CommonString.XAP10080707_INFO_QUESTION_DEL;
-            if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.CLICK_OK)
+            if (commonLibrary.ShowMessage(dispInfo) == CommonEnum.FrmResults.Ok)
             {
                 // 削除対象のリストの行情報を取得
                 if (_dataGridMeasureRecords.CurrentItem == null || _dataGridMeasureRecords.CurrentItem.GetType() != typeof(MeasureRecord))
@@ -1246,9 +1245,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     this.Comment2 != this.Report.ReportComment2 ||
                     addRecordCount > 0 ||
                     notListRecordCount > 0 ||
-                    this.EditStatus1 != CommonEnum.EditStatus.NOEDIT ||
-                    this.EditStatus2 != CommonEnum.EditStatus.NOEDIT ||
-                    this.EditStatus3 != CommonEnum.EditStatus.NOEDIT ||
+                    this.EditStatus1 != CommonEnum.EditStatus.None ||
+                    this.EditStatus2 != CommonEnum.EditStatus.None ||
+                    this.EditStatus3 != CommonEnum.EditStatus.None ||
                     this.Report.CenterLat != MapHost.CenterLat ||
                     this.Report.CenterLon != MapHost.CenterLon ||
                     this.Report.MapZoom != MapHost.Zoom ||

@@ -17,7 +17,6 @@ using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
-using PeltaLio.XaiConnect.CommonXaiConnect.Class.CustomControls;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 
@@ -351,7 +350,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // アーカイブに移動してもよろしいですか
             MessageDispInfo move = new MessageDispInfo();
             move.MessageId = CommonEnum.DeteilMessage.C0013;
-            if (commonLibrary.ShowMessage(move) != CommonEnum.FrmResults.YES)
+            if (commonLibrary.ShowMessage(move) != CommonEnum.FrmResults.Ok)
             {
                 return false;
             }
@@ -389,7 +388,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 計測のフォルダを削除しますか？
             MessageDispInfo del = new MessageDispInfo();
             del.MessageId = CommonEnum.DeteilMessage.C0007;
-            if (commonLibrary.ShowMessage(del) != CommonEnum.FrmResults.YES)
+            if (commonLibrary.ShowMessage(del) != CommonEnum.FrmResults.Ok)
             {
                 return false;
             }
@@ -523,11 +522,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             switch (EditStatus1)
             {
 
-                case CommonEnum.EditStatus.NEWIMAGE:
-                case CommonEnum.EditStatus.KEPLIMAGE:
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
                     newReportInfo.ImageName1 = this.ImageFile1;
                     break;
-                case CommonEnum.EditStatus.DELETE:
+                case CommonEnum.EditStatus.Delete:
                     newReportInfo.ImageName1 = null;
                     break;
             }
@@ -535,11 +534,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             switch (EditStatus2)
             {
 
-                case CommonEnum.EditStatus.NEWIMAGE:
-                case CommonEnum.EditStatus.KEPLIMAGE:
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
                     newReportInfo.ImageName2 = this.ImageFile2;
                     break;
-                case CommonEnum.EditStatus.DELETE:
+                case CommonEnum.EditStatus.Delete:
                     newReportInfo.ImageName2 = null;
                     break;
             }
@@ -547,11 +546,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             switch (EditStatus3)
             {
 
-                case CommonEnum.EditStatus.NEWIMAGE:
-                case CommonEnum.EditStatus.KEPLIMAGE:
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
                     newReportInfo.ImageName3 = this.ImageFile3;
                     break;
-                case CommonEnum.EditStatus.DELETE:
+                case CommonEnum.EditStatus.Delete:
                     newReportInfo.ImageName3 = null;
                     break;
             }
@@ -568,33 +567,33 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             switch(EditStatus1) 
             { 
 
-                case CommonEnum.EditStatus.NEWIMAGE:
-                case CommonEnum.EditStatus.KEPLIMAGE:
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
                     fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, this.ImageFile1, 1);                  
                     break;
-                case CommonEnum.EditStatus.DELETE:
+                case CommonEnum.EditStatus.Delete:
                     fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, this.ImageFile1);
                     break;
             }
 
             switch(EditStatus2) 
             {
-                case CommonEnum.EditStatus.NEWIMAGE:
-                case CommonEnum.EditStatus.KEPLIMAGE:
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
                     fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, this.ImageFile2, 2);
                     break;
-                case CommonEnum.EditStatus.DELETE:
+                case CommonEnum.EditStatus.Delete:
                     fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, this.ImageFile2);
                     break;
             }
 
             switch(EditStatus3) 
             { 
-                case CommonEnum.EditStatus.NEWIMAGE:
-                case CommonEnum.EditStatus.KEPLIMAGE:
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
                     fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, this.ImageFile3, 3);
                     break;
-                case CommonEnum.EditStatus.DELETE:
+                case CommonEnum.EditStatus.Delete:
                     fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, this.ImageFile3);
                     break;
             }

@@ -315,7 +315,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                             
                             // Ultrasonic detector names also get a gas-kind text built from the
                             // model.
-                            if(measureInfo.Profile.DetectorType == (int)CommonEnum.DataTypes.UltraSonic)
+                            if(measureInfo.Profile.DetectorType == (int)CommonEnum.DataTypes.Type702)
                             {
                                 detectorModelName += CommonXaiConnectUtil.getStrGasKind702(measureInfo.Profile.DetectorModel);
                             }
@@ -492,7 +492,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo messageDispSend = new MessageDispInfo();
             messageDispSend.MessageId = LC.I019;
-            if (this.commonLibrary.ShowMessage(messageDispSend) != CommonEnum.FrmResults.Yes) { return; }
+            if (this.commonLibrary.ShowMessage(messageDispSend) != CommonEnum.FrmResults.Ok) { return; }
 
             List<string> reportKeyList = rRecordSelectList.ConvertAll(x => x.ReportKey);
             appInfo.AppKeyInfo.ReportKeyList = reportKeyList;
@@ -513,7 +513,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 filePathList.Add(fileOperatorLibrary.getReportPdfFilePath(reportKey));
             }
 
-            string sendDate = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.Export, sendMailAdressList, filePathList);
+            string sendDate = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.Report, sendMailAdressList, filePathList);
             // An empty send date means the mail failed. In that case no report is stamped or
             // archived.
             if(!string.IsNullOrEmpty(sendDate))
@@ -643,7 +643,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo messageDispMove = new MessageDispInfo();
             messageDispMove.MessageId = LC.I004;
-            if (this.commonLibrary.ShowMessage(messageDispMove) != CommonEnum.FrmResults.Yes) { return; }
+            if (this.commonLibrary.ShowMessage(messageDispMove) != CommonEnum.FrmResults.Ok) { return; }
 
             this.fileOperatorLibrary.MoveReportToArchive(selectReportKey);
             this.GetReportList();
@@ -691,7 +691,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo messageDispDelete = new MessageDispInfo();
             messageDispDelete.MessageId = LC.I010;
-            if (this.commonLibrary.ShowMessage(messageDispDelete) != CommonEnum.FrmResults.Yes) { return; }
+            if (this.commonLibrary.ShowMessage(messageDispDelete) != CommonEnum.FrmResults.Ok) { return; }
 
             foreach (string measKey in selectRecord.MeasureKeyList)
             {

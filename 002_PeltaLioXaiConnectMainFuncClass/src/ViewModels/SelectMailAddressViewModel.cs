@@ -34,7 +34,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
             frm = page;
             xmlOperatorLibrary = new XmlOperatorLibrary(this.appInfo);
             fileOperatorLibrary = new FileOperatorLibrary(this.appInfo);
-            commonLib = new CommonLibrary(this.appInfo, owner, Resources.Culture);
+            commonLib = new CommonLibrary(this.appInfo, owner, nameof(SelectMailAddress));
 
             dgdMailAddressList = page.AddressDataGrid;
             MailAddressList = new ObservableCollection<MailAddressRecord>();

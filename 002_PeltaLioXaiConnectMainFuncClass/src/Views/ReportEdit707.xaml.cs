@@ -9,14 +9,11 @@ using Forms = System.Windows.Forms;
 using System.Collections.ObjectModel;
 
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
-using PeltaLio.XaiConnect.Common.Class.InfoV10;
-using PeltaLio.XaiConnect.CommonXaiConnect.Class.LogFile;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.MainFunc.Class.ViewModels;
 using PeltaLio.XaiConnect.Common.Class.SendMail;
 using PeltaLio.XaiConnect.MainFunc.Class.Common;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
-using Xceed.Wpf.Toolkit;
 
 namespace PeltaLio.XaiConnect.MainFunc.Class.Views
 {

@@ -7,7 +7,6 @@ using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Common;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
-using PeltaLio.XaiConnect.CommonXaiConnect.Class.Services;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
 using PeltaLio.XaiConnect.Common.Class.SendMail;
 using PeltaLio.XaiConnect.MainFunc.Class.ViewModels;
@@ -21,6 +20,14 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
         /// state instead of building a new one.
         /// </summary>
         public ReportListViewModel viewModel { get; set; }
+
+        /// <summary>
+        /// 画面名（例外の処理に渡す）
+        /// </summary>
+        public string ClassName
+        {
+            get { return this.GetType().Name; }
+        }
 
         public ReportList(AppInfo pAppInfo)
         {
@@ -38,7 +45,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             {
                 // Uses the parameter rather than the fields, because commonLibrary may not be
                 // ready if construction failed.
-                new CommonLibrary(pAppInfo, Window.GetWindow(this), pAppInfo.ClassName).ExecException(ex, pAppInfo.ClassName);
+                new CommonLibrary(pAppInfo, Window.GetWindow(this), this.ClassName).ExecException(ex, this.ClassName);
             }
         }
 
@@ -326,26 +333,26 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 if (this.viewModel.GoToReportEdit() == true)
                 {
                     CommonEnum.DataTypes dataType = this.viewModel.GetDataType();
-                    if (dataType == CommonEnum.DataTypes.Tunnel)
+                    if (dataType == CommonEnum.DataTypes.Type702)
                     {
                         // 702帳票に遷移
                         ReportEdit702 ReportList = new ReportEdit702(this.appInfo);
                         this.NavigationService.Navigate(ReportList);
                     }
-                    else if (dataType == CommonEnum.DataTypes.Sokuryo)
+                    else if (dataType == CommonEnum.DataTypes.Type707)
                     {
                         // 707帳票に遷移
                         ReportEdit707 ReportList = new ReportEdit707(this.appInfo);
                         this.NavigationService.Navigate(ReportList);
                     }
-                    else if (dataType == CommonEnum.DataTypes.T333)
+                    else if (dataType == CommonEnum.DataTypes.Type333)
                     {
                         // Each edit screen reads its target from appInfo, which the load handler
                         // clears again on return.
                         ReportEdit333 ReportList = new ReportEdit333(this.appInfo);
                         this.NavigationService.Navigate(ReportList);
                     }
-                    else if (dataType == CommonEnum.DataTypes.T304)
+                    else if (dataType == CommonEnum.DataTypes.Type304)
                     {
                         ReportEdit304 ReportList = new ReportEdit304(this.appInfo);
                         this.NavigationService.Navigate(ReportList);

@@ -1462,5 +1462,39 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition
         }
 
 
+        #region 報告書・アーカイブ
+
+        /// <summary>
+        /// 報告書編集画面のメッセージID
+        /// </summary>
+        public static class DeteilMessage
+        {
+            public const string E0024 = "REPORTEDIT_ARCHIVENOTSAVED_W01_1";    // 報告書が保存されていません（アーカイブ）
+            public const string C0013 = "REPORTEDIT_ARCHIVECONFIRM_Q01_4";     // アーカイブに移動してよろしいですか
+            public const string I0015 = "REPORTEDIT_ARCHIVED_I01_1";           // アーカイブに移動しました
+            public const string E0025 = "REPORTEDIT_DELETENOTSAVED_W01_1";     // 報告書が保存されていません（削除）
+            public const string C0007 = "REPORTEDIT_DELETECONFIRM_Q01_4";      // 報告書を削除してよろしいですか
+            public const string I0005 = "REPORTEDIT_DELETED_I01_1";            // 報告書を削除しました
+        }
+
+        /// <summary>
+        /// 地図HTMLの種類（文字は出力するHTMLファイル名）
+        /// </summary>
+        public enum MapType
+        {
+            [EnumAttribute("index.html")]
+            ArchiveMeasureList,
+        }
+
+        /// <summary>
+        /// 画面部品の表示文字
+        /// </summary>
+        public enum ControlInfoType
+        {
+            [EnumAttribute("No.")]
+            MapIdPre,
+        }
+
+        #endregion
     }
 }
