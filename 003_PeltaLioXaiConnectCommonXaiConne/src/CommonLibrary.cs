@@ -73,8 +73,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                 // 指定がない場合はTaskTrayExceptionエラー
                 if (string.IsNullOrEmpty(msgId2))
                 {
-                    // An empty ID falls back to the generic MSG-3001 message.
-                    msgId2 = "MSG-3001";
+                    // An empty ID falls back to the generic exception message.
+                    msgId2 = CommonConst.MSG_COMMON_EXCEPTION;
                 }
 
                 // メッセージ情報の作成
@@ -118,7 +118,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                 // 指定がない場合はTaskTrayExceptionエラー
                 if (string.IsNullOrEmpty(msgId2))
                 {
-                    msgId2 = "MSG-3001";
+                    msgId2 = CommonConst.MSG_COMMON_EXCEPTION;
                 }
 
                 // ログ出力情報の作成

@@ -88,5 +88,94 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition {
         public const int speedOver = 4;                                            // オーバースピードを表示する閾値
         public const int error304Range = -9;                                        // エラー304を表示する範囲
 
+            #region 共通ライブラリ（003）
+
+        // 画面の起動・表示エラー
+        public const string errStartupApplication = "アプリケーションの起動中にエラーが発生しました。";   // 起動エラー文言
+        public const string msgCaption = "エラー";                                  // エラー表示のタイトル
+        public const string Msg_BaseNavigationWindow_BaseNavigationWindow_Catch_Message = "画面の表示中にエラーが発生しました。アプリケーションを終了します。"; // 画面表示エラー文言
+        public const string MSG_IDC00060 = "BASEPAGE_NAVIGATIONFAILED_W01_1";       // ナビゲーション失敗のメッセージID
+        public const string MSG_COMMON_EXCEPTION = "COMMON_EXCEPTION_E01_1";        // 例外エラーのメッセージID（ID指定なし時）
+        public const string EarlyStartForCreateImage = "COMMON_SENDFAILED_E01_1";   // メール・FTP送信失敗のメッセージID
+
+        // 文字
+        public const string Empty = "";                                             // 空文字
+        public const string Comma = ",";                                            // カンマ
+        public const string BackSlash = "\\";                                      // パス区切り
+        public const string ReturnCode = "\r\n";                                    // 改行
+        public const string DoubleQuote = "\"";                                     // ダブルクォーテーション
+        public const string DoubleQuoteConvert = "”";                               // ダブルクォーテーションの置換後（全角）
+        public const string UpperA = "(";                                           // ガス種類の前
+        public const string UpperE = ")";                                           // ガス種類の後
+        public const string UpperC = "_";                                           // キー・ファイル名の区切り
+
+        // キー・ファイル名の先頭
+        public const string LowerMeasure = measureFolderName + UpperC;              // 計測キーの先頭
+        public const string LowerReport = reportFolderName + UpperC;                // レポートキーの先頭
+        public const string LowerProfile = "P";                                     // プロファイルキーの先頭
+        public const string LowerLogFileName = "リードログ取得";                     // リードログファイル名の先頭
+        public const string DotLog = ".log";                                        // 台帳ファイルの拡張子
+
+        // 日時形式
+        public const string DateFormatDay = "yyyy/MM/dd HH:mm:ss";                  // 日時
+        public const string DateFormat8 = "yyyyMMdd";                               // 日付（8桁）
+        public const string DateNutTime = "yyyyMMddHHmmss";                         // キーの日時（区切りなし）
+        public const string BumpDateDate_Init = datetimeNull;                       // 最終校正日の初期値（未実施）
+
+        // 707 ガス濃度の段階表示
+        public const string UpperS = "S";                                           // Sレンジ
+        public const string UpperL = "L";                                           // Lレンジ
+        public const string UpperH = "H";                                           // Hレンジ
+        public const string LessThanZeroPointZeroTwo = "<0.02";
+        public const string LessThanZeroPointZeroThree = "<0.03";
+        public const string LessThanZeroPointZeroSix = "<0.06";
+        public const string LessThanZeroPointOneZero = "<0.10";
+        public const string LessThanZeroPointOneThree = "<0.13";
+        public const string LessThanZeroPointTwoZero = "<0.20";
+        public const string LessThanZeroPointThreeZero = "<0.30";
+        public const string LessThanZeroPointFiveZero = "<0.50";
+        public const string TwoZeroPointZero = "20.0";
+        public const string OneZeroPointZero = "10.0";
+        public const string OneFiveZeroPointZero = "150.0";
+        public const string LessThanOneZeroZero = "<100";
+        public const string LessThanTwoZeroZero = "<200";
+        public const string LessThanFiveZeroZero = "<500";
+        public const string LessThanEightZeroZero = "<800";
+        public const string LessThanOneZeroZeroZero = "<1000";
+        public const string LessThanTwoZeroZeroZero = "<2000";
+        public const string LessThanFiveZeroZeroZero = "<5000";
+        public const string OneZeroZeroZeroZero = "10000";
+
+        // メール送信
+        public const string GasDetecterDataSend = "ガス検知器データ送信：";          // 件名の先頭
+        public const string DataSendBody1 = "ガス検知器の";                         // 本文（種別の前）
+        public const string DataSendBody2 = "を送信します。\r\n添付ファイルをご確認ください。"; // 本文（種別の後）
+
+        // ログ出力名
+        public const string LowerMain = "main";                                     // メール送信
+        public const string LowerLedger = "ledger";                                 // 台帳送信
+        public const string RepairGpsData = "RepairGpsData";                        // GPSエラー修正
+
+        // FTP
+        public const string FtpserverUri = "（サーバ名）";                           // 送信先URIのサーバ名（設定のFTPサーバに置き換える）
+
+        // GPSエラー修正のログ
+        public const string UploadFileName = "通信読込データ";                       // 取込元ファイル名（機器から読込時）
+        public const string DataUpload = "データ取込[";
+        public const string DataUploadEnd = "]";
+        public const string DoNotChangeDateTime = "　日時変更なし";
+        public const string GpsErrorStartChange = "　[GPSエラー]開始日時を終了月に変更";
+        public const string GpsErrorEndChange = "　[GPSエラー]終了日時を開始月に変更";
+        public const string GpsErrorStartMonthAfter = "　[GPSエラー]最終校正日の月に変更";
+        public const string GpsErrorExceedYesterday = "　[GPSエラー]当月に変更";
+        public const string GpsErrorSameFile = "　[GPSエラー]同じファイルの取込日時に変更";
+        public const string DateTimeChangeFinalCalibDate = "　start：";
+        public const string DateTimeChangeEnd = "　 endt：";
+        public const string OnetimeOutOfStart = "　start：";
+        public const string SetFinalBumpDate = "　 endt：";
+        public const string NewBySlash = " → ";
+
+        #endregion
+
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Interop;
 using System.Windows.Navigation;
 
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 
 namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Views {
   /// <summary>

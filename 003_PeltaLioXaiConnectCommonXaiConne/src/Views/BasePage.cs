@@ -8,6 +8,7 @@ using System.Windows.Threading;
 
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 
 namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Views {
   /// <summary>

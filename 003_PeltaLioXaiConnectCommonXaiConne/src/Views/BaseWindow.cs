@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using System.Windows.Interop;
 
 namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Views {
