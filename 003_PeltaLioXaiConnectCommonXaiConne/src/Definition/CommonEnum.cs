@@ -977,6 +977,10 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition
             Unidentified = 5,
             [EnumAttribute("識別中")]
             Identifying = 6,
+            /// <summary>
+            /// 識別結果ビットあり（Data304.IdentificationResultAll の各要素の値）
+            /// </summary>
+            Exist = 1,
         }
         /// <summary>
         /// 警報レベル警(XP-702ⅢaI-B,XP-702ⅢAi-A接続用）      
