@@ -128,7 +128,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns>前回時情報</returns>
         public PreviousInfo LoadPreviousInfo()
         {
-            return (PreviousInfo)this.LoadSettingXml(this.AppInfo.TerminalConfigInfo.UseDataFolderPath, CommonConst.previousInfoFileName, typeof(PreviousInfo));
+            return (PreviousInfo)this.LoadSettingXml(this.AppInfo.TerminalConfigInfo.SystemFolderPath, CommonConst.previousInfoFileName, typeof(PreviousInfo));
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <param name="info">前回時情報</param>
         public void SavePreviousInfo(PreviousInfo info)
         {
-            FileUtil.SaveXml(this.AppInfo.TerminalConfigInfo.UseDataFolderPath + "\\" + CommonConst.previousInfoFileName, typeof(PreviousInfo), info);
+            FileUtil.SaveXml(this.AppInfo.TerminalConfigInfo.SystemFolderPath + "\\" + CommonConst.previousInfoFileName, typeof(PreviousInfo), info);
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns>端末環境設定情報</returns>
         public EnvSettingInfo LoadEnvSettingInfo()
         {
-            return (EnvSettingInfo)this.LoadSettingXml(this.AppInfo.TerminalConfigInfo.UseDataFolderPath, CommonConst.envSettingInfoFileName, typeof(EnvSettingInfo));
+            return (EnvSettingInfo)this.LoadSettingXml(this.AppInfo.TerminalConfigInfo.SystemFolderPath, CommonConst.envSettingInfoFileName, typeof(EnvSettingInfo));
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <param name="info">端末環境設定情報</param>
         public void SaveEnvSettingInfo(EnvSettingInfo info)
         {
-            FileUtil.SaveXml(this.AppInfo.TerminalConfigInfo.UseDataFolderPath + "\\" + CommonConst.envSettingInfoFileName, typeof(EnvSettingInfo), info);
+            FileUtil.SaveXml(this.AppInfo.TerminalConfigInfo.SystemFolderPath + "\\" + CommonConst.envSettingInfoFileName, typeof(EnvSettingInfo), info);
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns>登録COM情報</returns>
         public RegistComPortInfo LoadRegistComPortInfo()
         {
-            return (RegistComPortInfo)this.LoadSettingXml(this.AppInfo.TerminalConfigInfo.UseDataFolderPath, CommonConst.registComPortFileName, typeof(RegistComPortInfo));
+            return (RegistComPortInfo)this.LoadSettingXml(this.AppInfo.TerminalConfigInfo.SystemFolderPath, CommonConst.registComPortFileName, typeof(RegistComPortInfo));
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <param name="info">登録COM情報</param>
         public void SaveRegistComPortInfo(RegistComPortInfo info)
         {
-            FileUtil.SaveXml(this.AppInfo.TerminalConfigInfo.UseDataFolderPath + "\\" + CommonConst.registComPortFileName, typeof(RegistComPortInfo), info);
+            FileUtil.SaveXml(this.AppInfo.TerminalConfigInfo.SystemFolderPath + "\\" + CommonConst.registComPortFileName, typeof(RegistComPortInfo), info);
         }
 
         /// <summary>
