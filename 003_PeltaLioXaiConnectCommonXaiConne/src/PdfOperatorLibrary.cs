@@ -10,7 +10,6 @@ using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Format;
-using PeltaLio.XaiConnect.CommonXaiConnect.Resources;
 
 namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 {
@@ -510,9 +509,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             fileFilePath = fileOperatorLibrary.getReportPictureFilePath(reportInfo.ReportKey, reportInfo.ImageName3);
             printImage(ref document, pdfMain.Image3, fileFilePath);
 
-            // ReportComment1 is drawn as a single aligned line. Only ReportComment2 gets its own
-            // wrapped page.
-            printAlignedString(ref writer, pdfMain.Comment, reportInfo.ReportComment1);
+            // ReportComment1 is wrapped into the comment box of the main page. Only ReportComment2
+            // gets its own page.
+            printMultiString(ref writer, pdfMain.Comment, reportInfo.ReportComment1);
             if (!string.IsNullOrEmpty(reportInfo.ReportComment2))
             {
                 // This note tells the reader that a comment page follows. It uses the same
@@ -615,11 +614,11 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             }
 
             BaseFont baseFont = BaseFont.CreateFont(pdfPageInfo.Font, Resource.IDS_ENCODING_934, true);//ひらがなが表示可能な設定
-            Color fontColor = Color.BLACK;
+            BaseColor fontColor = BaseColor.Black;
             //判定結果の文字色（赤）
             if (results != -1 && results != 0 && results != 6 && results != 20 && results != 30 && results != 40)
             {
-                fontColor = Color.RED;
+                fontColor = BaseColor.Red;
             }
             PdfContentByte cb = writer.DirectContent;
 
@@ -721,9 +720,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             //線の太さ
             cb.SetLineWidth(1);
             //ペンカラー
-            cb.SetColorStroke(new CMYKColor(255, 255, 255, 255));
+            cb.SetColorStroke(new CmykColor(255, 255, 255, 255));
             //ブラシ表示
-            cb.SetColorFill(new CMYKColor(255, 255, 255, 255));
+            cb.SetColorFill(new CmykColor(255, 255, 255, 255));
 
             // The path runs up, across, and down; ClosePathStroke adds the last side back to the
             // start.
@@ -749,7 +748,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         {
             PdfContentByte cb = writer.DirectContent;
             //ペンカラー
-            cb.SetColorStroke(new CMYKColor(255, 255, 255, 255));
+            cb.SetColorStroke(new CmykColor(255, 255, 255, 255));
 
             cb.MoveTo(X1, Y1);
             cb.LineTo(X2, Y2);
@@ -774,7 +773,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             }
 
             BaseFont baseFont = BaseFont.CreateFont(pdfPageInfo.Font, Resource.IDS_ENCODING_934, true);//ひらがなが表示可能な設定
-            Color fontColor = Color.BLACK;
+            BaseColor fontColor = BaseColor.Black;
             PdfContentByte cb = writer.DirectContent;
             cb.BeginText();
             cb.SetColorFill(fontColor);
@@ -813,7 +812,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             }
 
             BaseFont baseFont = BaseFont.CreateFont(pdfPageInfo.Font, Resource.IDS_ENCODING_934, true);//ひらがなが表示可能な設定
-            Color fontColor = Color.BLACK;
+            BaseColor fontColor = BaseColor.Black;
             PdfContentByte cb = writer.DirectContent;
             cb.BeginText();
             cb.SetColorFill(fontColor);
@@ -1216,7 +1215,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             string warningCount = measureInfo.MData702.WarningCountCalc.ToString() + Resource.IDS_TIMES;
             printString(ref writer, pdf702.WarningCount, warningCount, offset);
 
-            printAlignedString(ref writer, pdf702.Comment, measureInfo.Comment, offset);
+            printMultiString(ref writer, pdf702.Comment, measureInfo.Comment, offset);
 
             //チャートイメージの印字---------------------------------------------------
             if (chartFlg)
@@ -1286,7 +1285,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             string warningCount = measureInfo.MData707.WarningCount.ToString() + Resource.IDS_TIMES;
             printString(ref writer, pdf707.WarningCount, warningCount, offset);
 
-            printAlignedString(ref writer, pdf707.Comment, measureInfo.Comment, offset);
+            printMultiString(ref writer, pdf707.Comment, measureInfo.Comment, offset);
 
             if (offset == 0)
             {
@@ -1388,7 +1387,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                 printString(ref writer, pdf333.Legend, item5, offset);
             }
 
-            printAlignedString(ref writer, pdf333.Comment, measureInfo.Comment, offset);
+            printMultiString(ref writer, pdf333.Comment, measureInfo.Comment, offset);
 
             //チャートイメージの印字---------------------------------------------------
             if ((chartFlg) && (measureInfo.MData333.DataMode == CommonEnum.DataModes333.Monitor))
@@ -1467,7 +1466,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 
             printString(ref writer, pdf304.Peak, measureInfo.MData304.Peak, 0);
 
-            printAlignedString(ref writer, pdf304.Comment, measureInfo.Comment, offset);
+            printMultiString(ref writer, pdf304.Comment, measureInfo.Comment, offset);
 
             //チャートイメージの印字---------------------------------------------------
             if (chartFlg)

@@ -213,6 +213,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
             MeasuredTime = new PdfTypeText();
             // The chart image holder is created here alongside the text fields so callers can use
             // it without a null check.
+            ChartImage = new PdfTypeImage();
+            LabelFinalBumpTestDate = new PdfTypeText();
+            LabelFinalBumpTestResult = new PdfTypeText();
             ShowInfo = new PdfTypeText();
             Legend = new PdfTypeText();
             Page = new PdfTypeText();

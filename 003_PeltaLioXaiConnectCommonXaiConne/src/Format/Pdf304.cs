@@ -17,8 +17,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         public PdfTypeText DateTime { get; set; }                               //            2021-10-01 10:48:53
 
         /// <summary>
-        /// This label and the result label below are not created in the constructor. They stay null
-        /// when their elements are missing from the XML.
+        /// This label and the result label below are printed when the report shows the bump test.
         /// </summary>
         [XmlElement("LabelFinalBumpTestDate")]
         public PdfTypeText LabelFinalBumpTestDate { get; set; }                 //            日常点検日時：
@@ -89,7 +88,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         public PdfTypeMultiText Comment { get; set; }                           //            Comment : 
 
         /// <summary>
-        /// ChartImage is also left out of the constructor. It is null unless the XML supplies it.
+        /// Box of the chart image, printed when the report has charts.
         /// </summary>
         [XmlElement("ChartImage")]
         public PdfTypeImage ChartImage { get; set; }
@@ -124,6 +123,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
             Concentration = new PdfTypeText();
             Peak = new PdfTypeText();
             Comment = new PdfTypeMultiText();
+            ChartImage = new PdfTypeImage();
+            LabelFinalBumpTestDate = new PdfTypeText();
+            LabelFinalBumpTestResult = new PdfTypeText();
             Page = new PdfTypeText();
         }
     }

@@ -32,6 +32,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
             WarningCount = new PdfTypeText();
             PeekLevel = new PdfTypeText();
             Comment = new PdfTypeMultiText();
+            ChartImage = new PdfTypeImage();
             Page = new PdfTypeText();
         }
 
@@ -90,8 +91,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         public PdfTypeMultiText Comment { get; set; }
 
         /// <summary>
-        /// ChartImage is not created in the constructor, so it stays null when the layout file has
-        /// no ChartImage element, and callers must check for that.
+        /// Box of the chart image, printed when the report has charts.
         /// </summary>
         [XmlElement("ChartImage")]
         public PdfTypeImage ChartImage { get; set; }

@@ -130,8 +130,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         private PdfTypeText _Page;
 
         /// <summary>
-        /// Every member except MapLabel and TotalMileageLabel gets an instance here. Those two stay
-        /// null until XML or a caller supplies them, so code that reads them must handle null.
+        /// Every member gets an instance here, so a layout file that leaves one out still prints.
         /// </summary>
         public PdfMain()
         {
@@ -150,6 +149,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
             // Deserializing XML replaces it only when the element is present.
             this.AddCommentText = CustomizeAgent.Instance.AddCommentText;
             this.MapImage = new PdfTypeImage();
+            this.MapLabel = new PdfTypeText();
+            this.TotalMileageLabel = new PdfTypeText();
             this.TotalMileage = new PdfTypeText();
             this.Page = new PdfTypeText();
         }
