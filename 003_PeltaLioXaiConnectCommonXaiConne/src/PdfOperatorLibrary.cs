@@ -1458,13 +1458,13 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             printImage(ref document, pdf304.Image3, fileFilePath, offset);
 
             //漏洩ポイント特定結果新規追加
-            printString(ref writer, pdf304.IdentificationResult, measureInfo.MData304.IdentificationResult, 0);
+            printString(ref writer, pdf304.IdentificationResult, measureInfo.MData304.IdentificationResult, offset);
 
-            printString(ref writer, pdf304.DayNo, measureInfo.MData304.DayNo.ToString(), 0);
+            printString(ref writer, pdf304.DayNo, measureInfo.MData304.DayNo.ToString(), offset);
 
-            printString(ref writer, pdf304.Concentration, measureInfo.MData304.Concentration, 0);
+            printString(ref writer, pdf304.Concentration, measureInfo.MData304.Concentration, offset);
 
-            printString(ref writer, pdf304.Peak, measureInfo.MData304.Peak, 0);
+            printString(ref writer, pdf304.Peak, measureInfo.MData304.Peak, offset);
 
             printMultiString(ref writer, pdf304.Comment, measureInfo.Comment, offset);
 

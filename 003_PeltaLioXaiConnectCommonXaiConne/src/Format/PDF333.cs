@@ -186,39 +186,39 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         public Pdf333()
         {
             // Text fields start empty and are filled in by the caller before the report is drawn.
-            LogData = new PdfTypeText();
-            DateTime = new PdfTypeText();
-            FinalBumpTestDate = new PdfTypeText();
-            FinalBumpTestResult = new PdfTypeText();
-            DetectorSN = new PdfTypeText();
-            DetectorModelName = new PdfTypeText();
-            CompanyName = new PdfTypeText();
-            DivisionName = new PdfTypeText();
-            RapporteurName = new PdfTypeText();
-            EmployeeCode = new PdfTypeText();
+            LogData = new PdfTypeText { Left = 40, Bottom = 810 };
+            DateTime = new PdfTypeText { Left = 70, Bottom = 810 };
+            FinalBumpTestDate = new PdfTypeText { Left = 110, Bottom = 795 };
+            FinalBumpTestResult = new PdfTypeText { Left = 350, Bottom = 795 };
+            DetectorSN = new PdfTypeText { Left = 40, Bottom = 780 };
+            DetectorModelName = new PdfTypeText { Left = 300, Bottom = 780 };
+            CompanyName = new PdfTypeText { Left = 40, Bottom = 765 };
+            DivisionName = new PdfTypeText { Left = 300, Bottom = 765 };
+            RapporteurName = new PdfTypeText { Left = 40, Bottom = 750 };
+            EmployeeCode = new PdfTypeText { Left = 300, Bottom = 750 };
             // The three photos each get their own holder so any one of them can be set or left
             // blank on its own.
-            Image1 = new PdfTypeImage();    // 画像データ
-            Image2 = new PdfTypeImage();    // 画像データ
-            Image3 = new PdfTypeImage();    // 画像データ
-            GasKindId = new PdfTypeText();
-            DataMode = new PdfTypeText();
+            Image1 = new PdfTypeImage { Left = 40, Bottom = 570, Width = 160, Height = 120 };    // 画像データ
+            Image2 = new PdfTypeImage { Left = 217, Bottom = 570, Width = 160, Height = 120 };    // 画像データ
+            Image3 = new PdfTypeImage { Left = 395, Bottom = 570, Width = 160, Height = 120 };    // 画像データ
+            GasKindId = new PdfTypeText { Left = 40, Bottom = 735 };
+            DataMode = new PdfTypeText { Left = 300, Bottom = 735 };
             // Comment holds several lines of text, unlike the single-line fields around it.
-            Comment = new PdfTypeMultiText();
-            LabelMeasuredResult = new PdfTypeText();
-            MeasuredResult = new PdfTypeText();
-            LabelMeasuredValue = new PdfTypeText();
-            MeasuredValue = new PdfTypeText();
-            LabelMeasuredTime = new PdfTypeText();
-            MeasuredTime = new PdfTypeText();
+            Comment = new PdfTypeMultiText { Left = 40, Bottom = 550, RowStringCount = 40, RowCount = 5, RowInterval = 12 };
+            LabelMeasuredResult = new PdfTypeText { Left = 300, Bottom = 720 };
+            MeasuredResult = new PdfTypeText { Left = 350, Bottom = 720 };
+            LabelMeasuredValue = new PdfTypeText { Left = 40, Bottom = 720 };
+            MeasuredValue = new PdfTypeText { Left = 110, Bottom = 720 };
+            LabelMeasuredTime = new PdfTypeText { Left = 40, Bottom = 705 };
+            MeasuredTime = new PdfTypeText { Left = 110, Bottom = 705 };
             // The chart image holder is created here alongside the text fields so callers can use
             // it without a null check.
-            ChartImage = new PdfTypeImage();
-            LabelFinalBumpTestDate = new PdfTypeText();
-            LabelFinalBumpTestResult = new PdfTypeText();
-            ShowInfo = new PdfTypeText();
-            Legend = new PdfTypeText();
-            Page = new PdfTypeText();
+            ChartImage = new PdfTypeImage { Left = 40, Bottom = 60, Width = 515, Height = 370 };
+            LabelFinalBumpTestDate = new PdfTypeText { Left = 40, Bottom = 795 };
+            LabelFinalBumpTestResult = new PdfTypeText { Left = 300, Bottom = 795 };
+            ShowInfo = new PdfTypeText { Left = 300, Bottom = 705 };
+            Legend = new PdfTypeText { Left = 450, Bottom = 705 };
+            Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
     }
 }

@@ -105,28 +105,28 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         /// </summary>
         public Pdf304()
         {
-            LogData = new PdfTypeText();
-            DateTime = new PdfTypeText();
-            FinalBumpTestDate = new PdfTypeText();
-            FinalBumpTestResult = new PdfTypeText();
-            DetectorSN = new PdfTypeText();
-            DetectorModelName = new PdfTypeText();
-            CompanyName = new PdfTypeText();
-            DivisionName = new PdfTypeText();
-            RapporteurName = new PdfTypeText();
-            EmployeeCode = new PdfTypeText();
-            Image1 = new PdfTypeImage();
-            Image2 = new PdfTypeImage();
-            Image3 = new PdfTypeImage();
-            IdentificationResult = new PdfTypeText();
-            DayNo = new PdfTypeText();
-            Concentration = new PdfTypeText();
-            Peak = new PdfTypeText();
-            Comment = new PdfTypeMultiText();
-            ChartImage = new PdfTypeImage();
-            LabelFinalBumpTestDate = new PdfTypeText();
-            LabelFinalBumpTestResult = new PdfTypeText();
-            Page = new PdfTypeText();
+            LogData = new PdfTypeText { Left = 40, Bottom = 810 };
+            DateTime = new PdfTypeText { Left = 70, Bottom = 810 };
+            FinalBumpTestDate = new PdfTypeText { Left = 110, Bottom = 795 };
+            FinalBumpTestResult = new PdfTypeText { Left = 350, Bottom = 795 };
+            DetectorSN = new PdfTypeText { Left = 40, Bottom = 780 };
+            DetectorModelName = new PdfTypeText { Left = 300, Bottom = 780 };
+            CompanyName = new PdfTypeText { Left = 40, Bottom = 765 };
+            DivisionName = new PdfTypeText { Left = 300, Bottom = 765 };
+            RapporteurName = new PdfTypeText { Left = 40, Bottom = 750 };
+            EmployeeCode = new PdfTypeText { Left = 300, Bottom = 750 };
+            Image1 = new PdfTypeImage { Left = 40, Bottom = 570, Width = 160, Height = 120 };
+            Image2 = new PdfTypeImage { Left = 217, Bottom = 570, Width = 160, Height = 120 };
+            Image3 = new PdfTypeImage { Left = 395, Bottom = 570, Width = 160, Height = 120 };
+            IdentificationResult = new PdfTypeText { Left = 40, Bottom = 735 };
+            DayNo = new PdfTypeText { Left = 300, Bottom = 735 };
+            Concentration = new PdfTypeText { Left = 40, Bottom = 720 };
+            Peak = new PdfTypeText { Left = 300, Bottom = 720 };
+            Comment = new PdfTypeMultiText { Left = 40, Bottom = 550, RowStringCount = 40, RowCount = 5, RowInterval = 12 };
+            ChartImage = new PdfTypeImage { Left = 40, Bottom = 60, Width = 515, Height = 370 };
+            LabelFinalBumpTestDate = new PdfTypeText { Left = 40, Bottom = 795 };
+            LabelFinalBumpTestResult = new PdfTypeText { Left = 300, Bottom = 795 };
+            Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
     }
 }

@@ -15,25 +15,25 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         /// </summary>
         public Pdf702()
         {
-            LogData = new PdfTypeText();
-            DateTime = new PdfTypeText();
-            FinalBumpTestDate = new PdfTypeText();
-            FinalBumpTestResult = new PdfTypeText();
-            DetectorSN = new PdfTypeText();
-            DetectorModelName = new PdfTypeText();
-            CompanyName = new PdfTypeText();
-            DivisionName = new PdfTypeText();
-            RapporteurName = new PdfTypeText();
-            EmployeeCode = new PdfTypeText();
-            Image1 = new PdfTypeImage();
-            Image2 = new PdfTypeImage();
-            Image3 = new PdfTypeImage();
-            GasKindId = new PdfTypeText();
-            WarningCount = new PdfTypeText();
-            PeekLevel = new PdfTypeText();
-            Comment = new PdfTypeMultiText();
-            ChartImage = new PdfTypeImage();
-            Page = new PdfTypeText();
+            LogData = new PdfTypeText { Left = 40, Bottom = 810 };
+            DateTime = new PdfTypeText { Left = 70, Bottom = 810 };
+            FinalBumpTestDate = new PdfTypeText { Left = 110, Bottom = 795 };
+            FinalBumpTestResult = new PdfTypeText { Left = 350, Bottom = 795 };
+            DetectorSN = new PdfTypeText { Left = 40, Bottom = 780 };
+            DetectorModelName = new PdfTypeText { Left = 300, Bottom = 780 };
+            CompanyName = new PdfTypeText { Left = 40, Bottom = 765 };
+            DivisionName = new PdfTypeText { Left = 300, Bottom = 765 };
+            RapporteurName = new PdfTypeText { Left = 40, Bottom = 750 };
+            EmployeeCode = new PdfTypeText { Left = 300, Bottom = 750 };
+            Image1 = new PdfTypeImage { Left = 40, Bottom = 570, Width = 160, Height = 120 };
+            Image2 = new PdfTypeImage { Left = 217, Bottom = 570, Width = 160, Height = 120 };
+            Image3 = new PdfTypeImage { Left = 395, Bottom = 570, Width = 160, Height = 120 };
+            GasKindId = new PdfTypeText { Left = 40, Bottom = 735 };
+            WarningCount = new PdfTypeText { Left = 300, Bottom = 735 };
+            PeekLevel = new PdfTypeText { Left = 450, Bottom = 735 };
+            Comment = new PdfTypeMultiText { Left = 40, Bottom = 550, RowStringCount = 40, RowCount = 5, RowInterval = 12 };
+            ChartImage = new PdfTypeImage { Left = 40, Bottom = 60, Width = 515, Height = 370 };
+            Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
 
         [XmlElement("LogData")]
@@ -109,23 +109,23 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
     {
         public Pdf707()
         {
-            LogData = new PdfTypeText();
-            DateTime = new PdfTypeText();
-            FinalBumpTestDate = new PdfTypeText();
-            FinalBumpTestResult = new PdfTypeText();
-            DetectorSN = new PdfTypeText();
-            DetectorModelName = new PdfTypeText();
-            CompanyName = new PdfTypeText();
-            DivisionName = new PdfTypeText();
-            RapporteurName = new PdfTypeText();
-            EmployeeCode = new PdfTypeText();
-            Image1 = new PdfTypeImage();
-            Image2 = new PdfTypeImage();
-            Image3 = new PdfTypeImage();
-            WarningCount = new PdfTypeText();
-            PeekLevel = new PdfTypeText();
-            Comment = new PdfTypeMultiText();
-            Page = new PdfTypeText();
+            LogData = new PdfTypeText { Left = 40, Bottom = 810 };
+            DateTime = new PdfTypeText { Left = 70, Bottom = 810 };
+            FinalBumpTestDate = new PdfTypeText { Left = 110, Bottom = 795 };
+            FinalBumpTestResult = new PdfTypeText { Left = 350, Bottom = 795 };
+            DetectorSN = new PdfTypeText { Left = 40, Bottom = 780 };
+            DetectorModelName = new PdfTypeText { Left = 300, Bottom = 780 };
+            CompanyName = new PdfTypeText { Left = 40, Bottom = 765 };
+            DivisionName = new PdfTypeText { Left = 300, Bottom = 765 };
+            RapporteurName = new PdfTypeText { Left = 40, Bottom = 750 };
+            EmployeeCode = new PdfTypeText { Left = 300, Bottom = 750 };
+            Image1 = new PdfTypeImage { Left = 40, Bottom = 570, Width = 160, Height = 120 };
+            Image2 = new PdfTypeImage { Left = 217, Bottom = 570, Width = 160, Height = 120 };
+            Image3 = new PdfTypeImage { Left = 395, Bottom = 570, Width = 160, Height = 120 };
+            WarningCount = new PdfTypeText { Left = 300, Bottom = 735 };
+            PeekLevel = new PdfTypeText { Left = 450, Bottom = 735 };
+            Comment = new PdfTypeMultiText { Left = 40, Bottom = 550, RowStringCount = 40, RowCount = 5, RowInterval = 12 };
+            Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
 
         [XmlElement("LogData")]
@@ -192,8 +192,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         /// </summary>
         public PdfComment()
         {
-            Comment = new PdfTypeMultiText();
-            Page = new PdfTypeText();
+            Comment = new PdfTypeMultiText { Left = 40, Bottom = 800, RowStringCount = 40, RowCount = 54, RowInterval = 14 };
+            Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
 
         [XmlElement("Comment")]

@@ -134,25 +134,25 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         /// </summary>
         public PdfMain()
         {
-            this.ReportDate = new PdfTypeText();
-            this.MeasurementDate = new PdfTypeText();
-            this.CompanyName = new PdfTypeText();
-            this.DivisionName = new PdfTypeText();
-            this.RapporteurName = new PdfTypeText();
-            this.EmployeeCode = new PdfTypeText();
-            this.Image1 = new PdfTypeImage();
-            this.Image2 = new PdfTypeImage();
-            this.Image3 = new PdfTypeImage();
-            this.Comment = new PdfTypeMultiText();
-            this.AddComment = new PdfTypeText();
+            this.ReportDate = new PdfTypeText { Left = 420, Bottom = 800 };
+            this.MeasurementDate = new PdfTypeText { Left = 40, Bottom = 775 };
+            this.CompanyName = new PdfTypeText { Left = 40, Bottom = 755 };
+            this.DivisionName = new PdfTypeText { Left = 300, Bottom = 755 };
+            this.RapporteurName = new PdfTypeText { Left = 40, Bottom = 740 };
+            this.EmployeeCode = new PdfTypeText { Left = 300, Bottom = 740 };
+            this.Image1 = new PdfTypeImage { Left = 40, Bottom = 560, Width = 160, Height = 120 };
+            this.Image2 = new PdfTypeImage { Left = 217, Bottom = 560, Width = 160, Height = 120 };
+            this.Image3 = new PdfTypeImage { Left = 395, Bottom = 560, Width = 160, Height = 120 };
+            this.Comment = new PdfTypeMultiText { Left = 40, Bottom = 540, RowStringCount = 40, RowCount = 14, RowInterval = 14 };
+            this.AddComment = new PdfTypeText { Left = 40, Bottom = 330 };
             // AddCommentText is taken from CustomizeAgent.Instance when the object is built.
             // Deserializing XML replaces it only when the element is present.
             this.AddCommentText = CustomizeAgent.Instance.AddCommentText;
-            this.MapImage = new PdfTypeImage();
-            this.MapLabel = new PdfTypeText();
-            this.TotalMileageLabel = new PdfTypeText();
-            this.TotalMileage = new PdfTypeText();
-            this.Page = new PdfTypeText();
+            this.MapImage = new PdfTypeImage { Left = 40, Bottom = 110, Width = 515, Height = 190 };
+            this.MapLabel = new PdfTypeText { Left = 40, Bottom = 310 };
+            this.TotalMileageLabel = new PdfTypeText { Left = 40, Bottom = 720 };
+            this.TotalMileage = new PdfTypeText { Left = 120, Bottom = 720 };
+            this.Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
     }
 
