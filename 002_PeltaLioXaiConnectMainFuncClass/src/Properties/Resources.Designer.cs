@@ -35,5 +35,32 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
                 resourceCulture = value;
             }
         }
+
+        /// <summary>
+        ///   戻り先の画面がありません。 に類似しているローカライズされた文字列を検索します。（戻り先の画面がない旨の例外メッセージ）
+        /// </summary>
+        internal static string ExecExceptionMessage_000 {
+            get {
+                return ResourceManager.GetString("ExecExceptionMessage_000", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   COMMON_CLOSE_E01_1 に類似しているローカライズされた文字列を検索します。（画面を閉じる処理のエラー（アプリケーション終了）のメッセージID）
+        /// </summary>
+        internal static string ExecExceptionMessage_001 {
+            get {
+                return ResourceManager.GetString("ExecExceptionMessage_001", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   MEASUREEDIT_SENDMAIL_E01_1 に類似しているローカライズされた文字列を検索します。（メール送信エラーのメッセージID）
+        /// </summary>
+        internal static string ExecExceptionMessage_004 {
+            get {
+                return ResourceManager.GetString("ExecExceptionMessage_004", resourceCulture);
+            }
+        }
     }
 }

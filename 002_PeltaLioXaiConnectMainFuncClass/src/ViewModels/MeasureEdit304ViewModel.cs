@@ -288,11 +288,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // The values are the AutoRanges numbers as strings, so SelectedRange can be passed to
             // int.Parse when drawing and saving.
             RangeItems = new List<ComboItemInfo>();
-            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.inFit).ToString(), ((CommonEnum.AutoRanges)CommonEnum.AutoRanges.inFit).ToText()));
-            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.inNow).ToString(), ((CommonEnum.AutoRanges)CommonEnum.AutoRanges.inNow).ToText()));
+            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.LEL).ToString(), ((CommonEnum.AutoRanges)CommonEnum.AutoRanges.LEL).ToText()));
+            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.vol).ToString(), ((CommonEnum.AutoRanges)CommonEnum.AutoRanges.vol).ToText()));
 
             // Default range until Execute replaces it with the range stored in the record.
-            SelectedRange = ((int)CommonEnum.AutoRanges.inFit).ToString();
+            SelectedRange = ((int)CommonEnum.AutoRanges.LEL).ToString();
 
             if (string.IsNullOrEmpty(appInfo.AppKeyInfo.MeasureKey) == false)
             {
@@ -387,9 +387,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             EndDateTime = measureInfo.MData304.EndDateTime;
 
             // Only this data kind gets a label; every other kind leaves StrLogKind empty.
-            if (measureInfo.MData304.LogKind == (int)CommonEnum.DataKinds.Measurel)
+            if (measureInfo.MData304.LogKind == (int)CommonEnum.DataKinds.Move)
             {
-                StrLogKind = ((CommonEnum.DataKinds)CommonEnum.DataKinds.MeasureLog).ToText();
+                StrLogKind = ((CommonEnum.DataKinds)CommonEnum.DataKinds.MyFolder).ToText();
             }
             else
             {
@@ -410,7 +410,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // The comment may be at most 400 characters; the error message is assumed to be shown
             // inside CheckText.
             var checkResult = this.checkLib.CheckText(Consts.COMMENT, Comment, 400, false);
-            if (checkResult == CommonEnum.CheckResults.error)
+            if (checkResult == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
@@ -418,7 +418,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // The text box is checked for line count with limits of 10 and 40, so it is passed in
             // rather than the string alone.
             var checkResultLineCount = this.checkLib.CheckTextLineCount(Consts.COMMENT, page.measureTextBox, 10, 40);
-            if (checkResultLineCount == CommonEnum.CheckResults.error)
+            if (checkResultLineCount == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
@@ -465,7 +465,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 msgInfo.MessageId = Consts.CONFIRM_SAVE_EDIT_DATA304_CSV;
 
                 var result = commonLibrary.ShowMessage(msgInfo);
-                if (result == CommonEnum.FrmResults.Yes)
+                if (result == CommonEnum.FrmResults.Ok)
                 {
                     // 「はい」
                     if (Save() == false)
@@ -573,7 +573,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 msgInfo.MessageId = Consts.CONFIRM_SAVE_AND_SEND;
 
                 var result = commonLibrary.ShowMessage(msgInfo);
-                if (result == CommonEnum.FrmResults.Yes)
+                if (result == CommonEnum.FrmResults.Ok)
                 {
                     // 保存する
                     ret = true;
@@ -588,7 +588,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 msgInfo.MessageId = Consts.CONFIRM_EMAIL_SEND;
 
                 var result = commonLibrary.ShowMessage(msgInfo);
-                if (result != CommonEnum.FrmResults.Yes)                
+                if (result != CommonEnum.FrmResults.Ok)                
                 {
                     return;
                 }
@@ -645,7 +645,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 var user = new List<string>() { sMailAddress };
 
                 var files = new List<string>() { filePath };
-                string err = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.AsNeededMeasureData,
+                string err = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.MeasureRaw,
                     user, files);
 
                 // The temporary CSV is deleted right after the send call, whatever the send
@@ -685,7 +685,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 削除確認
             MessageDispInfo msgInfo = new MessageDispInfo();
             msgInfo.MessageId = Consts.CONFIRM_DELETE_DATA;
-            if (commonLibrary.ShowMessage(msgInfo) == CommonEnum.FrmResults.Yes)
+            if (commonLibrary.ShowMessage(msgInfo) == CommonEnum.FrmResults.Ok)
             {
                 // ディレクトリ、リストから削除（記録フォルダだけ削除でも可）
                 fileOperatorLibrary.DeleteMeasure(measureKey);
@@ -721,7 +721,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MessageDispInfo msgInfo = new MessageDispInfo();
             msgInfo.MessageId = Consts.CONFIRM_TO_CARD_REPORT_EDIT_FORM;
             // The user has to confirm leaving this screen before any question about unsaved edits.
-            if (commonLibrary.ShowMessage(msgInfo) != CommonEnum.FrmResults.Yes)
+            if (commonLibrary.ShowMessage(msgInfo) != CommonEnum.FrmResults.Ok)
             {
                 return false;
             }
@@ -732,7 +732,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 msgInfo = new MessageDispInfo();
                 msgInfo.MessageId = Consts.CONFIRM_SAVE_EDIT_DATA304;
                 var result = commonLibrary.ShowMessage(msgInfo);
-                if (result == CommonEnum.FrmResults.Yes)
+                if (result == CommonEnum.FrmResults.Ok)
                 {
                     // 「はい」
                     if (Save() == false)
@@ -772,7 +772,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 保存確認
             MessageDispInfo msgInfo = new MessageDispInfo();
             msgInfo.MessageId = Consts.CONFIRM_SAVE_EDIT_DATA;
-            if (commonLibrary.ShowMessage(msgInfo) == CommonEnum.FrmResults.Yes)
+            if (commonLibrary.ShowMessage(msgInfo) == CommonEnum.FrmResults.Ok)
             {
                 if(Save()==false)
                 {
@@ -796,7 +796,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // 戻る確認
                 MessageDispInfo msgInfo = new MessageDispInfo();
                 msgInfo.MessageId = Consts.CONFIRM_BACK_EDIT_DATA;
-                if (commonLibrary.ShowMessage(msgInfo) == CommonEnum.FrmResults.Yes)
+                if (commonLibrary.ShowMessage(msgInfo) == CommonEnum.FrmResults.Ok)
                 {
                     // Leaving without saving clears the temp folder, so the pending picture edits
                     // are discarded.
@@ -894,39 +894,39 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 「1」の編集
             switch (imageEditStatus1)
             {
-                case CommonEnum.EditStatus.Add:
-                case CommonEnum.EditStatus.Change:
-                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, Consts.FILE_NAME_IMAGE_1, 1);
-                    measureInfo.ImageName1 = Consts.FILE_NAME_IMAGE_1;
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
+                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, CommonConst.pictureFileName1, 1);
+                    measureInfo.ImageName1 = CommonConst.pictureFileName1;
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, Consts.FILE_NAME_IMAGE_1);
+                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, CommonConst.pictureFileName1);
                     measureInfo.ImageName1 = null;
                     break;
             }
             // 「2」の編集
             switch (imageEditStatus2)
             {
-                case CommonEnum.EditStatus.Add:
-                case CommonEnum.EditStatus.Change:
-                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, Consts.FILE_NAME_IMAGE_2, 2);
-                    measureInfo.ImageName2 = Consts.FILE_NAME_IMAGE_2;
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
+                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, CommonConst.pictureFileName2, 2);
+                    measureInfo.ImageName2 = CommonConst.pictureFileName2;
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, Consts.FILE_NAME_IMAGE_2);
+                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, CommonConst.pictureFileName2);
                     measureInfo.ImageName2 = null;
                     break;
             }
             // 「3」の編集
             switch (imageEditStatus3)
             {
-                case CommonEnum.EditStatus.Add:
-                case CommonEnum.EditStatus.Change:
-                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, Consts.FILE_NAME_IMAGE_3, 3);
-                    measureInfo.ImageName3 = Consts.FILE_NAME_IMAGE_3;
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
+                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, CommonConst.pictureFileName3, 3);
+                    measureInfo.ImageName3 = CommonConst.pictureFileName3;
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, Consts.FILE_NAME_IMAGE_3);
+                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, CommonConst.pictureFileName3);
                     measureInfo.ImageName3 = null;
                     break;
             }

@@ -316,7 +316,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <summary>
         /// 最終日常点検日時
         /// </summary>
-        [CsvInfo(9, "最終日常点検日時", CsvInfo.OutputModes.Debug)]
+        [CsvInfo(9, "最終日常点検日時", CsvInfoAttribute.OutputModes.Mente)]
         public string FinalBumpTestDate
         {
             get => finalBumpTestDate;
@@ -339,7 +339,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <summary>
         /// 結果文字
         /// </summary>
-        [CsvInfo(10, "結果", CsvInfo.OutputModes.Debug)]
+        [CsvInfo(10, "結果", CsvInfoAttribute.OutputModes.Mente)]
         public string StrFinalBumpTestResult
         {
             get
@@ -588,9 +588,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         public void CreateChart(Grid gridChart)
         {
             MeasureInfo loadInfo = xmlOperatorLibrary.LoadMeasureInfo(measureKey);
-            // The chart is drawn only in Data mode. In other modes both the chart and its message
+            // The chart is drawn only in Monitor mode. In other modes both the chart and its message
             // area are hidden.
-            if (loadInfo.MData333.DataMode != CommonEnum.DataModes333.Data)
+            if (loadInfo.MData333.DataMode != CommonEnum.DataModes333.Monitor)
             {
                 Page.chartMessageBlock.Visibility = Visibility.Hidden;
                 Page.chartGrid.Visibility = Visibility.Hidden;
@@ -656,9 +656,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 画像3
             Bitmap3 = fileOperatorLibrary.getMeasurePicture(measureKey, loadInfo.ImageName3);
             // 画像ステータス
-            editStatus1 = CommonEnum.EditStatus.Even;
-            editStatus2 = CommonEnum.EditStatus.Even;
-            editStatus3 = CommonEnum.EditStatus.Even;
+            editStatus1 = CommonEnum.EditStatus.None;
+            editStatus2 = CommonEnum.EditStatus.None;
+            editStatus3 = CommonEnum.EditStatus.None;
             this.LoadTardis(loadInfo);
         }
 
@@ -690,7 +690,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 Page.unitTextBox.Visibility = Visibility.Hidden;
                 Page.valueLabel.Visibility = Visibility.Hidden;
                 Page.valueTextBox.Visibility = Visibility.Hidden;
-                if (loadInfo.MData333.DataMode != CommonEnum.DataModes333.Peak && loadInfo.MData333.DataMode != CommonEnum.DataModes333.Averaging)
+                if (loadInfo.MData333.DataMode != CommonEnum.DataModes333.Peek && loadInfo.MData333.DataMode != CommonEnum.DataModes333.Average)
                 {
                     Page.nameLabel.Visibility = Visibility.Hidden;
                     Page.nameTextBox.Visibility = Visibility.Hidden;
@@ -704,12 +704,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private bool CheckMeasureEdit()
         {
             // コメントのチェック
-            if (checkLib.CheckText(MessageId.File_Number_Measure, Comment, 400, false) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckText(MessageId.File_Number_Measure, Comment, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
             // コメントの行数制限チェック
-            if (checkLib.CheckTextLineCount(MessageId.File_Number_Measure, Page.inputTextBox3, 10, 40) == CommonEnum.CheckResults.NG)
+            if (checkLib.CheckTextLineCount(MessageId.File_Number_Measure, Page.inputTextBox3, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
@@ -721,7 +721,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // so the saved names point at the files that now exist.
             SaveImageFile(mi);
             xmlOperatorLibrary.SaveMeasureInfo(mi);
-            // Resets the baseline and all edit statuses to Even after saving, so CheckEditing
+            // Resets the baseline and all edit statuses to None after saving, so CheckEditing
             // reports no pending edits until the user changes something again.
             measureInfo = mi;
             // 編集画像
@@ -733,9 +733,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             Bitmap2 = fileOperatorLibrary.getMeasurePicture(measureKey, mi.ImageName2);
             Bitmap3 = fileOperatorLibrary.getMeasurePicture(measureKey, mi.ImageName3);
             // 画像ステータス
-            editStatus1 = CommonEnum.EditStatus.Even;
-            editStatus2 = CommonEnum.EditStatus.Even;
-            editStatus3 = CommonEnum.EditStatus.Even;
+            editStatus1 = CommonEnum.EditStatus.None;
+            editStatus2 = CommonEnum.EditStatus.None;
+            editStatus3 = CommonEnum.EditStatus.None;
             return true;
         }
 
@@ -755,14 +755,14 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 FrmResults results = commonLib.ShowMessage(mdi);
                 // YES saves the edits first and stops if validation fails. NO exports the stored
                 // data without saving. Any other answer cancels the export.
-                if (results == FrmResults.YES)
+                if (results == FrmResults.Ok)
                 {
                     if(!CheckMeasureEdit())
                     {
                         return;
                     }
                 }
-                else if (results != FrmResults.NO)
+                else if (results != FrmResults.No)
                 {
                     return;
                 }
@@ -864,11 +864,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // On YES the save is deferred until after the prompt logic, and the record is
                 // saved before the mail is built. NO sends the stored data, and any other answer
                 // cancels.
-                if (results == FrmResults.YES)
+                if (results == FrmResults.Ok)
                 {
                     isEditing = true;
                 } 
-                else if (results != FrmResults.NO)
+                else if (results != FrmResults.No)
                 {
                     return;
                 }
@@ -877,7 +877,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 // 送信の旨メッセージ
                 mdi.MessageId = MessageId.Measure_MeasureDataSend;
-                if (commonLib.ShowMessage(mdi) != FrmResults.YES)
+                if (commonLib.ShowMessage(mdi) != FrmResults.Ok)
                 {
                     return;
                 }
@@ -925,7 +925,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 string userEmail = loadInfo.Profile.UserMailAddress;
                 // The mail goes to the address stored in the record's profile. An empty result
                 // string is treated as a send failure.
-                string sendResult = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.CsvData, new List<string> { userEmail }, new List<string> { filePath });
+                string sendResult = CommonXaiConnectUtil.SendMail(appInfo, CommonEnum.MailKind.MeasureRaw, new List<string> { userEmail }, new List<string> { filePath });
                 // The temporary CSV is removed before the result is checked, so it is deleted on
                 // both success and failure.
                 FileUtil.DeleteFile(filePath);
@@ -965,7 +965,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 //メッセージ
                 MessageId = MessageId.File_DeleteConfirm
             };
-            if (commonLib.ShowMessage(mdi) == FrmResults.YES)
+            if (commonLib.ShowMessage(mdi) == FrmResults.Ok)
             {
                 //ファイル削除
                 fileOperatorLibrary.DeleteMeasure(measureKey);
@@ -1010,7 +1010,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             };
             // Confirms the transition first. Pending edits then get a second prompt, and
             // cancelling either prompt keeps the user on this screen.
-            if (commonLib.ShowMessage(mdi) != FrmResults.YES)
+            if (commonLib.ShowMessage(mdi) != FrmResults.Ok)
             {
                 return false;
             }
@@ -1023,7 +1023,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     MessageId = MessageId.Measure_MeasureDataReportEdit_Update
                 };
                 FrmResults results = commonLib.ShowMessage(mdi1);
-                if (results == FrmResults.YES)
+                if (results == FrmResults.Ok)
                 {
                     //保存
                     if (!CheckMeasureEdit())
@@ -1038,7 +1038,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     commonLib.ShowMessage(mdi2);
                     return true;
                 }
-                else if (results == FrmResults.NO)
+                else if (results == FrmResults.No)
                 {
                     // 保存データ用フォルダ内の、一時ファイルをすべて削除
                     fileOperatorLibrary.deleteAllTemp();
@@ -1065,7 +1065,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             };
             // Declining the save prompt leaves the edits in place. The completion message is shown
             // only after validation and saving succeed.
-            if (commonLib.ShowMessage(mdi) == FrmResults.YES)
+            if (commonLib.ShowMessage(mdi) == FrmResults.Ok)
             {
                 //保存
                 if (!CheckMeasureEdit())
@@ -1098,7 +1098,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     //破棄確認メッセージ
                     MessageId = MessageId.File_SaveConfirm_Back
                 };
-                if (commonLib.ShowMessage(mdi) == FrmResults.YES)
+                if (commonLib.ShowMessage(mdi) == FrmResults.Ok)
                 {
                     // 保存データ用フォルダ内の、一時ファイルをすべて削除
                     fileOperatorLibrary.deleteAllTemp();
@@ -1195,42 +1195,42 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 画像毎に画像貼付したものは画像を保存、削除した場合は画像ファイル名nullにして保存
             switch (editStatus1)
             {
-                // Crop and Resize both mean a new image is waiting in the temp folder. It is
+                // FirstEdit and Edit both mean a new image is waiting in the temp folder. It is
                 // copied into the record under a fixed per-slot name, and that name replaces the
                 // stored one.
-                case CommonEnum.EditStatus.Crop:
-                case CommonEnum.EditStatus.Resize:
-                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, MessageId.File_Picture_Edit1, 1);
-                    mi.ImageName1 = MessageId.File_Picture_Edit1;
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
+                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, CommonConst.pictureFileName1, 1);
+                    mi.ImageName1 = CommonConst.pictureFileName1;
                     break;
                 // Deleting removes the file and clears the name, so the slot loads with no image.
-                // An Even status leaves the slot untouched.
+                // A None status leaves the slot untouched.
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, MessageId.File_Picture_Edit1);
+                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, CommonConst.pictureFileName1);
                     mi.ImageName1 = null;
                     break;
             }
             switch (editStatus2)
             {
-                case CommonEnum.EditStatus.Crop:
-                case CommonEnum.EditStatus.Resize:
-                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, MessageId.File_Picture_Edit2, 2);
-                    mi.ImageName2 = MessageId.File_Picture_Edit2;
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
+                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, CommonConst.pictureFileName2, 2);
+                    mi.ImageName2 = CommonConst.pictureFileName2;
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, MessageId.File_Picture_Edit2);
+                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, CommonConst.pictureFileName2);
                     mi.ImageName2 = null;
                     break;
             }
             switch (editStatus3)
             {
-                case CommonEnum.EditStatus.Crop:
-                case CommonEnum.EditStatus.Resize:
-                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, MessageId.File_Picture_Edit3, 3);
-                    mi.ImageName3 = MessageId.File_Picture_Edit3;
+                case CommonEnum.EditStatus.FirstEdit:
+                case CommonEnum.EditStatus.Edit:
+                    fileOperatorLibrary.CopyMeasurePictureFromTemp(measureKey, CommonConst.pictureFileName3, 3);
+                    mi.ImageName3 = CommonConst.pictureFileName3;
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, MessageId.File_Picture_Edit3);
+                    fileOperatorLibrary.DeleteMeasurePicture(measureKey, CommonConst.pictureFileName3);
                     mi.ImageName3 = null;
                     break;
             }
@@ -1247,21 +1247,21 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 return false;
             }
-            // Any comment difference or any image status other than Even counts as an unsaved
+            // Any comment difference or any image status other than None counts as an unsaved
             // edit. If nothing has been loaded, the screen reports no edits.
             if (Comment != measureInfo.Comment)
             {
                 return true;
             }
-            if (editStatus1 != CommonEnum.EditStatus.Even)
+            if (editStatus1 != CommonEnum.EditStatus.None)
             {
                 return true;
             }
-            if (editStatus2 != CommonEnum.EditStatus.Even)
+            if (editStatus2 != CommonEnum.EditStatus.None)
             {
                 return true;
             }
-            if (editStatus3 != CommonEnum.EditStatus.Even)
+            if (editStatus3 != CommonEnum.EditStatus.None)
             {
                 return true;
             }

@@ -4,14 +4,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
     using PeltaLio.XaiConnect.Common.Class;
     using PeltaLio.XaiConnect.Common.Class.Csv;
     using PeltaLio.XaiConnect.Common.Class.EnumExtention;
-    using PeltaLio.XaiConnect.Common.Class.ListView;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.Format;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
-    using PeltaLio.XaiConnect.CommonXaiConnect.Class.Settings;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
     using PeltaLio.XaiConnect.MainFunc.Class.Views;
     using System;
@@ -352,7 +350,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <summary>
         /// 最終日常点検日時を取得する
         /// </summary>
-        [CsvInfoAttribute(3, "最終日常点検日時", CsvInfoAttribute.OutputModes.History)]
+        [CsvInfoAttribute(3, "最終日常点検日時", CsvInfoAttribute.OutputModes.Mente)]
         public string FinalBumpTestDate
         {
             get
@@ -385,7 +383,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <summary>
         /// バンプテスト結果
         /// </summary>
-        [CsvInfoAttribute(4, "結果", CsvInfoAttribute.OutputModes.History)]
+        [CsvInfoAttribute(4, "結果", CsvInfoAttribute.OutputModes.Mente)]
         public string StrFinalBumpTestResult
         {
             get
@@ -819,10 +817,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.Bitmap1 = this.fileOperatorLibrary.getMeasurePicture(this.measureKey, measureInfo.ImageName1);
             this.Bitmap2 = this.fileOperatorLibrary.getMeasurePicture(this.measureKey, measureInfo.ImageName2);
             this.Bitmap3 = this.fileOperatorLibrary.getMeasurePicture(this.measureKey, measureInfo.ImageName3);
-            // NoChange marks the loaded state as the baseline for hasChanged.
-            this.editStatus1 = CommonEnum.EditStatus.NoChange;
-            this.editStatus2 = CommonEnum.EditStatus.NoChange;
-            this.editStatus3 = CommonEnum.EditStatus.NoChange;
+            // None marks the loaded state as the baseline for hasChanged.
+            this.editStatus1 = CommonEnum.EditStatus.None;
+            this.editStatus2 = CommonEnum.EditStatus.None;
+            this.editStatus3 = CommonEnum.EditStatus.None;
 
             bool readError = false;
 
@@ -1005,13 +1003,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private bool inputCheck()
         {
             // コメント : 制御文字は許可しない, 最大文字数400
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.BQ(), Comment, 400, false) == CommonEnum.CheckResults.NG)
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.BQ(), Comment, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
 
             // コメント : 行数が10行以下であること, 各行の文字列数が40文字以下であること
-            if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.BQ(), this.frmMaster.NameTextBox, 10, 40) == CommonEnum.CheckResults.NG)
+            if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.BQ(), this.frmMaster.NameTextBox, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
@@ -1040,9 +1038,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.Bitmap3 = this.fileOperatorLibrary.getMeasurePicture(this.measureKey, measureInfo.ImageName3);
 
             // ステータスをノーチェンジにする
-            this.editStatus1 = CommonEnum.EditStatus.NoChange;
-            this.editStatus2 = CommonEnum.EditStatus.NoChange;
-            this.editStatus3 = CommonEnum.EditStatus.NoChange;
+            this.editStatus1 = CommonEnum.EditStatus.None;
+            this.editStatus2 = CommonEnum.EditStatus.None;
+            this.editStatus3 = CommonEnum.EditStatus.None;
 
             return true;
         }
@@ -1060,7 +1058,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 messageInfo.MessageId = AppResources.ResourceKeys.Bq();
                 CommonEnum.FrmResults ret = this.commonLibrary.ShowMessage(messageInfo);
-                if (ret == CommonEnum.FrmResults.OK)
+                if (ret == CommonEnum.FrmResults.Ok)
                 {
                     if (!this.inputCheck())
                     {
@@ -1175,7 +1173,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 messageInfo.MessageId = AppResources.ResourceKeys.BS();
                 CommonEnum.FrmResults ret = this.commonLibrary.ShowMessage(messageInfo);
-                if (ret == CommonEnum.FrmResults.OK)
+                if (ret == CommonEnum.FrmResults.Ok)
                 {
                     // Saving is deferred until after the prompt, so inputCheck runs only once the
                     // user has chosen OK. Cancel mails the stored record without saving.
@@ -1190,7 +1188,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 // Even with nothing changed, the user must confirm before any mail is sent.
                 messageInfo.MessageId = AppResources.ResourceKeys.Bs();
-                if (this.commonLibrary.ShowMessage(messageInfo) != CommonEnum.FrmResults.OK)
+                if (this.commonLibrary.ShowMessage(messageInfo) != CommonEnum.FrmResults.Ok)
                 {
                     return;
                 }
@@ -1240,7 +1238,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 string userAddress = measureInfo.Profile.UserMailAddress;
 
                 // 利用者にメール送信する
-                string status = CommonXaiConnectUtil.SendMail(this.appInfo, CommonEnum.MailKind.Owner, new List<string> { userAddress }, new List<string> { tmpFile });
+                string status = CommonXaiConnectUtil.SendMail(this.appInfo, CommonEnum.MailKind.MeasureRaw, new List<string> { userAddress }, new List<string> { tmpFile });
                 // The temporary CSV is removed before the status is checked, so it is deleted on
                 // both outcomes unless SendMail throws.
                 FileUtil.DeleteFile(tmpFile);
@@ -1281,7 +1279,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             messageInfo.MessageId = AppResources.ResourceKeys.Bt();
             // Files are removed first, then the key is dropped from the list and from the current
             // selection. After that the key is no longer reachable from AppKeyInfo.
-            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.OK)
+            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
                 // ファイルを削除する
                 this.fileOperatorLibrary.DeleteMeasure(this.measureKey);
@@ -1324,14 +1322,14 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             messageInfo.MessageId = AppResources.ResourceKeys.Bu();
             // The first prompt confirms leaving the screen. Only then is the user asked about
             // unsaved edits.
-            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.OK)
+            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
                 // 編集したコメントを保存して、保存するかを確認
                 if (this.hasChanged())
                 {
                     messageInfo.MessageId = AppResources.ResourceKeys.BV();
                     CommonEnum.FrmResults ret = this.commonLibrary.ShowMessage(messageInfo);
-                    if (ret == CommonEnum.FrmResults.OK)
+                    if (ret == CommonEnum.FrmResults.Ok)
                     {
                         if (!this.inputCheck())
                         {
@@ -1368,7 +1366,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MessageDispInfo messageInfo = new MessageDispInfo();
             messageInfo.MessageId = AppResources.ResourceKeys.BW();
             // The completion message is shown only if validation passes and the save has run.
-            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.OK)
+            if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
                 if (!this.inputCheck())
                 {
@@ -1396,7 +1394,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 messageInfo.MessageId = AppResources.ResourceKeys.Bw();
                 // OK here means leaving and discarding edits, so the temporaries are removed. Any
                 // other answer stays on the screen.
-                if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.OK)
+                if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
                 {
                     // テンポラリをすべて削除する
                     this.fileOperatorLibrary.deleteAllTemp();
@@ -1501,75 +1499,75 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <param name="measureInfo">測定情報</param>
         private void savePicture(MeasureInfo measureInfo)
         {
-            // Changed falls through to WithSizeAdjust, so both copy the temporary picture for slot
-            // 1 into the record under the fixed name BX(). Clear deletes that file and nulls the
+            // FirstEdit falls through to Edit, so both copy the temporary picture for slot
+            // 1 into the record under the fixed name pictureFileName1. Delete deletes that file and nulls the
             // name.
             switch (this.editStatus1)
             {
                 // 変更なし
-                case CommonEnum.EditStatus.NoChange:
+                case CommonEnum.EditStatus.None:
                     break;
 
                 // 変更あり
-                case CommonEnum.EditStatus.Changed:
+                case CommonEnum.EditStatus.FirstEdit:
 
                 // サイズ補正あり
-                case CommonEnum.EditStatus.WithSizeAdjust:
+                case CommonEnum.EditStatus.Edit:
                     // The trailing slot number (1, 2 or 3) must match the slot whose status is
                     // being handled, or the wrong temporary picture is copied.
-                    this.fileOperatorLibrary.CopyMeasurePictureFromTemp(this.measureKey, AppResources.ResourceKeys.BX(), 1);
-                    measureInfo.ImageName1 = AppResources.ResourceKeys.BX();
+                    this.fileOperatorLibrary.CopyMeasurePictureFromTemp(this.measureKey, CommonConst.pictureFileName1, 1);
+                    measureInfo.ImageName1 = CommonConst.pictureFileName1;
                     break;
 
                 // 変更クリア
-                case CommonEnum.EditStatus.Clear:
-                    this.fileOperatorLibrary.DeleteMeasurePicture(this.measureKey, AppResources.ResourceKeys.BX());
+                case CommonEnum.EditStatus.Delete:
+                    this.fileOperatorLibrary.DeleteMeasurePicture(this.measureKey, CommonConst.pictureFileName1);
                     measureInfo.ImageName1 = null;
                     break;
             }
 
-            // Slot 2 follows the same rules under the name Bx().
+            // Slot 2 follows the same rules under the name pictureFileName2.
             switch (this.editStatus2)
             {
                 // 変更なし
-                case CommonEnum.EditStatus.NoChange:
+                case CommonEnum.EditStatus.None:
                     break;
 
                 // 変更あり
-                case CommonEnum.EditStatus.Changed:
+                case CommonEnum.EditStatus.FirstEdit:
 
                 // サイズ補正あり
-                case CommonEnum.EditStatus.WithSizeAdjust:
-                    this.fileOperatorLibrary.CopyMeasurePictureFromTemp(this.measureKey, AppResources.ResourceKeys.Bx(), 2);
-                    measureInfo.ImageName2 = AppResources.ResourceKeys.Bx();
+                case CommonEnum.EditStatus.Edit:
+                    this.fileOperatorLibrary.CopyMeasurePictureFromTemp(this.measureKey, CommonConst.pictureFileName2, 2);
+                    measureInfo.ImageName2 = CommonConst.pictureFileName2;
                     break;
 
                 // 変更クリア
-                case CommonEnum.EditStatus.Clear:
-                    this.fileOperatorLibrary.DeleteMeasurePicture(this.measureKey, AppResources.ResourceKeys.Bx());
+                case CommonEnum.EditStatus.Delete:
+                    this.fileOperatorLibrary.DeleteMeasurePicture(this.measureKey, CommonConst.pictureFileName2);
                     measureInfo.ImageName2 = null;
                     break;
             }
 
-            // Slot 3 follows the same rules under the name BY().
+            // Slot 3 follows the same rules under the name pictureFileName3.
             switch (this.editStatus3)
             {
                 // 変更なし
-                case CommonEnum.EditStatus.NoChange:
+                case CommonEnum.EditStatus.None:
                     break;
 
                 // 変更あり
-                case CommonEnum.EditStatus.Changed:
+                case CommonEnum.EditStatus.FirstEdit:
 
                 // サイズ補正あり
-                case CommonEnum.EditStatus.WithSizeAdjust:
-                    this.fileOperatorLibrary.CopyMeasurePictureFromTemp(this.measureKey, AppResources.ResourceKeys.BY(), 3);
-                    measureInfo.ImageName3 = AppResources.ResourceKeys.BY();
+                case CommonEnum.EditStatus.Edit:
+                    this.fileOperatorLibrary.CopyMeasurePictureFromTemp(this.measureKey, CommonConst.pictureFileName3, 3);
+                    measureInfo.ImageName3 = CommonConst.pictureFileName3;
                     break;
 
                 // 変更クリア
-                case CommonEnum.EditStatus.Clear:
-                    this.fileOperatorLibrary.DeleteMeasurePicture(this.measureKey, AppResources.ResourceKeys.BY());
+                case CommonEnum.EditStatus.Delete:
+                    this.fileOperatorLibrary.DeleteMeasurePicture(this.measureKey, CommonConst.pictureFileName3);
                     measureInfo.ImageName3 = null;
                     break;
             }
@@ -1594,19 +1592,19 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 return true;
             }
 
-            // Any picture status other than NoChange counts as an edit, even if the picture ended
+            // Any picture status other than None counts as an edit, even if the picture ended
             // up the same.
-            if (this.editStatus1 != CommonEnum.EditStatus.NoChange)
+            if (this.editStatus1 != CommonEnum.EditStatus.None)
             {
                 return true;
             }
 
-            if (this.editStatus2 != CommonEnum.EditStatus.NoChange)
+            if (this.editStatus2 != CommonEnum.EditStatus.None)
             {
                 return true;
             }
 
-            if (this.editStatus3 != CommonEnum.EditStatus.NoChange)
+            if (this.editStatus3 != CommonEnum.EditStatus.None)
             {
                 return true;
             }

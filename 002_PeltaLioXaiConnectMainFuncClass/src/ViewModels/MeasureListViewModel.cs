@@ -18,7 +18,6 @@ using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
 using PeltaLio.XaiConnect.MainFunc.Class.Views;
 using Xceed.Wpf.Toolkit;
 using PeltaLio.XaiConnect.Common.Class;
-using PeltaLio.XaiConnect.Common.Class.Info;
 using App.MeasureCharts;
 using static PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition.CommonEnum;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
@@ -287,8 +286,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.g_cmbDataKind          = page.ThirdComboBox;
             this.g_cmbSerialNo          = page.FourthComboBox;
             this.MapHost = new MeasureMapHost();
-            this.MapHost.MapSize = (int)MapSizes.Normal;
-            this.MapHost.MapSelectMode = (int)MapSelectModes.SelectMode;
+            this.MapHost.MapSize = (int)MapSize.Normal;
+            this.MapHost.MapSelectMode = (int)MapSelectMode.Complex;
             // The view source must wrap this same collection instance. GetMeasureList only clears
             // and refills it, so the binding stays valid across reloads.
             this.MapHost.MeasureRecords = new ObservableCollection<MeasureRecord>();
@@ -671,7 +670,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MessageDispInfo mInf = new MessageDispInfo();
             mInf.MessageId = Consts.MSG_MEASURE_LIST_EDIT_CONF;
             FrmResults ret = this.g_commonLibrary.ShowMessage(mInf);
-            if (ret == FrmResults.YES)
+            if (ret == FrmResults.Ok)
             {
                 return true;
             }
@@ -697,40 +696,40 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 switch (record.DataType)
                 {
-                    case ((int)DataTypes.MDeh11):
+                    case ((int)DataTypes.Type702):
                         intType11 = intType11 + 1;
                         break;
-                    case ((int)DataTypes.MPDR04):
+                    case ((int)DataTypes.Type707):
                         intType4 = intType4 + 1;
                         break;
-                    case ((int)DataTypes.MPDR05):
+                    case ((int)DataTypes.Type333):
                         intType5 = intType5 + 1;
                         break;
-                    case ((int)DataTypes.MPDR14):
+                    case ((int)DataTypes.Type304):
                         intType14 = intType14 + 1;
                         break;
                 }
             }
 
-            //11-DEH単独か
+            //702単独か
             if (intType4 == 0 && intType5 == 0 && intType14 == 0 && intType11 > 0)
             {
-                return DataTypes.MDeh11;
+                return DataTypes.Type702;
             }
-            //MPDR04単独か
+            //707単独か
             if (intType11 == 0 && intType5 == 0 && intType14 == 0 && intType4 > 0)
             {
-                return DataTypes.MPDR04;
+                return DataTypes.Type707;
             }
-            //MPDR05単独か
+            //333単独か
             if (intType11 == 0 && intType4 == 0 && intType14 == 0 && intType5 > 0)
             {
-                return DataTypes.MPDR05;
+                return DataTypes.Type333;
             }
-            //MPDR14単独か
+            //304単独か
             if (intType11 == 0 && intType4 == 0 && intType5 == 0 && intType14 > 0)
             {
-                return DataTypes.MPDR14;
+                return DataTypes.Type304;
             }
 
             // Also reached when nothing is checked, since then all four counts are 0.
@@ -738,7 +737,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             mInf.MessageId = Consts.MSG_MEASURE_LIST_NO_SET_DATA_TYPE;
             this.g_commonLibrary.ShowMessage(mInf);
 
-            return DataTypes.None;
+            return DataTypes.Undefined;
         }
 
         /// <summary>
@@ -828,7 +827,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MessageDispInfo mInf = new MessageDispInfo();
             mInf.MessageId = Consts.MSG_SEND_CONFIRM;
             // Nothing is sent or cleared unless the user confirms.
-            if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.YES)
+            if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.Ok)
             {
 
                 // The checked keys are placed in the shared key info while the address dialog is
@@ -861,14 +860,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 //ページにフォーカスを持って行かないと送信しようとして、ポップアップを
                 //2つ出す時があるのでここでフォーカスを持って行く
                 ((UIElement)page).Focus();
-                // An empty or null result from SendMail counts as success; any other text counts
-                // as failure.
-                string strMessage = CommonXaiConnectUtil.SendMail(appInfo, MailKind.Csv, mailAddressList, new List<string> { csvFilePath });
+                // SendMail returns the send date on success and null on failure.
+                string strMessage = CommonXaiConnectUtil.SendMail(appInfo, MailKind.MeasureList, mailAddressList, new List<string> { csvFilePath });
                 // The work file is deleted before the result message, whether the send succeeded
                 // or not.
                 FileUtil.DeleteFile(csvFilePath);
 
-                if (String.IsNullOrEmpty(strMessage))
+                if (!String.IsNullOrEmpty(strMessage))
                 {
                     mInfErr.MessageId = Consts.MSG_MEASURE_LIST_SEND_CSV_OK;
                     this.g_commonLibrary.ShowMessage(mInfErr);
@@ -909,7 +907,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         }
 
         /// <summary>
-        ///選択した計測データを「マージ分割出力702/757」としてチェックする(MPDR04のみ)
+        ///選択した計測データを「マージ分割出力702/757」としてチェックする(707のみ)
         /// </summary>
         public bool CheckSelectMeasureJoinSplitExport707()
         {
@@ -931,8 +929,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 return false;
             }
 
-            //MPDR04以外が選択されていた時
-            if (mRecordList.First().DataType != (int)DataTypes.MPDR04)
+            //707以外が選択されていた時
+            if (mRecordList.First().DataType != (int)DataTypes.Type707)
             {
                 MessageDispInfo mInfErr = new MessageDispInfo();
                 mInfErr.MessageId = Consts.MSG_MEASURE_LIST_EXPORT_702757_NO_DATA_TYPE;
@@ -1081,7 +1079,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo mInf = new MessageDispInfo();
             mInf.MessageId = Consts.MSG_MEASURE_LIST_ARCHIVE_CONFIRM;
-            if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.YES)
+            if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.Ok)
             {
 
                 //ARCHIVEディレクトリへの移動処理を呼ぶ
@@ -1121,7 +1119,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 MessageDispInfo mInf = new MessageDispInfo();
                 mInf.MessageId = Consts.MSG_MEASURE_LIST_DELETE_CONFIRM;
-                if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.YES)
+                if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.Ok)
                 {
                     // Every checked record is deleted, including those hidden by the current
                     // filter.
@@ -1183,7 +1181,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             MessageDispInfo mInf = new MessageDispInfo();
             mInf.MessageId = Consts.MSG_MEASURE_LIST_DELETE_CONFIRM;
-            if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.YES)
+            if (this.g_commonLibrary.ShowMessage(mInf) == FrmResults.Ok)
             {
                 //ファイル関連処理を呼ぶ
                 this.fileOperatorLibrary.DeleteMeasure(mRecord.MeasureKey);
@@ -1346,7 +1344,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 Consts.SERIAL_NO,
                 Consts.DETECTOR_MODEL_NAME
             };
-            CommonWpfUtil.SortView(view, selSortDescrtiption, scndKeys, defDirection);
+            CommonWpfUtil.SortView(view, selSortDescrtiption, scndKeys, defDirection, ListSortDirection.Ascending);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
             get {
                 var modelName = DetectorModelName;
 
-                if ((DataType == (int) CommonEnum.DataModels.skm702)) {
+                if ((DataType == (int) CommonEnum.DataTypes.Type702)) {
                     modelName += CommonXaiConnectUtil.getStrGasKind702(DetectorModel);
                 }
 
@@ -253,13 +253,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
         /// <summary>
         /// 最終日常点検報告日時
         /// </summary>
-        [CsvInfo(3, "最終日常点検日時", CsvInfoAttribute.OutputModes.MAIN)]
+        [CsvInfo(3, "最終日常点検日時", CsvInfoAttribute.OutputModes.Mente)]
         public string FinalBumpTestDate { get; set; }
 
         /// <summary>
         /// 結果
         /// </summary>
-        [CsvInfo(4, "結果", CsvInfoAttribute.OutputModes.MAIN)]
+        [CsvInfo(4, "結果", CsvInfoAttribute.OutputModes.Mente)]
         public string StrFinalBumpTestResult { get; set; }
 
         /// <summary>
@@ -298,8 +298,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
         public string StrWarningCount
         {
             get {
-                if(DataType == (int)CommonEnum.DataModels.skm702
-                    || DataType == (int)CommonEnum.DataModels.jai815
+                if(DataType == (int)CommonEnum.DataTypes.Type702
+                    || DataType == (int)CommonEnum.DataTypes.Type707
                     ) {
                     return WarningCount + "回";
                 } else {
@@ -314,7 +314,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels {
         [CsvInfo(12, "警報回数（編集後）")]
         public string StrWarningCountCalc {
             get {
-                if (DataType == (int)CommonEnum.DataModels.skm702) {
+                if (DataType == (int)CommonEnum.DataTypes.Type702) {
                     return WarningCountCalc + "回";
                 } else {
                     return "-";

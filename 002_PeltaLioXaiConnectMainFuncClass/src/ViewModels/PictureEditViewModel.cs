@@ -213,16 +213,16 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // shown is always what will be exported or handed back.
                 Bitmap = this.GetPicture();
 
-                // The status only moves forward here: NEW becomes MODIFY, and every other status,
-                // including MODIFY itself, becomes NEW_MODIFY. The caller reads the result through
+                // The status only moves forward here: None becomes FirstEdit, and every other status,
+                // including FirstEdit itself, becomes Edit. The caller reads the result through
                 // GoToBack, so any new status value needs a branch here.
-                if (this.editStatus == CommonEnum.EditStatus.NEW)
+                if (this.editStatus == CommonEnum.EditStatus.None)
                 {
-                    this.editStatus = CommonEnum.EditStatus.MODIFY;
+                    this.editStatus = CommonEnum.EditStatus.FirstEdit;
                 }
                 else
                 {
-                    this.editStatus = CommonEnum.EditStatus.NEW_MODIFY;
+                    this.editStatus = CommonEnum.EditStatus.Edit;
                 }
             }
         }
@@ -245,7 +245,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MessageDispInfo messageDispInfo = new MessageDispInfo();
             messageDispInfo.MessageId = AppResources.ResourceKeys.CU();
             CommonEnum.FrmResults results = this.commonLibrary.ShowMessage(messageDispInfo);
-            if (results == CommonEnum.FrmResults.YES)
+            if (results == CommonEnum.FrmResults.Ok)
             {
                 // テンポラリの画像ファイル削除。
                 FileUtil.DeleteFile(DispImageFile);
@@ -254,15 +254,15 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // starts from a clean state.
                 Bitmap = null;
                 DispImageFile = string.Empty;
-                // Deleting reverses a pick made in this session: MODIFY returns to NEW, and every
-                // other status becomes NEW_DELETE.
-                if (this.editStatus == CommonEnum.EditStatus.MODIFY)
+                // Deleting reverses a pick made in this session: FirstEdit returns to None, and every
+                // other status becomes Delete.
+                if (this.editStatus == CommonEnum.EditStatus.FirstEdit)
                 {
-                    this.editStatus = CommonEnum.EditStatus.NEW;
+                    this.editStatus = CommonEnum.EditStatus.None;
                 }
                 else
                 {
-                    this.editStatus = CommonEnum.EditStatus.NEW_DELETE;
+                    this.editStatus = CommonEnum.EditStatus.Delete;
                 }
 
                 MessageDispInfo messageDispInfo2 = new MessageDispInfo();

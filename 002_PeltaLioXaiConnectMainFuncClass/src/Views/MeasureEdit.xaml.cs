@@ -167,20 +167,20 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             try
             {
                 // The type is read before GoToReportEdit so the right report page is chosen. Only
-                // Data3 and Data1 have a report page; for any other type nothing happens even when
+                // Type702 and Type707 have a report page; for any other type nothing happens even when
                 // GoToReportEdit succeeds.
                 CommonEnum.DataTypes dataType = (CommonEnum.DataTypes)viewModel.DataType;
                 if (viewModel.GoToReportEdit())
                 {
-                    if (dataType == CommonEnum.DataTypes.Data3) 
+                    if (dataType == CommonEnum.DataTypes.Type702) 
                     {
-                        // Data3 opens ReportEdit702.
+                        // Type702 opens ReportEdit702.
                         ReportEdit702 pagInfo = new ReportEdit702(appInfo);
                         this.NavigationService.Navigate(pagInfo);
                     }
-                    else if (dataType == CommonEnum.DataTypes.Data1) 
+                    else if (dataType == CommonEnum.DataTypes.Type707) 
                     {
-                        // Data1 opens ReportEdit707.
+                        // Type707 opens ReportEdit707.
                         ReportEdit707 pagInfo = new ReportEdit707(appInfo);
                         this.NavigationService.Navigate(pagInfo);
                     }

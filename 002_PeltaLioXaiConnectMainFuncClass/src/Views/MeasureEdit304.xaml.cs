@@ -158,7 +158,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             try
             {
 
-                string dataType = this.viewModel.DataType;
+                int dataType = this.viewModel.DataType;
                 // GoToReportEdit decides whether navigation may go ahead; on false the page stays
                 // as it is.
                 if (this.viewModel.GoToReportEdit())

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Navigation;
-using Xceed.Wpf.Toolkit;
 using Xceed.Wpf.Toolkit.Primitives;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
@@ -307,35 +306,35 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 if (viewModel.CheckSelectRecord())
                 {
                     DataTypes selectedDataType = viewModel.GetDataType();
-                    // A NULL data type is a silent no-op with no message, unlike the selection
+                    // An Undefined data type is a silent no-op with no message, unlike the selection
                     // check above.
-                    if (selectedDataType == DataTypes.NULL)
+                    if (selectedDataType == DataTypes.Undefined)
                     {
-                        //レポートフォーマット種類がNULLの場合は何もしない
+                        //レポートフォーマット種類が未定義の場合は何もしない
                         return;
                     }
 
                     if (viewModel.CheckEditStart())
                     {
-                        if (selectedDataType == DataTypes.OgamusFileApp)
+                        if (selectedDataType == DataTypes.Type702)
                         {
                             ReportEdit702 reportEdit702 = new ReportEdit702(appInfo);
                             //遷移実施
                             this.NavigationService.Navigate(reportEdit702);
                         }
-                        else if (selectedDataType == DataTypes.XaiConnectV720)
+                        else if (selectedDataType == DataTypes.Type707)
                         {
                             ReportEdit707 reportEdit707 = new ReportEdit707(appInfo);
                             //遷移実施
                             this.NavigationService.Navigate(reportEdit707);
                         }
-                        else if (selectedDataType == DataTypes.GranPrixV333)
+                        else if (selectedDataType == DataTypes.Type333)
                         {
                             ReportEdit333 reportEdit333 = new ReportEdit333(appInfo);
                             //遷移実施
                             this.NavigationService.Navigate(reportEdit333);
                         }
-                        else if (selectedDataType == DataTypes.RallyNaviV304)
+                        else if (selectedDataType == DataTypes.Type304)
                         {
                             ReportEdit304 reportEdit304 = new ReportEdit304(appInfo);
                             //遷移実施
@@ -355,36 +354,36 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
         {
             try
             {
-                // Same data-type dispatch as the report editor, but OgamusFileApp and
-                // XaiConnectV720 share MeasureEdit. GoToMeasureEdit decides first whether any
+                // Same data-type dispatch as the report editor, but Type702 and
+                // Type707 share MeasureEdit. GoToMeasureEdit decides first whether any
                 // navigation happens.
                 if (viewModel.GoToMeasureEdit())
                 {
                     DataTypes selectedDataType = viewModel.GetDataType();
-                    if (selectedDataType == DataTypes.NULL)
+                    if (selectedDataType == DataTypes.Undefined)
                     {
                         return;
                     }
 
-                    if (selectedDataType == DataTypes.OgamusFileApp)
+                    if (selectedDataType == DataTypes.Type702)
                     {
                         MeasureEdit measureEdit = new MeasureEdit(appInfo);
                         //遷移実施
                         this.NavigationService.Navigate(measureEdit);
                     }
-                    else if (selectedDataType == DataTypes.XaiConnectV720)
+                    else if (selectedDataType == DataTypes.Type707)
                     {
                         MeasureEdit measureEdit = new MeasureEdit(appInfo);
                         //遷移実施
                         this.NavigationService.Navigate(measureEdit);
                     }
-                    else if (selectedDataType == DataTypes.GranPrixV333)
+                    else if (selectedDataType == DataTypes.Type333)
                     {
                         MeasureEdit333 measureEdit333 = new MeasureEdit333(appInfo);
                         //遷移実施
                         this.NavigationService.Navigate(measureEdit333);
                     }
-                    else if (selectedDataType == DataTypes.RallyNaviV304)
+                    else if (selectedDataType == DataTypes.Type304)
                     {
                         MeasureEdit304 measureEdit304 = new MeasureEdit304(appInfo);
                         //遷移実施

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
-using PeltaLio.XaiConnect.Common.Class.FormLibrary;
 using PeltaLio.XaiConnect.MainFunc.Class.ViewModels;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 

@@ -4,6 +4,589 @@ namespace AppResources {
     /// Keys of the screens' resources: message ids, texts and style names, each returned by a method.
     /// </summary>
     public static class ResourceKeys {
+        #region 計測一覧・計測編集・写真編集・グラフ
 
+        /// <summary>
+        /// 空文字（生成元名・該当なしの表示）
+        /// </summary>
+        public static string A() {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 計測編集の例外エラー
+        /// </summary>
+        public static string className() {
+            return "MEASUREEDIT_EXCEPTION_E01_1";
+        }
+
+        /// <summary>
+        /// 戻り先の画面がない
+        /// </summary>
+        public static string cannotGoBack() {
+            return "戻り先の画面がありません。";
+        }
+
+        /// <summary>
+        /// 画面を閉じる処理のエラー（アプリケーション終了）
+        /// </summary>
+        public static string cannotShutdown() {
+            return "COMMON_CLOSE_E01_1";
+        }
+
+        /// <summary>
+        /// メール送信エラー
+        /// </summary>
+        public static string cannotSendMail() {
+            return "MEASUREEDIT_SENDMAIL_E01_1";
+        }
+
+        /// <summary>
+        /// 戻り先の画面がない
+        /// </summary>
+        public static string a() {
+            return "戻り先の画面がありません。";
+        }
+
+        /// <summary>
+        /// 画面を閉じる処理のエラー（アプリケーション終了）
+        /// </summary>
+        public static string B() {
+            return "COMMON_CLOSE_E01_1";
+        }
+
+        /// <summary>
+        /// メール送信エラー
+        /// </summary>
+        public static string d() {
+            return "MEASUREEDIT_SENDMAIL_E01_1";
+        }
+
+        /// <summary>
+        /// 測定データ読込エラー
+        /// </summary>
+        public static string ae() {
+            return "MEASUREEDIT_LOADERROR_E01_1";
+        }
+
+        /// <summary>
+        /// 警報回数の単位
+        /// </summary>
+        public static string Cc() {
+            return "回";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像1
+        /// </summary>
+        public static string Bl() {
+            return "Bitmap1";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像2
+        /// </summary>
+        public static string BN() {
+            return "Bitmap2";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像3
+        /// </summary>
+        public static string Bn() {
+            return "Bitmap3";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像説明1
+        /// </summary>
+        public static string BO() {
+            return "TextVisibility1";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像説明2
+        /// </summary>
+        public static string Bo() {
+            return "TextVisibility2";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像説明3
+        /// </summary>
+        public static string BP() {
+            return "TextVisibility3";
+        }
+
+        /// <summary>
+        /// 画像なしの時のテキスト表示
+        /// </summary>
+        public static string BM() {
+            return "Hidden";
+        }
+
+        /// <summary>
+        /// 画像ありの時のテキスト表示
+        /// </summary>
+        public static string Bm() {
+            return "Visible";
+        }
+
+        /// <summary>
+        /// 測定情報読込エラー
+        /// </summary>
+        public static string Bp() {
+            return "測定情報を読み込めませんでした。";
+        }
+
+        /// <summary>
+        /// 項目名：警報回数
+        /// </summary>
+        public static string CD() {
+            return "警報回数";
+        }
+
+        /// <summary>
+        /// 項目名：ピーク鳴動レベル
+        /// </summary>
+        public static string Ce() {
+            return "ピーク鳴動レベル";
+        }
+
+        /// <summary>
+        /// 項目名：ガス種
+        /// </summary>
+        public static string Cf() {
+            return "ガス種";
+        }
+
+        /// <summary>
+        /// スタイル名：先頭の項目名
+        /// </summary>
+        public static string Cd() {
+            return "TitleTextFirstStyle";
+        }
+
+        /// <summary>
+        /// スタイル名：項目名
+        /// </summary>
+        public static string CF() {
+            return "TitleTextStyle";
+        }
+
+        /// <summary>
+        /// スタイル名：値
+        /// </summary>
+        public static string CE() {
+            return "ValueTextBoxStyle";
+        }
+
+        /// <summary>
+        /// 項目名：コメント
+        /// </summary>
+        public static string BQ() {
+            return "コメント";
+        }
+
+        /// <summary>
+        /// 保存してCSV保存するか確認（はい：保存、キャンセル：保存せず続行）
+        /// </summary>
+        public static string Bq() {
+            return "MEASUREEDIT702_SAVECSVCONFIRM_Q01_3";
+        }
+
+        /// <summary>
+        /// CSVファイルのフィルター
+        /// </summary>
+        public static string BR() {
+            return "CSVファイル (*.csv)|*.csv";
+        }
+
+        /// <summary>
+        /// CSV出力失敗
+        /// </summary>
+        public static string BL() {
+            return "MEASUREEDIT_CSVWRITE_E01_1";
+        }
+
+        /// <summary>
+        /// ファイル保存完了
+        /// </summary>
+        public static string aG() {
+            return "MEASUREEDIT_FILESAVED_I01_1";
+        }
+
+        /// <summary>
+        /// 置換語：CSVファイル
+        /// </summary>
+        public static string ag() {
+            return "CSVファイル";
+        }
+
+        /// <summary>
+        /// 置換後：指定したフォルダのCSVファイル
+        /// </summary>
+        public static string Br() {
+            return "指定したフォルダにCSVファイル";
+        }
+
+        /// <summary>
+        /// 保存してメール送信するか確認（はい：保存、キャンセル：保存せず続行）
+        /// </summary>
+        public static string BS() {
+            return "MEASUREEDIT702_SAVESENDCONFIRM_Q01_3";
+        }
+
+        /// <summary>
+        /// メール送信確認
+        /// </summary>
+        public static string Bs() {
+            return "MEASUREEDIT_SENDCONFIRM_Q01_4";
+        }
+
+        /// <summary>
+        /// メール送信完了
+        /// </summary>
+        public static string BT() {
+            return "MEASUREEDIT_SENDMAIL_I01_1";
+        }
+
+        /// <summary>
+        /// 削除確認
+        /// </summary>
+        public static string Bt() {
+            return "MEASUREEDIT_DELETECONFIRM_Q01_4";
+        }
+
+        /// <summary>
+        /// 削除完了
+        /// </summary>
+        public static string BU() {
+            return "MEASUREEDIT_DELETE_I01_1";
+        }
+
+        /// <summary>
+        /// 報告書編集へ遷移確認
+        /// </summary>
+        public static string Bu() {
+            return "MEASUREEDIT_REPORTCONFIRM_Q01_4";
+        }
+
+        /// <summary>
+        /// 保存して報告書編集へ遷移するか確認（はい：保存、キャンセル：破棄して遷移）
+        /// </summary>
+        public static string BV() {
+            return "MEASUREEDIT702_SAVEREPORTCONFIRM_Q01_3";
+        }
+
+        /// <summary>
+        /// 保存完了
+        /// </summary>
+        public static string Bv() {
+            return "MEASUREEDIT_SAVE_I01_1";
+        }
+
+        /// <summary>
+        /// 保存確認
+        /// </summary>
+        public static string BW() {
+            return "MEASUREEDIT_SAVECONFIRM_Q01_4";
+        }
+
+        /// <summary>
+        /// 編集破棄確認
+        /// </summary>
+        public static string Bw() {
+            return "MEASUREEDIT_BACKCONFIRM_Q01_4";
+        }
+
+        /// <summary>
+        /// 削除する計測データ未選択
+        /// </summary>
+        public static string CN() {
+            return "MEASURELIST_NODELETE_W01_1";
+        }
+
+        /// <summary>
+        /// プロパティ名：画像
+        /// </summary>
+        public static string CQ() {
+            return "Bitmap";
+        }
+
+        /// <summary>
+        /// プロパティ名：テキスト表示
+        /// </summary>
+        public static string Cq() {
+            return "TextVisibility";
+        }
+
+        /// <summary>
+        /// 写真選択ダイアログのタイトル
+        /// </summary>
+        public static string CR() {
+            return "写真の選択";
+        }
+
+        /// <summary>
+        /// 写真の拡張子
+        /// </summary>
+        public static string Cr() {
+            return ".jpg";
+        }
+
+        /// <summary>
+        /// 写真の拡張子（別表記）
+        /// </summary>
+        public static string Cs() {
+            return ".jpeg";
+        }
+
+        /// <summary>
+        /// 写真ファイルのフィルター
+        /// </summary>
+        public static string CS() {
+            return "JPEGファイル (*.jpg;*.jpeg)|*.jpg;*.jpeg";
+        }
+
+        /// <summary>
+        /// 写真の拡張子不正
+        /// </summary>
+        public static string CT() {
+            return "PICTUREEDIT_EXTENSION_W01_1";
+        }
+
+        /// <summary>
+        /// 削除する写真なし
+        /// </summary>
+        public static string Ct() {
+            return "PICTUREEDIT_NODELETE_W01_1";
+        }
+
+        /// <summary>
+        /// 写真削除確認
+        /// </summary>
+        public static string CU() {
+            return "PICTUREEDIT_DELETECONFIRM_Q01_4";
+        }
+
+        /// <summary>
+        /// 写真削除完了
+        /// </summary>
+        public static string Cu() {
+            return "PICTUREEDIT_DELETE_I01_1";
+        }
+
+        /// <summary>
+        /// 出力する写真なし
+        /// </summary>
+        public static string CV() {
+            return "PICTUREEDIT_NOEXPORT_W01_1";
+        }
+
+        /// <summary>
+        /// 写真出力ダイアログのタイトル
+        /// </summary>
+        public static string Cv() {
+            return "写真の出力";
+        }
+
+        /// <summary>
+        /// グラフ(304)：横軸
+        /// </summary>
+        public static string cI() {
+            return "時刻";
+        }
+
+        /// <summary>
+        /// グラフ(304)：縦軸（%LEL）
+        /// </summary>
+        public static string ci() {
+            return "濃度(%LEL)";
+        }
+
+        /// <summary>
+        /// グラフ：縦軸
+        /// </summary>
+        public static string cJ() {
+            return "濃度";
+        }
+
+        /// <summary>
+        /// グラフ(304)：縦軸（vol%）
+        /// </summary>
+        public static string cj() {
+            return "濃度(vol%)";
+        }
+
+        /// <summary>
+        /// グラフ画像ファイル名の前置き
+        /// </summary>
+        public static string cK() {
+            return "\\chart_";
+        }
+
+        /// <summary>
+        /// グラフ画像ファイルの拡張子
+        /// </summary>
+        public static string ck() {
+            return ".png";
+        }
+
+        /// <summary>
+        /// グラフ(304)：識別結果0
+        /// </summary>
+        public static string cN() {
+            return "識別不能";
+        }
+
+        /// <summary>
+        /// グラフ(304)：識別結果1
+        /// </summary>
+        public static string cM() {
+            return "メタン";
+        }
+
+        /// <summary>
+        /// グラフ(304)：識別結果2
+        /// </summary>
+        public static string cL() {
+            return "13A";
+        }
+
+        /// <summary>
+        /// グラフ(304)：識別結果3
+        /// </summary>
+        public static string cl() {
+            return "13A又はその他";
+        }
+
+        /// <summary>
+        /// グラフ(304)：識別結果4
+        /// </summary>
+        public static string cm() {
+            return "LPG又はその他";
+        }
+
+        /// <summary>
+        /// グラフ(304)：エラー画面表示
+        /// </summary>
+        public static string cn() {
+            return "エラー画面";
+        }
+
+        /// <summary>
+        /// グラフ(304)：棒の幅の設定名
+        /// </summary>
+        public static string cO() {
+            return "PointWidth";
+        }
+
+        /// <summary>
+        /// グラフ(304)：棒の幅
+        /// </summary>
+        public static string co() {
+            return "1";
+        }
+
+        /// <summary>
+        /// グラフ(333)：横軸
+        /// </summary>
+        public static string cP() {
+            return "経過時間(秒)";
+        }
+
+        /// <summary>
+        /// グラフ(333)：目盛0
+        /// </summary>
+        public static string cp() {
+            return "0";
+        }
+
+        /// <summary>
+        /// グラフ(333)：目盛1000
+        /// </summary>
+        public static string cQ() {
+            return "1000";
+        }
+
+        /// <summary>
+        /// グラフ(333)：目盛2000
+        /// </summary>
+        public static string cq() {
+            return "2000";
+        }
+
+        /// <summary>
+        /// グラフ(333)：目盛3000
+        /// </summary>
+        public static string cR() {
+            return "3000";
+        }
+
+        /// <summary>
+        /// グラフ(333)：目盛4000
+        /// </summary>
+        public static string cr() {
+            return "4000";
+        }
+
+        /// <summary>
+        /// グラフ(333)：目盛5000
+        /// </summary>
+        public static string cS() {
+            return "5000";
+        }
+
+        /// <summary>
+        /// グラフ(333)：判定レベル1
+        /// </summary>
+        public static string cs() {
+            return "1";
+        }
+
+        /// <summary>
+        /// グラフ(333)：判定レベル2
+        /// </summary>
+        public static string al() {
+            return "2";
+        }
+
+        /// <summary>
+        /// グラフ(333)：判定レベル3
+        /// </summary>
+        public static string aM() {
+            return "3";
+        }
+
+        /// <summary>
+        /// グラフ(333)：判定レベル4
+        /// </summary>
+        public static string cT() {
+            return "4";
+        }
+
+        /// <summary>
+        /// グラフ(333)：AL1未満の系列
+        /// </summary>
+        public static string ct() {
+            return "AL1未満";
+        }
+
+        /// <summary>
+        /// グラフ(333)：AL1以上の系列
+        /// </summary>
+        public static string cU() {
+            return "AL1以上";
+        }
+
+        /// <summary>
+        /// グラフ(333)：AL2以上の系列
+        /// </summary>
+        public static string cu() {
+            return "AL2以上";
+        }
+
+        #endregion
     }
 }

@@ -649,7 +649,7 @@ namespace App.MeasureCharts
             dest.Comment = src.Comment;
             dest.isReport = !string.IsNullOrEmpty(src.ReportKey);
             dest.FinalBumpTestDate = CommonXaiConnectUtil.GetFinalBumpTestDate(src);
-            dest.StrFinalBumpTestResult = CommonXaiConnectUtil.GetFinalBumpTestResult(src).ToText();
+            dest.StrFinalBumpTestResult = ((CommonEnum.Results)CommonXaiConnectUtil.GetFinalBumpTestResult(src)).ToText();
             dest.CompanyName = src.Profile.UserInfo1;
             dest.DivisionName = src.Profile.UserInfo2;
             dest.EmployeeCode = src.Profile.UserInfo4;
