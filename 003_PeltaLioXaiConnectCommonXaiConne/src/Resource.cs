@@ -25,9 +25,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect {
         public const string IDS_PDF_707_BACKGROUND_PDF = "Background707.pdf";                           // 707ログページの背景PDF
         public const string IDS_PDF_333_BACKGROUND_PDF = "Background333.pdf";                           // 333ログページの背景PDF
         public const string IDS_PDF_304_BACKGROUND_PDF = "Background304.pdf";                           // 304ログページの背景PDF
-        public const string IDS_FILENAME_MONITOR = "\\Monitor_";                                        // チャート画像ファイル名の頭（一時フォルダ内）
-        public const string IDS_PDF_CHART_SUM = "_Sum";                                                 // チャート画像ファイル名の末尾
-        public const string IDS_PDF_IMAGE_EXTENSION = ".png";                                           // チャート画像の拡張子
+        public const string IDS_FILENAME_MONITOR = "\\chart_";                                          // グラフ画像ファイル名の頭（一時フォルダ内、グラフ描画と同じ）
+        public const string IDS_PDF_CHART_SUM = "";                                                     // グラフ画像ファイル名の末尾（なし）
+        public const string IDS_PDF_IMAGE_EXTENSION = ".png";                                           // グラフ画像の拡張子
         public const string IDS_ENCODING_934 = "Identity-H";                                            // 日本語を表示できるフォントのエンコーディング
         public const string IDS_ENCODING_SJIS = "Shift_JIS";                                            // 全角半角のバイト数を数える文字コード
         public const string IDS_DOUBLE_FORMAT = "#,0";                                                  // 総走行距離の書式
