@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using PeltaLio.XaiConnect.Common.Class;
-using PeltaLio.XaiConnect.Common.Class.Definition;
 using PeltaLio.XaiConnect.Common.Class.SendMail;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
@@ -143,10 +142,10 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                 // ATDの対象ガスは末尾1バイト
                 CommonEnum.GasKinds atd = (CommonEnum.GasKinds)(GetBitValue(iModel, 24, 31));
                 CommonEnum.GasKinds dtc = (CommonEnum.GasKinds)(GetBitValue(iTargetGas, 0, 7));
-                if (atd != CommonEnum.GasKinds.None)
+                if (atd != CommonEnum.GasKinds.Null)
                 {
                     strGasKind = atd.ToText();
-                    if (dtc != CommonEnum.GasKinds.None)
+                    if (dtc != CommonEnum.GasKinds.Null)
                     {
                         strGasKind += CommonConst.Comma;
                         strGasKind += dtc.ToText();
@@ -672,7 +671,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                     tempfile = appInfo.TerminalConfigInfo.TempFolderPath + CommonConst.BackSlash + fileName + CommonConst.DotLog;
 
                     //FTP送信
-                    FtpUtils.BinaryUploadOnly(ftpUri + fileName + CommonConst.DotLog, tempfile, CommonConst.XaiFtpUser, CommonConst.UpperXai);
+                    FtpUtils.BinaryUploadOnly(ftpUri + fileName + CommonConst.DotLog, tempfile, CommonConst.ftpUser, CommonConst.ftpPassword);
                 }
                 catch (WebException we)
                 {
@@ -714,7 +713,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         public static bool UploadLedger(AppInfo appInfo, ProfileInfo profileInfo, CommonEnum.EditType editType)
         {
             //入力：Manager起動　→　台帳更新無効
-            if (appInfo.AppConfigInfo.AppStartingMode < (int)CommonEnum.startMode.Input)
+            if (appInfo.AppConfigInfo.AppStartingMode < (int)CommonEnum.AppStartingModes.Manager)
             {
                 return true;
             }
@@ -739,7 +738,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             xmlLib.SaveLedgerInfo(ledgerInfo, ftpFileName);
 
             //FTPアップロード
-            var ftppath = CommonConst.LedgerUpload;
+            var ftppath = CommonConst.ledgerUploadServerPath;
 
             //FTPアップロード
             return UploadFtp(appInfo, ftppath, ftpFileName);

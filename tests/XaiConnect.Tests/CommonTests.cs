@@ -1,14 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using Xunit;
 
 namespace PeltaLio.XaiConnect.Tests
 {
     /// <summary>
-    /// Part 003's common library: the log line a failure writes.
+    /// Part 003's common library: the log line a failure writes, and the 707 date and distance rules.
     /// </summary>
     public class CommonTests : IDisposable
     {
@@ -18,7 +20,7 @@ namespace PeltaLio.XaiConnect.Tests
         {
             return new AppInfo
             {
-                TerminalConfigInfo = new TerminalConfigInfo { LogFolderPath = this.folder, OutputLogVariableName = "T01" },
+                TerminalConfigInfo = new TerminalConfigInfo { LogFolderPath = this.folder, OutputLogVariableName = "T01", UseDataFolderPath = this.folder },
                 AppConfigInfo = new AppConfigInfo { OutputLogLevel = logLevel },
             };
         }
@@ -41,6 +43,44 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.True(DateTime.TryParseExact(cols[0], "yyyy/MM/dd HH:mm:ss.fff", null, System.Globalization.DateTimeStyles.None, out _));
             Assert.Equal("Errorlog", cols[1]);
             Assert.Equal("送信失敗\rboom\r" + Environment.NewLine, cols[2]);
+        }
+            [Fact]
+        public void StartTimeLaterThanEndTimeFallsOnTheDayBefore()
+        {
+            Assert.Equal("2020/01/01 23:50:00", CommonXaiConnectUtil.GetStartDateTime("2020/01/02", "23:50:00", "00:10:00"));
+            Assert.Equal("2020/01/02 08:00:00", CommonXaiConnectUtil.GetStartDateTime("2020/01/02", "08:00:00", "09:00:00"));
+        }
+
+        [Fact]
+        public void DistanceShrinksEastWestWithLatitude()
+        {
+            Assert.Equal(111, CommonXaiConnectUtil.CalcDistance(139.0, 35.0, 139.0, 35.001));
+            Assert.Equal(111, CommonXaiConnectUtil.CalcDistance(139.0, 60.0, 139.002, 60.0));
+        }
+
+        private static MeasureInfo Record707(string start, string end)
+        {
+            return new MeasureInfo
+            {
+                Profile = new ProfileInfo { DetectorSN = "SN1" },
+                MData707 = new Data707 { StartDateTime = start, EndDateTime = end, ImportKey = start },
+            };
+        }
+
+        [Fact]
+        public void GpsErrorDatesAreMovedIntoOneMonth()
+        {
+            var data = new List<MeasureInfo>
+            {
+                Record707("2020/02/03 10:00:00", "2020/03/05 12:00:00"),
+                Record707("2020/03/10 10:00:00", "2020/02/05 11:00:00"),
+            };
+            CommonXaiConnectUtil.RepairGpsErrorData(NewAppInfo((int)OutputLogInfo.LogLevelTypes.Debug), ref data);
+
+            Assert.Equal("2020/03/03 10:00:00", data[0].MData707.StartDateTime);
+            Assert.Equal("measure_SN1_20200303100000", data[0].MeasureKey);
+            Assert.Equal("2020/03/05 11:00:00", data[1].MData707.EndDateTime);
+            Assert.Contains("GPSエラー", File.ReadAllText(Path.Combine(this.folder, "RepairGpsData_T01.log")));
         }
     }
 }
