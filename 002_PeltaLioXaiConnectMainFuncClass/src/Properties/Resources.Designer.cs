@@ -35,14 +35,6 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
                 resourceCulture = value;
             }
         }
-    
-
-        /// <summary>
-        ///   メールアドレス選択：送信先が選択されていないときのメッセージID（MAILADDRESS_NOSELECT_I01_1）
-        /// </summary>
-        internal static string SD1001059_Msg1 {
-            get {
-                return ResourceManager.GetString("SD1001059_Msg1", resourceCulture);
 
         /// <summary>
         ///   戻り先の画面がありません。 に類似しているローカライズされた文字列を検索します。（戻り先の画面がない旨の例外メッセージ）
@@ -54,16 +46,39 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
         }
 
         /// <summary>
-        ///   メールアドレス選択：並べ替えの第1キー（行のプロパティ名）（MailAddress）
-        /// </summary>
-        internal static string SD1001059_SortString1 {
-            get {
-                return ResourceManager.GetString("SD1001059_SortString1", resourceCulture);
         ///   COMMON_CLOSE_E01_1 に類似しているローカライズされた文字列を検索します。（画面を閉じる処理のエラー（アプリケーション終了）のメッセージID）
         /// </summary>
         internal static string ExecExceptionMessage_001 {
             get {
                 return ResourceManager.GetString("ExecExceptionMessage_001", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   MEASUREEDIT_SENDMAIL_E01_1 に類似しているローカライズされた文字列を検索します。（メール送信エラーのメッセージID）
+        /// </summary>
+        internal static string ExecExceptionMessage_004 {
+            get {
+                return ResourceManager.GetString("ExecExceptionMessage_004", resourceCulture);
+            }
+        }
+    
+
+        /// <summary>
+        ///   メールアドレス選択：送信先が選択されていないときのメッセージID（MAILADDRESS_NOSELECT_I01_1）
+        /// </summary>
+        internal static string SD1001059_Msg1 {
+            get {
+                return ResourceManager.GetString("SD1001059_Msg1", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   メールアドレス選択：並べ替えの第1キー（行のプロパティ名）（MailAddress）
+        /// </summary>
+        internal static string SD1001059_SortString1 {
+            get {
+                return ResourceManager.GetString("SD1001059_SortString1", resourceCulture);
             }
         }
 
@@ -91,11 +106,6 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
         internal static string SD1004014_Msg1 {
             get {
                 return ResourceManager.GetString("SD1004014_Msg1", resourceCulture);
-        ///   MEASUREEDIT_SENDMAIL_E01_1 に類似しているローカライズされた文字列を検索します。（メール送信エラーのメッセージID）
-        /// </summary>
-        internal static string ExecExceptionMessage_004 {
-            get {
-                return ResourceManager.GetString("ExecExceptionMessage_004", resourceCulture);
             }
         }
     }
