@@ -10,7 +10,7 @@ using Xunit;
 namespace PeltaLio.XaiConnect.Tests
 {
     /// <summary>
-    /// Part 003's common library: the log line a failure writes, and the 707 date and distance rules.
+    /// Part 003's common library: the log line a failure writes, and the 707 date and distance rules, archiving and the read log.
     /// </summary>
     public class CommonTests : IDisposable
     {
@@ -20,7 +20,7 @@ namespace PeltaLio.XaiConnect.Tests
         {
             return new AppInfo
             {
-                TerminalConfigInfo = new TerminalConfigInfo { LogFolderPath = this.folder, OutputLogVariableName = "T01", UseDataFolderPath = this.folder },
+                TerminalConfigInfo = new TerminalConfigInfo { LogFolderPath = this.folder, OutputLogVariableName = "T01", UseDataFolderPath = this.folder, TempFolderPath = this.folder },
                 AppConfigInfo = new AppConfigInfo { OutputLogLevel = logLevel },
             };
         }
@@ -81,6 +81,33 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal("measure_SN1_20200303100000", data[0].MeasureKey);
             Assert.Equal("2020/03/05 11:00:00", data[1].MData707.EndDateTime);
             Assert.Contains("GPSエラー", File.ReadAllText(Path.Combine(this.folder, "RepairGpsData_T01.log")));
+        }
+            [Fact]
+        public void ArchivedMeasureIsReadFromTheArchiveAndNotMovedTwice()
+        {
+            AppInfo app = NewAppInfo(0);
+            var store = new XmlOperatorLibrary(app);
+            var files = new FileOperatorLibrary(app);
+            MeasureInfo info = Record707("2020/02/03 10:00:00", "2020/02/03 12:00:00");
+            info.MeasureKey = "measure_SN1_20200203100000";
+            store.SaveMeasureInfo(info);
+            files.MoveMeasureToArchive(info.MeasureKey);
+
+            Assert.Empty(store.LoadMeasureInfoList());
+            Assert.Equal("2020/02/03 10:00:00", store.LoadArchiveMeasureInfo(info.MeasureKey).MData707.StartDateTime);
+            Assert.True(files.IsOverlapMeasure(info.MeasureKey));
+            store.SaveMeasureInfo(info);
+            Assert.Equal(Define.FILE_EXISTS_EXCEPTION, Assert.Throws<Exception>(() => files.MoveMeasureToArchive(info.MeasureKey)).Message);
+        }
+
+        [Fact]
+        public void ReadLogIsReadBack()
+        {
+            var files = new FileOperatorLibrary(NewAppInfo(0));
+            string line = files.GetReadLog(new ReadLogInfo { ReadType = ReadLogInfo.ReadTypes.Comu, Result = true, DetectorSN = "SN1", ReadCount = 3 });
+            files.WriteReadLog(line);
+
+            Assert.Equal("読込成功 機器番号:SN1 読込件数:3件 上書件数:0件\r\n", files.ReadReadLog());
         }
     }
 }
