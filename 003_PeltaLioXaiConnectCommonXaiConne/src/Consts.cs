@@ -5,5 +5,14 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class {
     /// </summary>
     public class Consts {
 
+        #region 検知器通信（005）
+
+        /// <summary>
+        /// 測定キーの日時書式
+        /// </summary>
+        public const string DateKeyFormat = "yyyyMMddHHmmss";
+
+        #endregion
+
     }
 }

@@ -661,6 +661,108 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition
             /// </summary>
             [EnumAttribute("基板利用開始日[3]")]
             T304BaseUseStartDate3 = 79,
+
+            #region 検知器通信（005）
+
+            /// <summary>
+            /// メンテナンス（EEPROM）のアドレス管理で使う項目（ManagerAddress）
+            /// </summary>
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth01202305,
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth02202305,
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth03202305,
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth04202305,
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth05202305,
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth06202305,
+            ProcessKeyInfomationFirstBatchProcessingDatetimeMonth07202305,
+            StatisticRegionA202305,
+            StatisticRegionB202305,
+            StatisticRegionC202305,
+            StatisticRegionD202305,
+            StatisticRegionE202305,
+            StatisticRegionF202305,
+            StatisticRegionG202305,
+            StatisticRegionH202305,
+            StatisticRegionI202305,
+            StatisticRegionJ202305,
+            StatisticRegionK202305,
+            StatisticRegionL202305,
+            StatisticRegionM202305,
+            StatisticRegionN202305,
+            StatisticRegionO202305,
+            StatisticRegionP202305,
+            StatisticRegionQ202305,
+            StatisticRegionR202305,
+            StatisticRegionS202305,
+            StatisticRegionT202305,
+            StatisticRegionU202305,
+            StatisticRegionV202305,
+            ProcessKeyInformation_FirstBatchProcessingDatetime_011,
+            ProcessKeyInformation_FirstBatchProcessingDatetime_021,
+            ProcessKeyInformation_FirstBatchProcessingDatetime_031,
+            StatisticDate,
+            StatisticRegionA,
+            StatisticRegionB,
+            StatisticRegionC,
+            StatisticRegionD,
+            StatisticRegionE,
+            StatisticRegionF,
+            StatisticRegionG,
+            StatisticRegionH,
+            StatisticRegionI,
+            StatisticRegionJ,
+            StatisticRegionK,
+            StatisticRegionL,
+            StatisticRegionM,
+            StatisticRegionN,
+            StatisticRegionO,
+            StatisticRegionP,
+            StatisticRegionQ,
+            StatisticRegionR,
+            GibMode,
+            ChosaMeasOnOff,
+            SectionExcluMax,
+            SectionExcluMin,
+            ExcluMaxRaw,
+            ExcluMinRaw,
+            MaintenanceListHash256,
+            MaintenanceListHash512,
+            RoadDetail,
+            ProcessKeyInformation_01,
+            ProcessKeyInformation_02,
+            ProcessKeyInformation_03,
+            ProcessKeyInformation_04,
+            ProcessKeyInformation_05,
+            ProcessKeyInformation_06,
+            ProcessKeyInformation_07,
+            ProcessKeyInformation_08,
+            ProcessKeyInformation_09,
+            ProcessKeyInformation_10,
+
+            /// <summary>
+            /// メンテナンス（EEPROM）の送受信で使う項目（ComuSerialPortMente）
+            /// </summary>
+            ManagerCode,
+            UserCode,
+            UserDetectorMemoA,
+            UserDetectorMemoB,
+            UserDetectorMemoC,
+            UserDetectorMemoD,
+            UserDetectorMemoE,
+            UserDetectorMemoF,
+            ManagerMailAddressURl,
+            ExtAspiratorSensorID,
+            ExtAspiratorSensorIDdata304,
+
+            /// <summary>
+            /// 赤外線でEEPROMからプロファイルを読むときの先頭項目
+            /// </summary>
+            PrfData1,
+            /// <summary>
+            /// 304のEEPROMアドレス表で読む項目
+            /// </summary>
+            Data304,
+
+            #endregion
         }
 
         /// <summary>

@@ -216,7 +216,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Info
             FirmwareStart = 0xF8,
             FirmwareErase = 0xF9,
             FirmwareWrite = 0xFA,
-            FirmwareVerify = 0xFB
+            FirmwareVerify = 0xFB,
+            /// <summary>
+            /// 応答ビット（これ未満のコードは応答ではない）
+            /// </summary>
+            Normal = 0x80
 
         }
 

@@ -39,7 +39,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// データタイプ取得
         /// </summary>
         /// <param name="value">対象データ</param>
-        /// <returns>内容(別紙　データタイプ内容の値一覧)もしくは　ErrorOther</returns>
+        /// <returns>内容(別紙　データタイプ内容の値一覧)もしくは　Error</returns>
         public CommonEnum.DataTypes GetDataType(byte value)
         {
             // Bits are counted from the MSB, so bits 0 to 4 are the top five bits, e.g. 0xA8 gives
@@ -49,17 +49,17 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             switch ((CommonEnum.DataTypes)ret)
             {
-                case CommonEnum.DataTypes.NoData:
-                case CommonEnum.DataTypes.EffectiveData:
-                case CommonEnum.DataTypes.DataRepeat:
-                case CommonEnum.DataTypes.AdministratorData:
-                case CommonEnum.DataTypes.DataRepeatAdministrator:
+                case CommonEnum.DataTypes.Type707:
+                case CommonEnum.DataTypes.Type333:
+                case CommonEnum.DataTypes.Type702:
+                case CommonEnum.DataTypes.Type380:
+                case CommonEnum.DataTypes.Type304:
                     retValue = (CommonEnum.DataTypes)ret;
                     break;
-                // Any value outside the five known types, including ErrorOther's own raw value, is
-                // mapped to ErrorOther, so callers only ever see a known type or ErrorOther.
+                // Any value outside the five known types is mapped to Error, so callers only ever
+                // see a known type or Error.
                 default:
-                    retValue = CommonEnum.DataTypes.ErrorOther;
+                    retValue = CommonEnum.DataTypes.Error;
                     break;
             }
 
@@ -224,7 +224,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // A new Error-level object is built for each call, so the shared debug object is not
             // disturbed.
             OutputLogInfo info = new OutputLogInfo();
-            info.Level = OutputLogInfo.LogLevelTypes.Error;
+            info.Level = OutputLogInfo.LogLevelTypes.Errorlog;
             info.MessageDispLib = new MessageDispLibrary(null);
             info.MessageId = messageId;
 

@@ -376,6 +376,18 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <param name="continuousList">整列済測定データ</param>
         private void CheckDate(ref List<Data304> continuousList)
         {
+            // 開始時刻（キー）が前の測定と重複する測定は取り除く
+            List<String> keys = new List<String>();
+            for (Int32 i = 0; i < continuousList.Count; i++)
+            {
+                if (keys.Contains(continuousList[i].Key))
+                {
+                    continuousList.RemoveAt(i);
+                    i--;
+                    continue;
+                }
+                keys.Add(continuousList[i].Key);
+            }
         }
         #endregion
     }

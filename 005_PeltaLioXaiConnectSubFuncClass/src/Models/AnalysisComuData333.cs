@@ -123,7 +123,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             case AnalysisDefine.StatusFlag.Data3:
                             case AnalysisDefine.StatusFlag.Data4:
                             case AnalysisDefine.StatusFlag.Footer:
-                                if (sts == AnalysisDefine.StatusFlag.Data)
+                                if (sts >= AnalysisDefine.StatusFlag.Data1 && sts <= AnalysisDefine.StatusFlag.Data4)
                                 {
                                     continuousList.Add(data_org);
                                 }
@@ -316,9 +316,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 }
             }
 
-            // A trailing measurement with no footer is added only when the final state matches
-            // this flag.
-            if (sts == AnalysisDefine.StatusFlag.Data)
+            // A trailing measurement with no footer is added when the last record was a data
+            // record.
+            if (sts >= AnalysisDefine.StatusFlag.Data1 && sts <= AnalysisDefine.StatusFlag.Data4)
             {
                 // 最終レコード
                 continuousList.Add(data_org);
@@ -415,7 +415,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // followed by a temperature byte. The slots start at bytes 4, 7, 10, 13 and 16.
             Int32 addr;
             String tim;
-            data.DataMode = CommonEnum.DataModes333.Peek;
+            data.DataMode = CommonEnum.DataModes333.Monitor;
 
             // アラーム発報時刻
             tim = this.s_Common.LittleToTimeStringBcd(value, 1);
@@ -465,7 +465,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private Boolean GetData2_333(byte[] value, ref Data333 data)
         {
             // セット
-            data.DataMode = CommonEnum.DataModes333.Record2;
+            data.DataMode = CommonEnum.DataModes333.Peek;
 
             // 本レコードのデータをセットする
             data.DataRecordPeek = new Data333Detail1();
@@ -490,7 +490,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private Boolean GetData3_333(byte[] value, ref Data333 data)
         {
             // セット
-            data.DataMode = CommonEnum.DataModes333.Record3;
+            data.DataMode = CommonEnum.DataModes333.Average;
 
             // 本レコードのデータをセットする
             data.DataRecordAverage = new Data333Detail1();
@@ -518,7 +518,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private Boolean GetData4_333(byte[] value, ref Data333 data)
         {
             // セット
-            data.DataMode = CommonEnum.DataModes333.Record4;
+            data.DataMode = CommonEnum.DataModes333.Decision;
 
             // 本レコードのデータをセットする
             data.DataRecordDecision1 = new Data333Detail1();

@@ -178,14 +178,14 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             // Size check for the fixed part before any variable-length text: 6 Bluetooth bytes, 45
             // bytes of software version, lot number, dates and results and the 9-byte header of
-            // manager code plus six length bytes, plus the serial-number block. XGT2 carries six
-            // 10-byte serials (60) and the others two (20). Example for XGT2 with no 702 prefix:
+            // manager code plus six length bytes, plus the serial-number block. The 304 carries six
+            // 10-byte serials (60) and the others two (20). Example for the 304 with no 702 prefix:
             // 18 + 6 + 45 + 9 + 60 + 2 + 21 = 161 bytes.
             int fixedSize = offset + 6 + 45 + 9;
-            fixedSize += (profile.DetectorType == (int)CommonEnum.GasKind.XGT2) ? 60 : 20;
-            if (profile.DetectorType != (int)CommonEnum.GasKind.XGP1)
+            fixedSize += (profile.DetectorType == (int)CommonEnum.DataTypes.Type304) ? 60 : 20;
+            if (profile.DetectorType != (int)CommonEnum.DataTypes.Type707)
             {
-                // Detectors other than XGP1 add two target-gas bytes and 21 bytes of gas 1, gas 2
+                // Detectors other than the 707 add two target-gas bytes and 21 bytes of gas 1, gas 2
                 // and pump calibration records (three times one result byte plus a 6-byte date).
                 fixedSize += 2 + 21;
             }
@@ -195,7 +195,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 return false;
             }
 
-            if (profile.DetectorType != (int)CommonEnum.GasKind.XGP1)
+            if (profile.DetectorType != (int)CommonEnum.DataTypes.Type707)
             {
                 //対象ガス種１
                 profile.ProfileSp.TargetGasKind1 = (int)data[offset];
@@ -216,7 +216,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             //バンプテストガス濃度２
             profile.BumpTest2GasConc = (int)mCommon.LittleToUInt16(data, offset);
             offset += 2;
-            if (profile.DetectorType == (int)CommonEnum.GasKind.XGT2)
+            if (profile.DetectorType == (int)CommonEnum.DataTypes.Type304)
             {
                 //ポンプ製造番号１
                 profile.PumpSN1 = mCommon.GetStringEncodingAscii(data, offset, 10);
@@ -271,7 +271,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             profile.FinalProofreadingDate = mCommon.LittleToDateTimeStringBcd(data, offset);
             offset += 6;
 
-            if (profile.DetectorType != (int)CommonEnum.GasKind.XGP1)
+            if (profile.DetectorType != (int)CommonEnum.DataTypes.Type707)
             {
                 //ガス１最終校正結果
                 profile.ProfileSp.Gas1FinalProofreadingResult = (int)data[offset];

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows;
-using System.Windows.Media.Media3D;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
@@ -226,7 +224,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             catch (Exception ex)
             {
                 // 例外発生時の共通処理
-                commonLib.ExecExceptionNoMessage(ex, MethodInfo.GetCurrentMethod());
+                commonLib.ExecExceptionNoMessage(ex, Properties.XaiConnectResources.E_ALERM_HAND_TITLE);
 
                 // エラーメッセージ
                 openMsgDispInfo.MessageId = Properties.XaiConnectResources.E_ALERM_HAND_TITLE;
@@ -307,7 +305,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         /// <summary>
@@ -323,7 +321,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         /// <summary>
@@ -340,7 +338,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         /// <summary>
@@ -354,7 +352,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         /// <summary>
@@ -371,7 +369,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         /// <summary>
@@ -398,7 +396,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         /// <summary>
@@ -424,7 +422,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Init();
 
             // 検知器情報
-            SendCommand(AnalysisDefine.CommandKinds.DetectorInfo);
+            SendCommand(AnalysisDefine.CommandKinds.BaseInfo);
         }
 
         #region デリゲートイベント
@@ -745,7 +743,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     return true;
                 }
             }
-            else if (detectorType == CommonEnum.DataTypes.GP_SI)
+            else if (detectorType == CommonEnum.DataTypes.Type304)
             {
                 // [GP-SI検知器]
                 if (ts.TotalSeconds > appInfo.AppConfigInfo.ComuInfo.TimeoutSecond2)
@@ -1085,10 +1083,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             this.eepromSetData = new DataEeprom();
             byte[] eepromAddr;
-            // eepromSetData is new here, so GetEepromAddress receives that object's initial Value.
+            // The walk starts at the first copy (index 0) of the column.
             this.managerAddress.GetEepromAddress(this.detectorType,
                                                  this.eepromGetColumn,
-                                                 eepromSetData.Value,
+                                                 0,
                                                  out eepromAddr);
 
             this.sendCommandSave = this.comuSerialPortInfrared.SendCommandEepromGet(eepromAddr);
@@ -1133,7 +1131,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             byte[] eepromAddr;
             this.managerAddress.GetEepromAddress(this.detectorType,
                                                  this.eepromGetColumn,
-                                                 eepromSetData.Value,
+                                                 0,
                                                  out eepromAddr);
 
             // 有線モードのEEPROM取得コマンドフレー次取得
@@ -1143,8 +1141,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             // アドレス登録
             this.eepromSetData.Address = eepromAddr;
-            // Value is set to 0xff only after GetEepromAddress has used the previous value and the
-            // command has been sent; the next reply overwrites it with chk.
+            // Value is set to 0xff after the command has been sent; the next reply overwrites it
+            // with chk.
             this.eepromSetData.Value = 0xff;
         }
 
@@ -1232,7 +1230,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 this.comuMode = AnalysisDefine.ComuModes.Infrared;
 
                 // 検知器情報
-                this.SendCommand(AnalysisDefine.CommandKinds.DetectorInfoInfrared);
+                this.SendCommand(AnalysisDefine.CommandKinds.BatteryInfrared);
                 return true;
             }
             return false;
@@ -1271,7 +1269,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             byte[] resData;
 
             // コマンド解析
-            CommonEnum.ReturnCode ret;
+            AnalysisDefine.ResponseError ret;
             if (comuMode == AnalysisDefine.ComuModes.Infrared)
             {
                 // 赤外線
@@ -1282,7 +1280,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 // シリアル
                 ret = this.analysisComu.GetResponseData(bdata, out resKind, out resData);
             }
-            if (ret != CommonEnum.ReturnCode.OK)
+            if (ret != AnalysisDefine.ResponseError.OK)
             {
                 // エラーを通知
                 comuStatus = AnalysisDefine.ComuStatus.Error;
@@ -1364,7 +1362,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     else
                     {
                         // プロファイル要求
-                        SendCommand(AnalysisDefine.CommandKinds.ProfileGet);
+                        SendCommand(AnalysisDefine.CommandKinds.Profile);
                     }
                     break;
 
@@ -1379,7 +1377,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         detectorSN = this.profile.DetectorSN;
 
                         // スペシフィック情報
-                        SendCommand(AnalysisDefine.CommandKinds.SpecificGet);
+                        SendCommand(AnalysisDefine.CommandKinds.Specific);
                     }
                     break;
 
@@ -1425,26 +1423,26 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     else
                     {
                         // プロファイル
-                        SendCommand(AnalysisDefine.CommandKinds.ProfileGet);
+                        SendCommand(AnalysisDefine.CommandKinds.Profile);
                     }
                     break;
 
                 case AnalysisDefine.ResponseKinds.Profile:                 // プロファイル
                     dataType = comuSerialPortSetting.GetProfileInfoDataType(resKind, adata);
-                    if (dataType == CommonEnum.DataTypes.GP)
+                    if (dataType == CommonEnum.DataTypes.Type707)
                     {
                         this.eepromGetColumn = CommonEnum.EepromColumn.PrfData1;
 
                         // EEPROM [GP検知器]
                         SendCommandEepromGetInfrared();
                     }
-                    else if (dataType == CommonEnum.DataTypes.GP_702)
+                    else if (dataType == CommonEnum.DataTypes.Type702)
                     {
                         // プロファイル [GP-702検知器]
-                        SendCommand(AnalysisDefine.CommandKinds.ProfileGetInfrared);
+                        SendCommand(AnalysisDefine.CommandKinds.Profile702Infrared);
                     }
-                    else if (dataType != CommonEnum.DataTypes.GP_1000
-                          && dataType != CommonEnum.DataTypes.GP_SI)
+                    else if (dataType != CommonEnum.DataTypes.Type333
+                          && dataType != CommonEnum.DataTypes.Type304)
                     {
                         comuStatus = AnalysisDefine.ComuStatus.Error;
                         LastMsgDispInfo.MessageId = Properties.XaiConnectResources.E_COMU_INVALID_PROTOCOL;
@@ -1468,7 +1466,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     this.eepromSetData.Value = chk;
 
                     byte[] addrNew;
-                    if (this.managerAddress.GetEepromNext(CommonEnum.DataTypes.GP_702,
+                    if (this.managerAddress.GetEepromNext(CommonEnum.DataTypes.Type702,
                                                           addrOld,
                                                           this.eepromSetData.Value,
                                                           out addrNew) == true)
@@ -1498,7 +1496,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         this.detectorSN = this.profile.DetectorSN;
 
                         // スペシフィック情報
-                        this.SendCommand(AnalysisDefine.CommandKinds.SpecificGetInfrared);
+                        this.SendCommand(AnalysisDefine.CommandKinds.Specific702Infrared);
                     }
                     break;
 
@@ -1560,11 +1558,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         {
                             // GP_1000 and GP_SI take no action here, so the request waits until
                             // the timer reports a timeout.
-                            case CommonEnum.DataTypes.GP_1000:
-                            case CommonEnum.DataTypes.GP_SI:
+                            case CommonEnum.DataTypes.Type333:
+                            case CommonEnum.DataTypes.Type304:
                                 break;
 
-                            case CommonEnum.DataTypes.GP:
+                            case CommonEnum.DataTypes.Type707:
                                 // A GP detector saves through EEPROM writes of the fields that
                                 // differ from the last read profile; if nothing differs, the save
                                 // completes without sending anything.
@@ -1582,7 +1580,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                 }
                                 break;
 
-                            case CommonEnum.DataTypes.GP_702:
+                            case CommonEnum.DataTypes.Type702:
                                 // プロファイル保存要求[GP-702検知器.赤外線] 
                                 this.SendCommandProfileSave702Infrared();
                                 break;
@@ -1705,7 +1703,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     else
                     {
                         // プロファイル要求
-                        SendCommand(AnalysisDefine.CommandKinds.ProfileGet);
+                        SendCommand(AnalysisDefine.CommandKinds.Profile);
                     }
                     break;
 
@@ -1724,7 +1722,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         detectorType = (CommonEnum.DataTypes)this.profile.DetectorType;
 
                         // 測定データ数情報
-                        SendCommand(AnalysisDefine.CommandKinds.MeasureInfo);
+                        SendCommand(AnalysisDefine.CommandKinds.Measure);
                     }
                     break;
 
@@ -2172,7 +2170,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 }
             }
             // 電源電力異常
-            if (this.checker.BatteryPowerError == CheckerInfo.BatteryPowerErrorFlg.ERROR)
+            if (this.checker.BatteryPowerError == CheckerInfo.BatteryPowerErrorFlg.Error)
             {
                 this.msgDispInfo.MessageId = Properties.TelvaTixResources.E_ALART_BATTELY_POWER;
                 return false;

@@ -97,7 +97,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         {
             int itemNo = 0;
             byte[] itemVal = new byte[0];
-            CommonEnum.EepromColumn eepromCol = CommonEnum.EepromColumn.NONE;
+            CommonEnum.EepromColumn eepromCol = CommonEnum.EepromColumn.Null;
             bool isTrim = false;
 
             profile = new ProfileInfo();
@@ -113,7 +113,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 if (itemVal.Length == 0)
                 {
                     mngAdr.GetEepromColumn(dataEeprom.Address, out eepromCol, out isTrim);
-                    if (eepromCol == CommonEnum.EepromColumn.NONE)
+                    if (eepromCol == CommonEnum.EepromColumn.Null)
                     {
                         continue;
                     }
@@ -157,26 +157,26 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public void SetSendDataEeproms(ProfileInfo resProfile, ProfileInfo sendProfile, out List<DataEeprom> sendDataEeproms)
         {
             sendDataEeproms = new List<DataEeprom>();
-            GetSettingEepromParameter(CommonEnum.EepromColumn.USER_INFO1, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo1), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo1), DefineEeprom.SIZE_USER_INFO1_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
-            GetSettingEepromParameter(CommonEnum.EepromColumn.USER_INFO2, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo2), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo2), DefineEeprom.SIZE_USER_INFO2_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
-            GetSettingEepromParameter(CommonEnum.EepromColumn.USER_INFO3, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo3), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo3), DefineEeprom.SIZE_USER_INFO3_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
-            GetSettingEepromParameter(CommonEnum.EepromColumn.USER_INFO4, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo4), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo4), DefineEeprom.SIZE_USER_INFO4_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
-            GetSettingEepromParameter(CommonEnum.EepromColumn.USER_MAIL_ADDRESS, analysisCommon.GetByteEncodingAscii(resProfile.UserMailAddress), analysisCommon.GetByteEncodingAscii(sendProfile.UserMailAddress), DefineEeprom.SIZE_USER_MAIL_ADDRESS_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
-            GetSettingEepromParameter(CommonEnum.EepromColumn.MANAGER_MAIL_ADDRESS, analysisCommon.GetByteEncodingAscii(resProfile.ManagerMailAddress), analysisCommon.GetByteEncodingAscii(sendProfile.ManagerMailAddress), DefineEeprom.SIZE_MANAGER_MAIL_ADDRESS_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
-            GetSettingEepromParameter(CommonEnum.EepromColumn.MANAGER_CODE, analysisCommon.GetByteEncodingAscii(resProfile.ManagerCode), analysisCommon.GetByteEncodingAscii(sendProfile.ManagerCode), DefineEeprom.SIZE_MANAGER_CODE_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.UserInfo1, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo1), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo1), DefineEeprom.SIZE_USER_INFO1_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.UserInfo2, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo2), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo2), DefineEeprom.SIZE_USER_INFO2_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.UserInfo3, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo3), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo3), DefineEeprom.SIZE_USER_INFO3_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.UserInfo4, analysisCommon.GetByteEncodingSJIS(resProfile.UserInfo4), analysisCommon.GetByteEncodingSJIS(sendProfile.UserInfo4), DefineEeprom.SIZE_USER_INFO4_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.UserMailAddress, analysisCommon.GetByteEncodingAscii(resProfile.UserMailAddress), analysisCommon.GetByteEncodingAscii(sendProfile.UserMailAddress), DefineEeprom.SIZE_USER_MAIL_ADDRESS_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.ManagerMailAddress, analysisCommon.GetByteEncodingAscii(resProfile.ManagerMailAddress), analysisCommon.GetByteEncodingAscii(sendProfile.ManagerMailAddress), DefineEeprom.SIZE_MANAGER_MAIL_ADDRESS_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
+            GetSettingEepromParameter(CommonEnum.EepromColumn.ManagerCode, analysisCommon.GetByteEncodingAscii(resProfile.ManagerCode), analysisCommon.GetByteEncodingAscii(sendProfile.ManagerCode), DefineEeprom.SIZE_MANAGER_CODE_USEAREA, DefineEeprom.ADDRESS_INIT_NUMBER, ref sendDataEeproms);
 
             // specific flag
             List<CommonEnum.EepromColumn> SpecificFlagList = new List<CommonEnum.EepromColumn>();
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_1);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_2);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_3);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_4);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_5);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_6);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_7);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_8);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_9);
-            SpecificFlagList.Add(CommonEnum.EepromColumn.SPECIFIC_FLAG_10);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific1);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific2);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific3);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific4);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific5);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific6);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific7);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific8);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific9);
+            SpecificFlagList.Add(CommonEnum.EepromColumn.Specific10);
             // Both profiles need at least ten Specific entries. SetResProfileInfo always creates
             // exactly ten.
             for (int i = 0; i < 10; i++)
@@ -232,7 +232,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         {
             if (resData.SequenceEqual(settingData)) { return; }
 
-            CommonEnum.DataTypes dataType = CommonEnum.DataTypes.FORMAL;
+            CommonEnum.DataTypes dataType = CommonEnum.DataTypes.Type707;
             for (int i = 0; i < eachNextAddressNum; i++)
             {
                 byte[] prevAddress = new byte[] { };
@@ -245,7 +245,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     }
                     else
                     {
-                        mngAdr.GetEepromNext(dataType, prevAddress, settingData[i], out sendAddress);
+                        mngAdr.GetEepromNext(dataType, prevAddress, settingData[j - 1], out sendAddress);
                     }
                     DataEeprom sendDataEeprom = new DataEeprom();
                     sendDataEeprom.Address = sendAddress;
@@ -262,36 +262,36 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// </summary>
         private void ArrSizeResize(CommonEnum.EepromColumn eepromCol, ref byte[] itemVal)
         {
-            if (eepromCol == CommonEnum.EepromColumn.DETECTOR_SN)
+            if (eepromCol == CommonEnum.EepromColumn.DetectorSN)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_DETECTOR_SN);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.DETECTOR_MODEL)
+            else if (eepromCol == CommonEnum.EepromColumn.DetectorModel)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_DETECTOR_MODEL);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.USER_INFO1)
+            else if (eepromCol == CommonEnum.EepromColumn.UserInfo1)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_USER_INFO1_USEAREA);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.USER_INFO2)
+            else if (eepromCol == CommonEnum.EepromColumn.UserInfo2)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_USER_INFO2_USEAREA);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.USER_INFO3)
+            else if (eepromCol == CommonEnum.EepromColumn.UserInfo3)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_USER_INFO3_USEAREA);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.USER_INFO4)
+            else if (eepromCol == CommonEnum.EepromColumn.UserInfo4)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_USER_INFO4_USEAREA);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.USER_MAIL_ADDRESS
-                || eepromCol == CommonEnum.EepromColumn.MANAGER_MAIL_ADDRESS)
+            else if (eepromCol == CommonEnum.EepromColumn.UserMailAddress
+                || eepromCol == CommonEnum.EepromColumn.ManagerMailAddress)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_DATA_USEAREA);
             }
-            else if (eepromCol == CommonEnum.EepromColumn.MANAGER_CODE)
+            else if (eepromCol == CommonEnum.EepromColumn.ManagerCode)
             {
                 Array.Resize(ref itemVal, DefineEeprom.SIZE_MANAGER_CODE);
             }
@@ -305,80 +305,80 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         {
             switch (eepromCol)
             {
-                case CommonEnum.EepromColumn.DETECTOR_SN:
+                case CommonEnum.EepromColumn.DetectorSN:
                     profile.DetectorSN = analysisCommon.GetStringEncodingSJIS(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.DETECTOR_MODEL:
+                case CommonEnum.EepromColumn.DetectorModel:
                     profile.DetectorType = (int)analysisCommon.GetDataType(itemVal[0]);
                     profile.DetectorModel = analysisCommon.LittleToHexString(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.USER_INFO1:
+                case CommonEnum.EepromColumn.UserInfo1:
                     profile.UserInfo1 = analysisCommon.GetStringEncodingSJIS(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.USER_INFO2:
+                case CommonEnum.EepromColumn.UserInfo2:
                     profile.UserInfo2 = analysisCommon.GetStringEncodingSJIS(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.USER_INFO3:
+                case CommonEnum.EepromColumn.UserInfo3:
                     profile.UserInfo3 = analysisCommon.GetStringEncodingSJIS(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.USER_INFO4:
+                case CommonEnum.EepromColumn.UserInfo4:
                     profile.UserInfo4 = analysisCommon.GetStringEncodingSJIS(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.USER_MAIL_ADDRESS:
+                case CommonEnum.EepromColumn.UserMailAddress:
                     profile.UserMailAddress = analysisCommon.GetStringEncodingAscii(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.MANAGER_MAIL_ADDRESS:
+                case CommonEnum.EepromColumn.ManagerMailAddress:
                     profile.ManagerMailAddress = analysisCommon.GetStringEncodingAscii(itemVal, 0, itemLength);
                     break;
 
-                case CommonEnum.EepromColumn.MANAGER_CODE:
+                case CommonEnum.EepromColumn.ManagerCode:
                     profile.ManagerCode = analysisCommon.GetStringEncodingAscii(itemVal, 0, itemVal.Length);
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_1:
+                case CommonEnum.EepromColumn.Specific1:
                     profile.Specific[0] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_2:
+                case CommonEnum.EepromColumn.Specific2:
                     profile.Specific[1] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_3:
+                case CommonEnum.EepromColumn.Specific3:
                     profile.Specific[2] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_4:
+                case CommonEnum.EepromColumn.Specific4:
                     profile.Specific[3] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_5:
+                case CommonEnum.EepromColumn.Specific5:
                     profile.Specific[4] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_6:
+                case CommonEnum.EepromColumn.Specific6:
                     profile.Specific[5] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_7:
+                case CommonEnum.EepromColumn.Specific7:
                     profile.Specific[6] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_8:
+                case CommonEnum.EepromColumn.Specific8:
                     profile.Specific[7] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_9:
+                case CommonEnum.EepromColumn.Specific9:
                     profile.Specific[8] = itemVal[0];
                     break;
 
-                case CommonEnum.EepromColumn.SPECIFIC_FLAG_10:
+                case CommonEnum.EepromColumn.Specific10:
                     profile.Specific[9] = itemVal[0];
                     break;
             }
@@ -414,16 +414,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
         private bool CheckResProfileInfoSpecificFlagNum(CommonEnum.EepromColumn eepromCol)
         {
-            if (eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_1
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_2
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_3
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_4
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_5
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_6
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_7
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_8
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_9
-                || eepromCol == CommonEnum.EepromColumn.SPECIFIC_FLAG_10)
+            if (eepromCol == CommonEnum.EepromColumn.Specific1
+                || eepromCol == CommonEnum.EepromColumn.Specific2
+                || eepromCol == CommonEnum.EepromColumn.Specific3
+                || eepromCol == CommonEnum.EepromColumn.Specific4
+                || eepromCol == CommonEnum.EepromColumn.Specific5
+                || eepromCol == CommonEnum.EepromColumn.Specific6
+                || eepromCol == CommonEnum.EepromColumn.Specific7
+                || eepromCol == CommonEnum.EepromColumn.Specific8
+                || eepromCol == CommonEnum.EepromColumn.Specific9
+                || eepromCol == CommonEnum.EepromColumn.Specific10)
             {
                 return true;
             }

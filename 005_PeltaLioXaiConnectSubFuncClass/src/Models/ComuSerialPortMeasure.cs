@@ -56,28 +56,28 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // SetMeasureInfo calls add nothing.
             switch ((CommonEnum.DataTypes)resProfileInfo.DetectorType)
             {
-                case CommonEnum.DataTypes.NormalGammaSP:
+                case CommonEnum.DataTypes.Type702:
                     if (!this.analysisData.GetDataMeasure702(data, out d702s))
                     {
                         this.msgDispInfo.MessageId = ResMsgCommonError.CommonError;
                         return false;
                     }
                     break;
-                case CommonEnum.DataTypes.NormalGammaHigh:
+                case CommonEnum.DataTypes.Type707:
                     if (!this.analysisData.GetDataMeasure707(data, out d707s))
                     {
                         this.msgDispInfo.MessageId = ResMsgCommonError.CommonError;
                         return false;
                     }
                     break;
-                case CommonEnum.DataTypes.NormalNeutron:
+                case CommonEnum.DataTypes.Type333:
                     if (!this.analysisData.GetDataMeasure333(data, out d333s))
                     {
                         this.msgDispInfo.MessageId = ResMsgCommonError.CommonError;
                         return false;
                     }
                     break;
-                case CommonEnum.DataTypes.NormalAlphaGamma:
+                case CommonEnum.DataTypes.Type304:
                     if (!this.analysisData.GetDataMeasure304(data, out d304s))
                     {
                         this.msgDispInfo.MessageId = ResMsgCommonError.CommonError;

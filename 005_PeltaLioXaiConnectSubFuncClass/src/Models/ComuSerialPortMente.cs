@@ -267,7 +267,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             byte[] values = new byte[0];
             bool isDate = false;
             bool isBCD = false;
-            CommonEnum.EepromColumn col = CommonEnum.EepromColumn.None;
+            CommonEnum.EepromColumn col = CommonEnum.EepromColumn.Null;
             bool dataMode = false;
 
             for (int i = 0; i < resDataEeproms.Count; i++)
@@ -290,7 +290,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     switch (col)
                     {
                         // アドレスに該当無し時はcontinue
-                        case CommonEnum.EepromColumn.None:
+                        case CommonEnum.EepromColumn.Null:
                             // An unknown address before any field has started is skipped, and ct
                             // is left at 0, so the next item is tried as a field start.
                             continue;
@@ -487,16 +487,15 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         byte[] address;
 
                         // 30番台
-                        if (dataType == CommonEnum.DataTypes.NormalAlphaGamma)
+                        if (dataType == CommonEnum.DataTypes.Type304)
                         {
-                            // The next address is derived from the previous address and
-                            // sendValues[i]. Here i is the address-set index, not the byte index
-                            // j.
-                            this.manAdr.GetEepromNext304(resAddress, sendValues[i], out address);
+                            // The next address is derived from the previous address and the
+                            // byte written there, sendValues[j - 1].
+                            this.manAdr.GetEepromNext304(resAddress, sendValues[j - 1], out address);
                         }
                         else
                         {
-                            this.manAdr.GetEepromNext(dataType, resAddress, sendValues[i], out address);
+                            this.manAdr.GetEepromNext(dataType, resAddress, sendValues[j - 1], out address);
                         }
 
                         resAddress = address;

@@ -285,7 +285,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                // Returns false once the walk reaches a final address or any address not in a known
                // block. In that case adrNew is address 0.
                bool isNext = true;
-               uint addr = this.analysisComuCommon.Byte3ToUInt32(adrOld);
+               uint addr = this.analysisComuCommon.Byte3ToUInt32(adrOld, 0);
                adrNew = null;
 
                // The order of the else-if chain is the read order. Each branch either steps one
@@ -348,7 +348,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                // This walk covers only the layout handled by the 202305 columns. dataType is not
                // used, and value never ends a block early.
                bool isNext = true;
-               uint addr = this.analysisComuCommon.Byte3ToUInt32(adrOld);
+               uint addr = this.analysisComuCommon.Byte3ToUInt32(adrOld, 0);
                adrNew = null;
 
                //プロセスキー情報の日付情報取得
@@ -375,7 +375,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                // give NONE. isNullEnd is true only for the columns flagged below, so the caller
                // can accept trailing empty bytes for them.
                isNullEnd = false;
-               switch (this.analysisComuCommon.Byte3ToUInt32(adr))
+               switch (this.analysisComuCommon.Byte3ToUInt32(adr, 0))
                {
                     case 282: col = EepromColumn.ProcessKeyInformation_FirstBatchProcessingDatetime_011; break;
                     case 292: col = EepromColumn.ProcessKeyInformation_FirstBatchProcessingDatetime_021; break;
@@ -445,7 +445,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     case 591: col = EepromColumn.MaintenanceListHash256; isNullEnd = true; break;
                     case 1792: col = EepromColumn.MaintenanceListHash512; isNullEnd = true; break;
                     case 2048: col = EepromColumn.RoadDetail; break;
-                    default: col = EepromColumn.NONE; break;
+                    default: col = EepromColumn.Null; break;
                }
           }
 
@@ -461,7 +461,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                // ends a block on a zero value.
                isNullEnd = false;
 
-               var addr = this.analysisComuCommon.Byte3ToUInt32(adr);
+               var addr = this.analysisComuCommon.Byte3ToUInt32(adr, 0);
 
                // This is the inverse of the table in GetEepromAddress. An address added there must
                // be added here too, or it reads back as NONE.
@@ -502,7 +502,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                }
                else
                {
-                    col = EepromColumn.NONE;
+                    col = EepromColumn.Null;
                }
           }
 
@@ -548,8 +548,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                switch (dataType)
                {
                     //開始日時情報のアドレスを分別
-                    case DataTypes.New401: addr = 1536; break;
-                    case DataTypes.Old001: addr = 27904; break;
+                    case DataTypes.Type707: addr = 1536; break;
+                    case DataTypes.Type702: addr = 27904; break;
                }
 
                return addr;
@@ -568,8 +568,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                switch (dataType)
                {
                     //測定区間情報のアドレスを分別
-                    case DataTypes.New401: addr = 1554; break;
-                    case DataTypes.Old001: addr = 27922; break;
+                    case DataTypes.Type707: addr = 1554; break;
+                    case DataTypes.Type702: addr = 27922; break;
                }
 
                return addr;

@@ -11,5 +11,14 @@ namespace PeltaLio.XaiConnect.SubFunc.Properties {
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("----")]
+        public string AUTO_VERSION {
+            get {
+                return ((string)(this["AUTO_VERSION"]));
+            }
+        }
     }
 }
