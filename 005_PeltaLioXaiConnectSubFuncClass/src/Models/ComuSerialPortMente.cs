@@ -277,9 +277,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 // 列情報取得
                 if (values.Length == 0)
                 {
-                    // The memo A column is used as a marker that the 304 address map applies to
-                    // this read.
-                    if (eepromCol == CommonEnum.EepromColumn.UserDetectorMemoA)
+                    // A read started at the Data304 column walks the 304 address map, so it is
+                    // decoded with that map too.
+                    if (eepromCol == CommonEnum.EepromColumn.Data304)
                     {
                         this.manAdr.GetEepromColumn304(dataEeprom.Address, out col, out dataMode);
                     }
