@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using PeltaLio.XaiConnect.SubFunc.Class.Info;
 using PeltaLio.XaiConnect.SubFunc.Class.Models;
@@ -33,55 +34,98 @@ namespace PeltaLio.XaiConnect.Tests
             return recs.SelectMany(r => r).ToArray();
         }
 
-        [Fact]
-        public void ProfileModelByteChoosesTheFamilyAndItsLayout()
+        /// <summary>A profile reply: serial number, the model bytes, the fixed part up to the six text lengths, user info 1.</summary>
+        private static byte[] Profile(int fixedSize, byte[] model, string userInfo1)
         {
-            // 707 layout: 98 fixed bytes, the six text lengths at 92..97, then the texts.
-            byte[] text = Encoding.GetEncoding("shift_jis").GetBytes("会社");
-            byte[] data = new byte[98 + text.Length];
+            byte[] text = Encoding.GetEncoding("shift_jis").GetBytes(userInfo1);
+            byte[] data = new byte[fixedSize + text.Length];
             Encoding.ASCII.GetBytes("SN00000001").CopyTo(data, 0);
-            new byte[] { 0x0A, 0, 0, 0, 0, 0, 0, 0x01 }.CopyTo(data, 10);
-            data[92] = (byte)text.Length;
-            text.CopyTo(data, 98);
-
-            ProfileInfo profile;
-            Assert.True(new AnalysisComuDataProfile(this.common).GetDataProfileInfo(AnalysisDefine.ResponseKinds.Profile, data, out profile));
-            Assert.Equal((int)CommonEnum.DataTypes.Type707, profile.DetectorType);
-            Assert.Equal("XP-707Ⅲai", profile.DetectorModelName);
-            Assert.Equal("P_SN00000001", profile.ProfileKey);
-            Assert.Equal("会社", profile.UserInfo1);
+            model.CopyTo(data, 10);
+            data[fixedSize - 6] = (byte)text.Length;
+            text.CopyTo(data, fixedSize);
+            return data;
         }
 
         [Fact]
-        public void Measure333GivesValueTextAndTimeByDataMode()
+        public void DetectorMeasurementsAreParsedByTheProfileFamily()
         {
-            byte[] h1 = Rec(20, 0, 0x24, 0x01, 0x02, 0x03, 0x04, 0x05);
-            byte[] heads = Join(h1, Rec(20, 14), Rec(20, 15), Rec(20, 16));
+            // XP-333 (model 0x1020000000000001): the normal 121-byte profile layout.
+            byte[] reply = Profile(121, new byte[] { 0x10, 0x20, 0, 0, 0, 0, 0, 0x01 }, "会社");
+            ProfileInfo profile;
+            Assert.True(new AnalysisComuDataProfile(this.common).GetDataProfileInfo(AnalysisDefine.ResponseKinds.Profile, reply, out profile));
+            Assert.Equal((int)CommonEnum.DataTypes.Type333, profile.DetectorType);
+            Assert.Equal("XP-333Ⅲai", profile.DetectorModelName);
+            Assert.Equal("会社", profile.UserInfo1);
+
+            byte[] heads = Join(Rec(20, 0, 0x24, 0x01, 0x02, 0x03, 0x04, 0x05), Rec(20, 14), Rec(20, 15), Rec(20, 16));
             // Data1: one reading, then the end marker 00 80.
             byte[] data1 = Rec(20, 20, 0x10, 0x20, 0x30, 0xE8, 0x03, 25, 0x00, 0x80);
             // Data4: value 1234, judge 1, measurement time 30 s.
             byte[] data4 = Rec(20, 23, 0x10, 0x21, 0x00, 0xD2, 0x04, 25, 1, 0, 0, 0, 0, 30);
             byte[] data2 = Rec(20, 21, 0x10, 0x22, 0x00, 0x88, 0x13, 25);
             byte[] footer = Rec(20, 3, 0x24, 0x01, 0x02, 0x04, 0x00, 0x00);
+            byte[] records = Join(heads, data1, data4, footer, heads, data1, data2, footer, heads, data1);
 
-            List<Data333> list;
-            Assert.True(new AnalysisComuData333(this.common).GetDataMeasure(
-                Join(heads, data1, data4, footer, heads, data1, data2, footer, heads, data1), out list));
+            MessageDispInfo msg = new MessageDispInfo();
+            ComuSerialPortMeasure measure = new ComuSerialPortMeasure(null, null, msg);
+            List<MeasureInfo> list;
+            Assert.True(measure.GetDataMeasure(records, profile, out list));
 
             Assert.Equal(3, list.Count);
-            Assert.Equal("2024/01/02 03:04:05", list[0].StartDateTime);
-            Assert.Equal(CommonEnum.DataModes333.Decision, list[0].DataMode);
-            Assert.Equal("0.123vol%", list[0].ShowMeasuredValue);
-            Assert.Equal("30秒", list[0].ShowMeasuredTime);
-            Assert.Equal("10:21:00", list[0].DataRecordDecision1.AlertTime);
+            Assert.Equal("measure_SN00000001_20240102030405", list[0].MeasureKey);
+            Assert.Equal((int)CommonEnum.DataKinds.Decision, list[0].DataKind);
+            Data333 d = list[0].MData333;
+            Assert.Equal("2024/01/02 03:04:05", d.StartDateTime);
+            Assert.Equal("0.123vol%", d.ShowMeasuredValue);
+            Assert.Equal("30秒", d.ShowMeasuredTime);
+            Assert.Equal("10:21:00", d.DataRecordDecision1.AlertTime);
             // Data2 holds the peak: 5000 is over range.
-            Assert.Equal(CommonEnum.DataModes333.Peek, list[1].DataMode);
-            Assert.Equal("オーバーレンジ", list[1].ShowMeasuredValue);
+            Assert.Equal(CommonEnum.DataModes333.Peek, list[1].MData333.DataMode);
+            Assert.Equal("オーバーレンジ", list[1].MData333.ShowMeasuredValue);
             // A session of monitor readings only, with no footer, is kept and shows no value.
-            Assert.Equal(CommonEnum.DataModes333.Monitor, list[2].DataMode);
-            Assert.Equal(1000, list[2].DataRecords[0].MeasuredValue);
-            Assert.Equal(0, list[2].MeasuredValue);
-            Assert.Equal("", list[2].ShowMeasuredValue);
+            Assert.Equal((int)CommonEnum.DataKinds.Monitor, list[2].DataKind);
+            Assert.Equal(1000, list[2].MData333.DataRecords[0].MeasuredValue);
+            Assert.Equal("", list[2].MData333.ShowMeasuredValue);
+
+            // A family with no record layout (XP-380) is refused with its message.
+            profile.DetectorType = (int)CommonEnum.DataTypes.Type380;
+            Assert.False(measure.GetDataMeasure(records, profile, out list));
+            Assert.Equal("COMU_DETECTORTYPE_E01_1", msg.MessageId);
+        }
+
+        [Fact]
+        public void SdCardFileGivesProfileAnd707Sessions()
+        {
+            // XP-707 (model 0x0A00000000000001): the 98-byte profile layout, then 23-byte records.
+            byte[] profileData = Profile(98, new byte[] { 0x0A, 0, 0, 0, 0, 0, 0, 0x01 }, "会社");
+            byte[] h1 = Rec(23, 0, 0x24, 0x01, 0x02, 0x05, 0x00, 0x00, 10, 1);
+            // Range S, level 5, alarm; then a monitoring record.
+            byte[] data1 = Rec(23, 2, 0x05, 0x00, 0x00, 0x85, 20);
+            byte[] data2 = Rec(23, 2, 0x05, 0x09, 0x00, 0x01, 20);
+            byte[] footer = Rec(23, 3, 0x24, 0x01, 0x02, 0x05, 0x10, 0x00, 0x10);
+            // The second session has no start time: it is rebuilt from the end date and the records.
+            byte[] file = Join(profileData, h1, data1, data2, footer, Rec(23, 0), data1, data2, footer);
+
+            AnalysisComuData analysis = new AnalysisComuData(null);
+            int size = analysis.GetSizeProfileInfo(file);
+            Assert.Equal(profileData.Length, size);
+            ProfileInfo profile;
+            Assert.True(analysis.GetDataProfileInfo(AnalysisDefine.ResponseKinds.Profile, file.Take(size).ToArray(), out profile));
+            Assert.Equal((int)CommonEnum.DataTypes.Type707, profile.DetectorType);
+            Assert.Equal("会社", profile.UserInfo1);
+
+            List<Data707> list;
+            Assert.True(analysis.GetDataMeasure707(file.Skip(size).ToArray(), out list));
+            Assert.Equal(2, list.Count);
+            Assert.Equal("20240102050000", list[0].Key);
+            Assert.Equal("2024/01/02 05:10:00", list[0].EndDateTime);
+            Data707Detail first = list[0].DataRecords[0];
+            Assert.Equal("05:00:00", first.AlertTime);
+            Assert.Equal(5, first.ConcentrationLevel);
+            Assert.Equal(1, first.AlarmFlag);
+            Assert.Equal("S<0.03", first.ConcentrationText);
+            Assert.Equal("2024/01/02 05:00:00", list[1].StartDateTime);
+            Assert.Equal("20240102050000", list[1].Key);
         }
 
         [Fact]

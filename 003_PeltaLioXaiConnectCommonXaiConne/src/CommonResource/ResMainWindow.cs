@@ -8,12 +8,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.CommonResource
         #region 日付
 
         /// <summary>
-        /// 年の上2桁
-        /// </summary>
-        public const string CalDateMoji = "20";
-
-        /// <summary>
-        /// 年（下2桁）/月/日の書式
+        /// 年（下2桁）/月/日の書式（前に CommonConst.prefixYear）
         /// </summary>
         public const string CalDateFormat = "{0:00}/{1:00}/{2:00}";
 

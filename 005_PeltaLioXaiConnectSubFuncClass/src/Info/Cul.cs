@@ -17,16 +17,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Info
         #region 取込
 
         /// <summary>
-        /// 測定キーの接頭文字
-        /// </summary>
-        public const string CLF0572 = "measure_";
-
-        /// <summary>
-        /// キーの区切り文字
-        /// </summary>
-        public const string MM = "_";
-
-        /// <summary>
         /// フォルダ選択の説明
         /// </summary>
         public const string CLF0573 = "測定データファイルのあるフォルダを選択してください。";

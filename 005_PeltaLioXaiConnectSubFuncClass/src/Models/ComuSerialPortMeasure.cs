@@ -125,8 +125,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 for (int i = 0; i < d702s.Count; i++)
                 {
                     measureInfo = new MeasureInfo();
-                    measureInfo.MeasureKey = DefinitionLib.MeasureDirKeyYUIUGAI
-                        + profileInfo.DetectorSN + DefinitionLib.MeasureDirKeyWAKACHI + d702s[i].Key;
+                    measureInfo.MeasureKey = CommonConst.LowerMeasure
+                        + profileInfo.DetectorSN + CommonConst.UpperC + d702s[i].Key;
                     // DataKind 1 marks records from this layout. The 304 layout also uses 1 for
                     // its non-2 log kinds, so code reading DataKind alone cannot tell those two
                     // apart.
@@ -155,8 +155,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 for (int i = 0; i < d707s.Count; i++)
                 {
                     measureInfo = new MeasureInfo();
-                    measureInfo.MeasureKey = DefinitionLib.MeasureDirKeyYUIUGAI
-                        + profileInfo.DetectorSN + DefinitionLib.MeasureDirKeyWAKACHI + d707s[i].Key;
+                    measureInfo.MeasureKey = CommonConst.LowerMeasure
+                        + profileInfo.DetectorSN + CommonConst.UpperC + d707s[i].Key;
                     // DataKind 2 is used only by this layout.
                     measureInfo.DataKind = 2;
 
@@ -183,8 +183,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 for (int i = 0; i < d333s.Count; i++)
                 {
                     measureInfo = new MeasureInfo();
-                    measureInfo.MeasureKey = DefinitionLib.MeasureDirKeyYUIUGAI
-                        + profileInfo.DetectorSN + DefinitionLib.MeasureDirKeyWAKACHI + d333s[i].Key;
+                    measureInfo.MeasureKey = CommonConst.LowerMeasure
+                        + profileInfo.DetectorSN + CommonConst.UpperC + d333s[i].Key;
                     // DataKind is the record's DataMode plus 30, so mode 0 gives 30 and mode 2
                     // gives 32. These values stay clear of the 1 to 3 used by the other layouts.
                     measureInfo.DataKind = (int)d333s[i].DataMode + 30;
@@ -212,8 +212,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 for (int i = 0; i < d304s.Count; i++)
                 {
                     measureInfo = new MeasureInfo();
-                    measureInfo.MeasureKey = DefinitionLib.MeasureDirKeyYUIUGAI
-                        + profileInfo.DetectorSN + DefinitionLib.MeasureDirKeyWAKACHI + d304s[i].Key;
+                    measureInfo.MeasureKey = CommonConst.LowerMeasure
+                        + profileInfo.DetectorSN + CommonConst.UpperC + d304s[i].Key;
                     // LogKind 2 maps to DataKind 3. Every other log kind, including unexpected
                     // ones, maps to 1.
                     if (d304s[i].LogKind == 2)

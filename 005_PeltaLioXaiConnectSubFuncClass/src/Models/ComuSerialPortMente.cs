@@ -355,7 +355,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             int day2 = this.analysisCommon.GetDatePartBcd(values[1]);
                             int day3 = this.analysisCommon.GetDatePartBcd(values[2]);
                             eeprom.Value =
-                                ResMainWindow.CalDateMoji + string.Format(ResMainWindow.CalDateFormat, day1, day2, day3);
+                                CommonConst.prefixYear + string.Format(ResMainWindow.CalDateFormat, day1, day2, day3);
                         }
                         else
                         {
@@ -363,7 +363,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             int day2 = values[1];
                             int day3 = values[2];
                             eeprom.Value =
-                                ResMainWindow.CalDateMoji + string.Format(ResMainWindow.CalDateFormat, day1, day2, day3);
+                                CommonConst.prefixYear + string.Format(ResMainWindow.CalDateFormat, day1, day2, day3);
                         }
                     }
                     else

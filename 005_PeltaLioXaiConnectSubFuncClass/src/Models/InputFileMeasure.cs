@@ -1,6 +1,7 @@
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.SubFunc.Class.Info;
 using System.Collections.Generic;
@@ -193,13 +194,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     measureInfo = new MeasureInfo();
                     // The key joins the detector serial number with the record's own key, so
                     // records from different detectors stay apart.
-                    measureInfo.MeasureKey = Cul.CLF0572 + profileInfo.DetectorSN + Cul.MM + dataList[i].Key;
+                    measureInfo.MeasureKey = CommonConst.LowerMeasure + profileInfo.DetectorSN + CommonConst.UpperC + dataList[i].Key;
                     measureInfo.DataKind = 2;
                     measureInfo.Profile = profileInfo;
                     // The import key is written back onto the record itself and combines the
                     // serial number with the record's start and end times.
-                    dataList[i].ImportKey = profileInfo.DetectorSN + Cul.MM +
-                        dataList[i].StartDateTime + Cul.MM + dataList[i].EndDateTime;
+                    dataList[i].ImportKey = profileInfo.DetectorSN + CommonConst.UpperC +
+                        dataList[i].StartDateTime + CommonConst.UpperC + dataList[i].EndDateTime;
                     measureInfo.MData707 = dataList[i];
                     measureInfos.Add(measureInfo);
                 }
