@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
@@ -147,6 +148,40 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal(30.0, list[0].DataRecords[0].ConcentrationValueOxygen, 6);
             Assert.Equal("50vol%", list[0].Concentration);
             Assert.Equal("Over Range", list[0].Peak);
+        }
+
+        [Fact]
+        public void FirmwareIsSentInSectorsWithTheAreaSum()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                // A 600-byte ramp for a 1024-byte area at 0x1000.
+                File.WriteAllBytes(path, Enumerable.Range(0, 600).Select(i => (byte)i).ToArray());
+                MessageDispInfo msg = new MessageDispInfo();
+                ComuSerialPortFirmware firmware = new ComuSerialPortFirmware(null, null, msg);
+                firmware.Info.FileName = path;
+                Assert.True(firmware.ReadFile());
+                Assert.True(firmware.GetDataFirmwareStart(new byte[] { 0, 0x00, 0x10, 0x00, 0x00, 0x04, 0x00 }));
+
+                byte[] first = firmware.MakeFirmwareWriteData();
+                Assert.Equal(new byte[] { 0x00, 0x10, 0x00, 0x00, 0x01 }, first.Take(5).ToArray());
+                Assert.Equal(3 + 256, first.Length);
+                firmware.NextFileDataIdx();
+                firmware.NextFileDataIdx();
+                byte[] last = firmware.MakeFirmwareWriteData();
+                Assert.Equal(new byte[] { 0x00, 0x12, 0x00 }, last.Take(3).ToArray());
+                Assert.Equal(3 + 88, last.Length);
+                Assert.Equal(new byte[] { 0x4C, 0xB4 }, firmware.MakeFirmwareVerifyData());
+
+                // A busy detector refuses the start with its own message.
+                Assert.False(firmware.GetDataFirmwareStart(new byte[] { 2, 0x00, 0x10, 0x00, 0x00, 0x04, 0x00 }));
+                Assert.Equal("COMU_BUSY_E01_1", msg.MessageId);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
