@@ -26,7 +26,7 @@ namespace App.MeasureCharts
 
 		public void Draw(System.Windows.Controls.Grid gdpMap, MeasureInfo mi, bool blnOutPutImage = false)
 		{
-			if (mi.MData333.DataMode == CommonEnum.DataModes333.ConcentrationMeasurementWithAlarms)
+			if (mi.MData333.DataMode == CommonEnum.DataModes333.Decision)
 			{
 				this.Make333ChartOnlyAlarm(gdpMap, mi, blnOutPutImage);
 				return;
