@@ -420,17 +420,17 @@ namespace AppResources {
         }
 
         /// <summary>
-        /// グラフ画像ファイル名の前置き
+        /// グラフ画像ファイル名の前置き（報告書PDFが読むファイル名）
         /// </summary>
         public static string cK() {
-            return "\\chart_";
+            return PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_FILENAME_MONITOR;
         }
 
         /// <summary>
-        /// グラフ画像ファイルの拡張子
+        /// グラフ画像ファイル名の末尾と拡張子（報告書PDFが読むファイル名）
         /// </summary>
         public static string ck() {
-            return ".png";
+            return PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_CHART_SUM + PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_IMAGE_EXTENSION;
         }
 
         /// <summary>

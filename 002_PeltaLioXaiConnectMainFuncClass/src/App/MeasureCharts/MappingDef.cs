@@ -27,10 +27,10 @@ namespace App.MeasureCharts
         public const string CHART_090 = "警報";
         /// <summary>凡例：監視</summary>
         public const string CHART_100 = "監視";
-        /// <summary>グラフ画像ファイル名の前置き</summary>
-        public const string CHART_110 = "\\chart_";
-        /// <summary>グラフ画像ファイルの拡張子</summary>
-        public const string CHART_120 = ".png";
+        /// <summary>グラフ画像ファイル名の前置き（報告書PDFが読むファイル名）</summary>
+        public const string CHART_110 = PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_FILENAME_MONITOR;
+        /// <summary>グラフ画像ファイル名の末尾と拡張子（報告書PDFが読むファイル名）</summary>
+        public const string CHART_120 = PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_CHART_SUM + PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_IMAGE_EXTENSION;
 
         #endregion
 
