@@ -248,6 +248,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 _MemoText2 = value;
+                RaisePropertyChanged("Comment2");
             }
         }
 

@@ -15,8 +15,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Common {
         public const string PROP_DISPLAY_MESABIJI = "MeasureDate";             // 計測日時
         public const string PROP_REPORT_NO = "Id";                             // No.
         public const string PROP_CREATE_DATE = "ReportDate";                   // 作成日時
-        public const string PROP_MESATITLE = "RapporteurName";                 // 報告者名
-        public const string PROP_DATA_TYPE = "StrDetectorModelName";           // 機種
+        public const string PROP_MESATITLE = "StrDetectorModelName";           // 機種（機種で絞る列）
+        public const string PROP_DATA_TYPE = "RapporteurName";                 // 報告者名（報告者で絞る列）
 
         // メッセージID
         public const string INFOMATION_SEND_MAIL_ERROR = "REPORTLIST_MAILSEND_E01_1";    // メールの送信に失敗しました
