@@ -518,14 +518,14 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
         internal void ApplyImageNames(ReportInfo newReportInfo)
         {
-            // Only NEWIMAGE, KEPLIMAGE and DELETE change an image name; any other status keeps the
+            // Only FirstEdit, Edit and Delete change an image name; any other status keeps the
             // name the report already had.
             switch (EditStatus1)
             {
 
                 case CommonEnum.EditStatus.FirstEdit:
                 case CommonEnum.EditStatus.Edit:
-                    newReportInfo.ImageName1 = this.ImageFile1;
+                    newReportInfo.ImageName1 = CommonConst.pictureFileName1;
                     break;
                 case CommonEnum.EditStatus.Delete:
                     newReportInfo.ImageName1 = null;
@@ -537,7 +537,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 case CommonEnum.EditStatus.FirstEdit:
                 case CommonEnum.EditStatus.Edit:
-                    newReportInfo.ImageName2 = this.ImageFile2;
+                    newReportInfo.ImageName2 = CommonConst.pictureFileName2;
                     break;
                 case CommonEnum.EditStatus.Delete:
                     newReportInfo.ImageName2 = null;
@@ -549,7 +549,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 case CommonEnum.EditStatus.FirstEdit:
                 case CommonEnum.EditStatus.Edit:
-                    newReportInfo.ImageName3 = this.ImageFile3;
+                    newReportInfo.ImageName3 = CommonConst.pictureFileName3;
                     break;
                 case CommonEnum.EditStatus.Delete:
                     newReportInfo.ImageName3 = null;
@@ -559,8 +559,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         }
 
         /// <summary>
-        /// Images marked NEWIMAGE or KEPLIMAGE are copied from temp into the report under the given
-        /// slot number 1 to 3; images marked DELETE are removed from the report; other statuses
+        /// Images marked FirstEdit or Edit are copied from temp into the report under the picture file
+        /// name of their slot 1 to 3; images marked Delete are removed from the report; other statuses
         /// leave the files as they are.
         /// </summary>
         internal void SaveReportImages(ReportInfo newReportInfo)
@@ -570,10 +570,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 case CommonEnum.EditStatus.FirstEdit:
                 case CommonEnum.EditStatus.Edit:
-                    fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, this.ImageFile1, 1);                  
+                    fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, CommonConst.pictureFileName1, 1);                  
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, this.ImageFile1);
+                    fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, CommonConst.pictureFileName1);
                     break;
             }
 
@@ -581,10 +581,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 case CommonEnum.EditStatus.FirstEdit:
                 case CommonEnum.EditStatus.Edit:
-                    fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, this.ImageFile2, 2);
+                    fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, CommonConst.pictureFileName2, 2);
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, this.ImageFile2);
+                    fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, CommonConst.pictureFileName2);
                     break;
             }
 
@@ -592,10 +592,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             { 
                 case CommonEnum.EditStatus.FirstEdit:
                 case CommonEnum.EditStatus.Edit:
-                    fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, this.ImageFile3, 3);
+                    fileOperatorLibrary.CopyReportPictureFromTemp(newReportInfo.ReportKey, CommonConst.pictureFileName3, 3);
                     break;
                 case CommonEnum.EditStatus.Delete:
-                    fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, this.ImageFile3);
+                    fileOperatorLibrary.DeleteReportPicture(newReportInfo.ReportKey, CommonConst.pictureFileName3);
                     break;
             }
         }
