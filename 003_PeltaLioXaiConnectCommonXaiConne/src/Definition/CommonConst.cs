@@ -88,5 +88,40 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition {
         public const int speedOver = 4;                                            // オーバースピードを表示する閾値
         public const int error304Range = -9;                                        // エラー304を表示する範囲
 
+
+        #region 設定画面(part 005)
+        public const string INFOMATION_INFNO_NONE = "";                             // メッセージID指定なし(既定の例外メッセージ)
+        public const string ComErrorNo = "SETTING_EXCEPTION_E01_1";                 // 設定画面の例外メッセージID
+        public const string RESULT_NODATA = "前画面に戻れません。";                  // 例外文言
+        public const string PROPMPT_010 = "通信中です。しばらくお待ちください。";    // プログレス表示
+        public const string SETTING_SHIFT_JIS = "Shift_JIS";                        // 文字数判定の文字コード
+        public const string EMPTY_STRING = "";
+        public const string DEFAULT_MANAGER_CODE = "000";                           // 管理コード未入力時の値
+        public const string COM_SettingItem = "[設定項目]";                          // 未入力確認メッセージの置換対象
+        public const string COM_InputDataMaximumByteNumber = "[入力条件]";           // 入力誤りメッセージの置換対象
+        public const string COM_CannotSetForCancel = "[入力条件]";                   // 設定値誤りメッセージの置換対象
+        public const string COM_customer = "は全角";                                // 置換文言(全角文字数)
+        public const string COM_NumberOfInputCharacters = "は半角";                 // 置換文言(半角文字数)
+        public const string COM_InputRange = "は ";                                 // 置換文言(入力範囲)
+        public const string COM_SetValue = "は ";                                   // 置換文言(設定可能値)
+        public const string COM_AddRanges = " の範囲";                              // 置換文言(範囲の後)
+        public const string COM_Comma = ",";                                        // 設定可能値の区切り
+        public const int ArrayMinIndex0 = 0;                                        // 最小値
+        public const int ArrayMaxIndex3 = 3;                                        // 設定値の最大(3)
+        public const int ArrayMaxIndex10 = 10;                                      // 機種固有設定の個数
+        public const int InputLimitLength3 = 3;                                     // 管理コードの文字数
+        public const int InputLimitLength4 = 4;                                     // 設定値の最小(4)
+        public const int InputLimitLength5 = 5;                                     // 使用者情報４の文字数
+        public const int InputLimitLength25 = 25;                                   // 使用者情報３の文字数
+        public const int InputLimitLength30 = 30;                                   // 使用者情報１の文字数
+        public const int InputLimitLength60 = 60;                                   // 使用者情報２の文字数
+        public const int InputLimitLength255 = 255;                                 // メールアドレスの文字数
+        public const int limitLength1Bit = 1;                                       // 1ビット目の値(設定値の最大)
+        public const int limitLength2Bit = 2;                                       // 2ビット目の値
+        public const int limitLength4Bit = 4;                                       // 3ビット目の値
+        public const int limitLength16Bit = 16;                                     // 5ビット目の値
+        public const int limitLength30Bit = 30;                                     // 設定値の最大(30)
+        public const int limitLength255 = 255;                                      // 1バイトの最大
+        #endregion
     }
 }

@@ -65,9 +65,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
 
                 //成否チェック
                 if (returnFlg != true) {
-                    // Any result but true shows the "MasterMente" message, and the caller still
+                    // Any result but true shows the ledger-delete failure, and the caller still
                     // gets false back.
-                    this.msgDispInfo.MessageId = "MasterMente";
+                    this.msgDispInfo.MessageId = Constants.Msg_MasterMente;
                     this.commonLib.ShowMessage(msgDispInfo);
                 }
             } finally {

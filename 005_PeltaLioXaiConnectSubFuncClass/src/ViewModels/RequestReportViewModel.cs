@@ -137,7 +137,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
             var msgDispInfo = new MessageDispInfo();
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Multiselect = true;
-            dlg.Filter = "CSVファイル|*.csv";
+            dlg.Filter = "PDFファイル|*.pdf";
             // A cancelled dialog leaves without a cursor change or a message.
             if (dlg.ShowDialog() != DialogResult.OK) {
                 return;
@@ -150,11 +150,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
                 foreach (var file in dlg.FileNames) {
                     Console.WriteLine(file);
                     var name = System.IO.Path.GetFileName(file);
-                    // The name must end in ".csv" (case-sensitive) and be longer than 30
+                    // The name must end in ".pdf" (case-sensitive) and be longer than 30
                     // characters. One bad name stops the whole batch, while files already handled
                     // keep their output and the stamp is not remembered.
-                    if (name.EndsWith(".csv") == false || name.Length <= 30) {
-                        msgDispInfo.MessageId = "ArgumentIncorrect";
+                    if (name.EndsWith(".pdf") == false || name.Length <= 30) {
+                        msgDispInfo.MessageId = Constants.Msg_ArgumentIncorrect;
                         this.commonLib.ShowMessage(msgDispInfo);
                         return;
                     }
@@ -162,9 +162,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
                     // that remainder.
                     var profileKey = CommonXaiConnectUtil.TrimRight(name.Substring(10), 20);
                     var profileIn = "Profile_" + profileKey;
-                    // Replace acts on every ".csv" in the full path, folders included, not just
+                    // Replace acts on every ".pdf" in the full path, folders included, not just
                     // the extension.
-                    var pdfOut = file.Replace(".csv", "_処理用.xml");
+                    var pdfOut = file.Replace(".pdf", "_処理用.xml");
                     var repInfo = this.ResolveReportMonthlyInfo(profileIn);
                     if (repInfo == null) { // プロフィール情報が見つからない
                         // A missing profile skips only this file; the count is reported after the
@@ -173,7 +173,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
                         continue;
                     }
                     var pdfData = this.MakeData();
-                    // The layout XML is written next to the CSV before the PDF is built, because
+                    // The layout XML is written next to the PDF before the PDF is built, because
                     // the PDF step reads it from that path.
                     FileUtil.SaveXml(pdfOut, typeof(PdfReportMonthly), pdfData);
                     new PeltaLio.XaiConnect.CommonXaiConnect.Class.PdfOperatorLibrary(appInfo)
@@ -182,7 +182,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
                 // The skip count is shown with the number as the trailing text, and processing
                 // still ends normally.
                 if (cnt > 0) { // プロフィール情報が見つからなかった
-                    msgDispInfo.MessageId = "ProfileNotFound";
+                    msgDispInfo.MessageId = Constants.Msg_ProfileNotFound;
                     msgDispInfo.BeforeString = "処理対象ファイル";
                     msgDispInfo.AfterString = cnt.ToString();
                     this.commonLib.ShowMessage(msgDispInfo);
@@ -194,7 +194,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
                 var dataLib = new XmlOperatorLibrary(appInfo);
                 dataLib.SavePreviousInfo(appInfo.PreviousInfo);
 
-                msgDispInfo.MessageId = "FinishCreate";
+                msgDispInfo.MessageId = Constants.Msg_FinishCreate;
                 this.commonLib.ShowMessage(msgDispInfo);
             } finally {
                 Mouse.OverrideCursor = null;
@@ -277,7 +277,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
 
             //メールアドレスの必須チェック
             if (selectedProfileInfo.UserMailAddress.Length == 0) {
-                this.msgDispInfo.MessageId = "DetectorMailAddwressIncorrect";
+                this.msgDispInfo.MessageId = Constants.Msg_DetectorMailAddwressIncorrect;
                 this.commonLib.ShowMessage(this.msgDispInfo);
                 return false;
             }

@@ -347,7 +347,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 var checkLibrary = new CheckLibrary(this.appInfo, Window.GetWindow(this));
                 // Checker names are limited to 32 and checked with the final flag set to true, as
                 // CheckTextList defines it.
-                if (checkLibrary.CheckTextList(MasterInformation.MESSAGE_CHECKER_INPUT_ERROR, valueList, 32, true) == CommonEnum.CheckResults.InputError)
+                if (checkLibrary.CheckTextList(MasterInformation.MESSAGE_CHECKER_INPUT_ERROR, valueList, 32, true) == CommonEnum.CheckResults.Err)
                 {
                     return false;
                 }

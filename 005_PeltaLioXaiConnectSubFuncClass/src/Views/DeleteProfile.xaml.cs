@@ -140,7 +140,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                 // 確認メッセージ
                 messageDispInfo.MessageId = Resource1.s054;
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.IDCANCEL)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Cancel)
                 {
                     return;
                 }
@@ -182,7 +182,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 }
                 // 確認メッセージ
                 messageDispInfo.MessageId = Resource1.s057;
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.IDCANCEL)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Cancel)
                 {
                     return;
                 }
@@ -191,7 +191,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 messageDispInfo.MessageId = Resource1.s055;
                 // A server delete needs two confirmations. Cancelling either one stops before
                 // anything is deleted.
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.IDCANCEL)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Cancel)
                 {
                     return;
                 }

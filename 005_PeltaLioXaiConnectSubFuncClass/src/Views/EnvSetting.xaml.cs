@@ -78,21 +78,21 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 this.DataContext = this.viewModel;
 
                 //データ読取回数
-                if ((this.appInfo.EnvSettingInfo.ReadDataDelMode == 0))
+                if ((this.appInfo.EnvSettingInfo.ReadDataDelMode == (int)CommonEnum.ReadDataDelModes.AutoDel))
                 {
                     this.radioButton_readData1.IsChecked = true;
                 }
-                else if ((this.appInfo.EnvSettingInfo.ReadDataDelMode == 1))
+                else if ((this.appInfo.EnvSettingInfo.ReadDataDelMode == (int)CommonEnum.ReadDataDelModes.CheckUser))
                 {
                     this.radioButton_readData2.IsChecked = true;
                 }
 
                 //試験中コメント表示
-                if ((this.appInfo.EnvSettingInfo.ReadDataDelMode2 == 0))
+                if ((this.appInfo.EnvSettingInfo.ReadDataDelMode2 == (int)CommonEnum.ReadDataDelModes.AutoDel))
                 {
                     this.radioButton_testComment1.IsChecked = true;
                 }
-                else if ((this.appInfo.EnvSettingInfo.ReadDataDelMode2 == 1))
+                else if ((this.appInfo.EnvSettingInfo.ReadDataDelMode2 == (int)CommonEnum.ReadDataDelModes.CheckUser))
                 {
                     this.radioButton_testComment2.IsChecked = true;
                 }
@@ -115,21 +115,21 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             if ((this.radioButton_readData1.IsChecked == true))
             {
                 // If neither radio button is checked, the stored value stays unchanged.
-                this.appInfo.EnvSettingInfo.ReadDataDelMode = 0;
+                this.appInfo.EnvSettingInfo.ReadDataDelMode = (int)CommonEnum.ReadDataDelModes.AutoDel;
             }
             else if ((this.radioButton_readData2.IsChecked == true))
             {
-                this.appInfo.EnvSettingInfo.ReadDataDelMode = 1;
+                this.appInfo.EnvSettingInfo.ReadDataDelMode = (int)CommonEnum.ReadDataDelModes.CheckUser;
             }
 
             //試験中コメント表示
             if ((this.radioButton_testComment1.IsChecked == true))
             {
-                this.appInfo.EnvSettingInfo.ReadDataDelMode2 = 0;
+                this.appInfo.EnvSettingInfo.ReadDataDelMode2 = (int)CommonEnum.ReadDataDelModes.AutoDel;
             }
             else if ((this.radioButton_testComment2.IsChecked == true))
             {
-                this.appInfo.EnvSettingInfo.ReadDataDelMode2 = 1;
+                this.appInfo.EnvSettingInfo.ReadDataDelMode2 = (int)CommonEnum.ReadDataDelModes.CheckUser;
             }
 
             //環境設定情報を保存する。
@@ -364,7 +364,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 this.messageDispInfo.MessageId = MasterInformation.MESSAGE_CONFIRM_DELETE_STAMP;
 
                 //確認メッセージ表示
-                if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.Yes)
+                if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.Ok)
                 {
                     //選択リストの値を削除
                     this.viewModel.DelStamp();

@@ -206,7 +206,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                 //確認メッセージ表示
                 messageDispInfo.MessageId = Constants.ResMsgId02;
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.FrmResultsCancel)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Cancel)
                 {
                     return;
                 }
@@ -282,7 +282,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                 //確認メッセージ表示
                 messageDispInfo.MessageId = Constants.ResMsgId03;
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.FrmResultsCancel)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Cancel)
                 {
                     return;
                 }
@@ -335,7 +335,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                 //確認メッセージ表示
                 messageDispInfo.MessageId = Constants.ResMsgId04;
-                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.FrmResultsCancel)
+                if (commonLibrary.ShowMessage(messageDispInfo) == CommonEnum.FrmResults.Cancel)
                 {
                     return;
                 }
@@ -485,15 +485,15 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                 // The detector type decides which column is requested first. Types outside these
                 // four get no request, and the port is closed.
-                if (datatype == CommonEnum.DataTypes.DATA_GR || datatype == CommonEnum.DataTypes.DATA_BETA || datatype == CommonEnum.DataTypes.DATA_SCINT)
+                if (datatype == CommonEnum.DataTypes.Type702 || datatype == CommonEnum.DataTypes.Type707 || datatype == CommonEnum.DataTypes.Type333)
                 {//EEPROMから値を取得を行う
                     // Normal detector types start from the plain serial-number column.
-                    comuSerialPort.RequestEepromGet(datatype, CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO);
+                    comuSerialPort.RequestEepromGet(datatype, CommonEnum.EepromColumn.PumpSn);
                 }
-                else if (datatype == CommonEnum.DataTypes.DATA_NE)
+                else if (datatype == CommonEnum.DataTypes.Type304)
                 {
                     // The NE type uses its own serial-number column set.
-                    comuSerialPort.RequestEepromGet(datatype, CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO);
+                    comuSerialPort.RequestEepromGet(datatype, CommonEnum.EepromColumn.T304Pump1Sn);
                 }
                 else
                 {
@@ -751,9 +751,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                 switch (eepRomInfo.Column)
                 {
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO:
+                    case CommonEnum.EepromColumn.PumpSn:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpSn;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -767,9 +767,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         //入力制限幅を設定する
                         menteViewInfo.TextBoxWidth = 150;
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO_2:
+                    case CommonEnum.EepromColumn.SensorSn:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorSn;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -783,9 +783,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         //入力制限幅を設定する
                         menteViewInfo.TextBoxWidth = 150;
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_TUBE_SERIAL_NO:
+                    case CommonEnum.EepromColumn.BaseLotNo:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_TUBE_SERIAL_NO;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseLotNo;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -799,9 +799,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         //入力制限幅を設定する
                         menteViewInfo.TextBoxWidth = 200;
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_USER_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.BodyUseStartDate:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_USER_CALIBRATION_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BodyUseStartDate;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsAcquisitionTimesTitle;
                         //項目名
@@ -814,9 +814,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         // text is sent exactly as held.
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.PumpUseStartDate1:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpUseStartDate1;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsDateGroup1Title;
                         //項目名
@@ -827,9 +827,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_LIMIT_DATE:
+                    case CommonEnum.EepromColumn.PumpUseEndDate1:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_LIMIT_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpUseEndDate1;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -840,9 +840,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.PumpUseStartDate2:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpUseStartDate2;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -853,9 +853,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_LIMIT_DATE:
+                    case CommonEnum.EepromColumn.PumpUseEndDate2:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_LIMIT_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpUseEndDate2;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -866,9 +866,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.PumpUseStartDate3:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpUseStartDate3;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -879,9 +879,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_LIMIT_DATE:
+                    case CommonEnum.EepromColumn.PumpUseEndDate3:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_LIMIT_DATE;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.PumpUseEndDate3;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -892,9 +892,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_DATE_2:
+                    case CommonEnum.EepromColumn.SensorUseStartDate1:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_DATE_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorUseStartDate1;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsDateGroup2Title;
                         //項目名
@@ -905,9 +905,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_LIMIT_DATE_2:
+                    case CommonEnum.EepromColumn.SensorUseEndDate1:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_LIMIT_DATE_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorUseEndDate1;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -918,9 +918,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_DATE_2:
+                    case CommonEnum.EepromColumn.SensorUseStartDate2:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_DATE_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorUseStartDate2;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -931,9 +931,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_LIMIT_DATE_2:
+                    case CommonEnum.EepromColumn.SensorUseEndDate2:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_LIMIT_DATE_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorUseEndDate2;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -944,9 +944,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_DATE_2:
+                    case CommonEnum.EepromColumn.SensorUseStartDate3:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_DATE_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorUseStartDate3;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -957,9 +957,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_LIMIT_DATE_2:
+                    case CommonEnum.EepromColumn.SensorUseEndDate3:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_LIMIT_DATE_2;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.SensorUseEndDate3;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -970,9 +970,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_DATE_3:
+                    case CommonEnum.EepromColumn.BaseUseStartDate1:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_DATE_3;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseUseStartDate1;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsDateGroup3Title;
                         //項目名
@@ -983,9 +983,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_LIMIT_DATE_3:
+                    case CommonEnum.EepromColumn.BaseUseEndDate1:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_CALIBRATION_LIMIT_DATE_3;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseUseEndDate1;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -996,9 +996,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_DATE_3:
+                    case CommonEnum.EepromColumn.BaseUseStartDate2:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_DATE_3;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseUseStartDate2;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -1009,9 +1009,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_LIMIT_DATE_3:
+                    case CommonEnum.EepromColumn.BaseUseEndDate2:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_VERIFICATION_LIMIT_DATE_3;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseUseEndDate2;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -1022,9 +1022,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_DATE_3:
+                    case CommonEnum.EepromColumn.BaseUseStartDate3:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_DATE_3;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseUseStartDate3;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -1035,9 +1035,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_LIMIT_DATE_3:
+                    case CommonEnum.EepromColumn.BaseUseEndDate3:
                         //EEPROM列種を設定する
-                        menteViewInfo.Column = CommonEnum.EepromColumn.EEPROM_COLUMN_REPAIR_LIMIT_DATE_3;
+                        menteViewInfo.Column = CommonEnum.EepromColumn.BaseUseEndDate3;
                         //グループ名
                         menteViewInfo.Group = Constants.ResCsTitle;
                         //項目名
@@ -1048,99 +1048,99 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         menteViewInfo.IsDateColumn = true;
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO:
+                    case CommonEnum.EepromColumn.T304Pump1Sn:
                         // This overload fixes the group to ResCsTitle and the required length to
                         // 10, so all six NE serial rows are validated as 10 characters.
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeSerialNumberTitle);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_2:
+                    case CommonEnum.EepromColumn.T304Pump2Sn:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeSerialNumber2Title);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_3:
+                    case CommonEnum.EepromColumn.T304MLSensorSn:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeSerialNumber3Title);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_4:
+                    case CommonEnum.EepromColumn.T304SLSensorSn:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeSerialNumber4Title);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_5:
+                    case CommonEnum.EepromColumn.T304MVSensorSn:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeSerialNumber5Title);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_6:
+                    case CommonEnum.EepromColumn.T304SVSensorSn:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeSerialNumber6Title);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_TUBE_SERIAL_NO:
+                    case CommonEnum.EepromColumn.T304BaseLotNo:
                         // This overload fixes the tube serial title and the length of 20.
                         this.SetViewDispData(menteViewInfo, eepRomInfo);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_USER_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304BodyUseStartDate:
                         // This overload marks the row as a date with the given group and name, and
                         // sets no length limit.
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResCsAcquisitionTimesTitle, Constants.ResAcquisitionDateTile);
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P10_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304Pump1UseStartDate1:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP10Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H10_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304Pump2UseStartDate1:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH10Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P10_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304Pump1UseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP10Title, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H10_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304Pump2UseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH10Title, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P10_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304Pump1UseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP10Title, Constants.ResRepairDateTitle);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H10_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304Pump2UseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH10Title, Constants.ResRepairDateTitle);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P40_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304MLSensorUseStartDate1:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP40Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H40_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304SLSensorUseStartDate1:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH40Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P250_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304MVSensorUseStartDate1:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP250Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H250_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304SVSensorUseStartDate1:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH250Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P40_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304MLSensorUseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP40Title, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H40_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304SLSensorUseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH40Title, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P250_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304MVSensorUseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP250Title, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H250_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304SVSensorUseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH250Title, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P40_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304MLSensorUseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP40Title, Constants.ResRepairDateTitle);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H40_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304SLSensorUseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH40Title, Constants.ResRepairDateTitle);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_P250_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304MVSensorUseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeP250Title, Constants.ResRepairDateTitle);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_H250_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304SVSensorUseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResNeH250Title, Constants.ResRepairDateTitle);
                         break;
 
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_CALIBRATION_DATE:
+                    case CommonEnum.EepromColumn.T304BaseUseStartDate1:
                         // The NE general calibration date reuses the third date-group title.
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResCsDateGroup3Title, Constants.ResCalibrationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_VERIFICATION_DATE:
+                    case CommonEnum.EepromColumn.T304BaseUseStartDate2:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResCsTitle, Constants.ResVerificationDateTile);
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_REPAIR_DATE:
+                    case CommonEnum.EepromColumn.T304BaseUseStartDate3:
                         this.SetViewDispData(menteViewInfo, eepRomInfo, Constants.ResCsTitle, Constants.ResRepairDateTitle);
                         break;
 
@@ -1243,28 +1243,28 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     // All three case groups run the same check. The required length comes from
                     // each row's TextBoxMaxLength, which was set when the grid was filled (10 for
                     // serial numbers, 20 for tube serials).
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_2:
+                    case CommonEnum.EepromColumn.PumpSn:
+                    case CommonEnum.EepromColumn.T304Pump1Sn:
+                    case CommonEnum.EepromColumn.T304Pump2Sn:
                         //入力値チェック処理
                         if (!CheckData(reg))
                         {
                             return false;
                         }
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_SERIAL_NO_2:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_3:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_4:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_5:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_SERIAL_NO_6:
+                    case CommonEnum.EepromColumn.SensorSn:
+                    case CommonEnum.EepromColumn.T304MLSensorSn:
+                    case CommonEnum.EepromColumn.T304SLSensorSn:
+                    case CommonEnum.EepromColumn.T304MVSensorSn:
+                    case CommonEnum.EepromColumn.T304SVSensorSn:
                         //入力値チェック処理
                         if (!CheckData(reg))
                         {
                             return false;
                         }
                         break;
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_TUBE_SERIAL_NO:
-                    case CommonEnum.EepromColumn.EEPROM_COLUMN_NE_TUBE_SERIAL_NO:
+                    case CommonEnum.EepromColumn.BaseLotNo:
+                    case CommonEnum.EepromColumn.T304BaseLotNo:
                         //入力値チェック処理
                         if (!CheckData(reg))
                         {

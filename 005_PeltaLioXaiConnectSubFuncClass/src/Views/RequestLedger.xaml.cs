@@ -191,7 +191,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 ModifyApprovalKeyFromUserInfo();
 
                 // サーバへのデータ送信
-                string serverFolderName = Resource1.s051;
+                string serverFolderName = CommonConst.requestLedgerUploadServerPath;
                 // A failed upload only shows a message. The local request file and the updated
                 // user entry are kept.
                 if (CommonXaiConnectUtil.UploadFtp(appInfo, serverFolderName, localFileName) == false)
@@ -455,8 +455,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 user.ApprovalKey = this.TxtApprovalKey.Text;
                 appInfo.EnvSettingInfo.Users.Add(user);
             }
-            // The file written here is PreviousInfo, the same one SaveInput writes.
-            xmlOperatorLibrary.SavePreviousInfo(appInfo.PreviousInfo);
+            // 変更したユーザー一覧を環境設定情報に保存する
+            xmlOperatorLibrary.SaveEnvSettingInfo(appInfo.EnvSettingInfo);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
 using PeltaLio.XaiConnect.SubFunc.Class.ViewModels;
@@ -203,7 +204,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 xmlOperatorLibrary.SaveRequestReportInfo(requestReportInfo, fileName);
 
                 // ファイルアップロード
-                string remotepath = Constants.FtpRemoteDir_Return;
+                string remotepath = CommonConst.requestReportUploadServerPath;
                 // The upload outcome is only reported to the user. The local request file is
                 // written either way.
                 if (!CommonXaiConnectUtil.UploadFtp(appInfo, remotepath, fileName))
@@ -454,8 +455,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 appInfo.EnvSettingInfo.Users.Add(currentUserInfo);
             }
 
-            // 対象のプロファイル情報をプロファイル情報設定に保存する
-            xmlOperatorLibrary.SavePreviousInfo(appInfo.PreviousInfo);
+            // 変更したユーザー一覧を環境設定情報に保存する
+            xmlOperatorLibrary.SaveEnvSettingInfo(appInfo.EnvSettingInfo);
         }
     }
 }

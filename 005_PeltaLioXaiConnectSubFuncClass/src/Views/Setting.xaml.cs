@@ -403,7 +403,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 xmlOperatorLibrary.SaveProfileInfo(profileData);
 
                 // サーバー保存
-                bool isSuccessUploadLedger = CommonXaiConnectUtil.UploadLedger(appInfo, profileData, EditType.Update);
+                bool isSuccessUploadLedger = CommonXaiConnectUtil.UploadLedger(appInfo, profileData, EditType.Setting);
                 // The upload result is shown on the UI thread, and only on failure.
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
@@ -724,7 +724,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // 機器の種類ごとに特定情報項目のアイテムを保存
             switch ((DataTypes)profileInfo.DetectorType)
             {
-                case DataTypes.Multi:
+                case DataTypes.Type702:
                     for (int index = 0; index < CommonConst.ArrayMaxIndex10; index++)
                     {
                         Specific702 specific = (Specific702)index;
@@ -733,17 +733,17 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         SetDropDownItem(DataInputDisplayName.Specific + specific.ToString(), profileInfo.Specific[index].ToString());
                     }
                     break;
-                case DataTypes.XA717:
+                case DataTypes.Type707:
                     SetDropDownItem717(profileInfo);
                     break;
-                case DataTypes.XT_MULTI:
+                case DataTypes.Type333:
                     for (int index = 0; index < CommonConst.ArrayMaxIndex10; index++)
                     {
                         Specific333 specific = (Specific333)index;
                         SetDropDownItem(DataInputDisplayName.SpecificGS + specific.ToString(), profileInfo.Specific[index].ToString());
                     }
                     break;
-                case DataTypes.XA3:
+                case DataTypes.Type304:
                     SetDropDownItem3(profileInfo);
                     break;
             }
@@ -876,7 +876,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
             switch ((DataTypes)profileInfo.DetectorType)
             {
-                case DataTypes.Multi:
+                case DataTypes.Type702:
                     for (int index = 0; index < CommonConst.ArrayMaxIndex10; index++)
                     {
                         Specific702 specific = (Specific702)index;
@@ -884,13 +884,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                         id++;
                     }
                     break;
-                case DataTypes.XA717:// XA-717
+                case DataTypes.Type707:// XA-717
                     SetSettingProfileData(profileInfo, id);
                     break;
-                case DataTypes.XT_MULTI:
+                case DataTypes.Type333:
                     SetSettingXtMultiProfileData(profileInfo, id);
                     break;
-                case DataTypes.XA3:
+                case DataTypes.Type304:
                     SetSetting3chProfileData(profileInfo, id);
                     break;
             }
@@ -916,18 +916,18 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // CheckInputData and SetProfileInfoXa717 expect the same layout.
             if (GetSoftwareVer(profileInfo) < 1.13)
             {
-                Specific707 specific1 = Specific707.Specific3;
+                Specific707 specific1 = Specific707.OverSpeedErrorFlg;
                 SetListInfo(specific1, profileInfo.Specific[3], id);
                 id++;
             }
             else
             {
-                Specific707 specific1 = Specific707.Specific31_1;
+                Specific707 specific1 = Specific707.OverSpeedErrorFlg2;
                 int Value1 = GetBit(profileInfo.Specific[3], 0, 0);
                 SetListInfo(specific1, Value1, id);
                 id++;
 
-                Specific707 specific2 = Specific707.Specific32_1;
+                Specific707 specific2 = Specific707.SensorSpeedErrorFlg;
                 int Value2 = GetBit(profileInfo.Specific[3], 4, 4);
                 SetListInfo(specific2, Value2, id);
                 id++;
@@ -937,9 +937,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             {
                 Specific707 specific = (Specific707)index;
                 bool none = false;
-                // For Specific7_1, the row is read-only when AppStartingMode is below 8.
+                // For GpsLogFlg, the row is read-only when AppStartingMode is below 8.
                 if (appInfo.AppConfigInfo.AppStartingMode < 8
-                    && specific == Specific707.Specific7_1)
+                    && specific == Specific707.GpsLogFlg)
                 {
                     none = true;
                 }
@@ -960,17 +960,17 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 id++;
             }
 
-            Specific304 specific31 = Specific304.Specific31_1;
+            Specific304 specific31 = Specific304.Display;
             int Value3 = GetBit(profileInfo.Specific[3], 0, 0);
             SetListInfo(specific31, Value3, id);
             id++;
 
-            Specific304 specific32 = Specific304.Specific32_1;
+            Specific304 specific32 = Specific304.BacklightLightingMode;
             int Value4 = GetBit(profileInfo.Specific[3], 1, 1);
             SetListInfo(specific32, Value4, id);
             id++;
 
-            Specific304 specific33 = Specific304.Specific33_1;
+            Specific304 specific33 = Specific304.FixedModeVOL;
             int Value5 = GetBit(profileInfo.Specific[3], 2, 2);
             SetListInfo(specific33, Value5, id);
             id++;
@@ -991,7 +991,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 bool IsReadOnly = false;
                 // Specific0 and Specific2 are shown read-only for this model, but they are still
                 // validated and written back.
-                if (specific == Specific333.Specific0 || specific == Specific333.Specific2)
+                if (specific == Specific333.Dummy1 || specific == Specific333.Dummy3)
                 {
                     IsReadOnly = true;
                 }
@@ -1138,8 +1138,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 if (appInfo.AppConfigInfo.AppStartingMode >= 1)
                 {
                     _messageDispInfo.MessageId = MessageConst.Q_COM012;
-                    // This prompt reuses whatever BeforeString and AfterString the last message
-                    // left in _messageDispInfo.
+                    _messageDispInfo.BeforeString = CommonConst.COM_SettingItem;
+                    _messageDispInfo.AfterString = DataInputDisplayName.UserMailAddressName;
                     FrmResults result = commonLibrary.ShowMessage(_messageDispInfo);
                     if (result == FrmResults.No)
                     {
@@ -1179,7 +1179,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // for each model. A mismatch checks the wrong row or throws from the indexer.
             switch ((DataTypes)profileData.DetectorType)
             {
-                case DataTypes.Multi:
+                case DataTypes.Type702:
                     SettingListInfo item8 = SettingListInfo[index];
                     if (!IsValidRange(item8, CommonConst.InputLimitLength4, CommonConst.limitLength255))
                     {
@@ -1218,7 +1218,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     }
                     break;
 
-                case DataTypes.XA717:
+                case DataTypes.Type707:
                     SettingListInfo item12 = SettingListInfo[index];
                     if (!IsValidRange(item12, CommonConst.InputLimitLength4, CommonConst.limitLength255))
                     {
@@ -1314,7 +1314,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     index++;
                     break;
 
-                case DataTypes.XT_MULTI:
+                case DataTypes.Type333:
                     SettingListInfo item22 = SettingListInfo[index];
                     if (!IsValidRange(item22, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
                     {
@@ -1386,7 +1386,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     index++;
                     break;
 
-                case DataTypes.XA3:
+                case DataTypes.Type304:
                     SettingListInfo item_xt1_0 = SettingListInfo[index];
                     if (!IsValidRange(item_xt1_0, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
                     {
@@ -1683,10 +1683,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // bytes one to one.
             switch ((DataTypes)profileInfo.DetectorType)
             {
-                case DataTypes.XA717:
+                case DataTypes.Type707:
                     SetProfileInfoXa717(index, ref profileInfo);
                     break;
-                case DataTypes.XA3:
+                case DataTypes.Type304:
                     SetProfileInfoXa3(index, ref profileInfo);
                     break;
                 default:
@@ -1807,16 +1807,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
             if (GetSoftwareVer(profileData) < 1.13)
             {
-                Specific707 specific31C = Specific707.Specific3;
+                Specific707 specific31C = Specific707.OverSpeedErrorFlg;
                 SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), profileInfo.Specific[3].ToString());
             }
             else
             {
-                Specific707 specific31C = Specific707.Specific31_1;
+                Specific707 specific31C = Specific707.OverSpeedErrorFlg2;
                 int Value1 = GetBit(profileInfo.Specific[3], 0, 0);
                 SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), Value1.ToString());
 
-                Specific707 specific32C = Specific707.Specific32_1;
+                Specific707 specific32C = Specific707.SensorSpeedErrorFlg;
                 int Value2 = GetBit(profileInfo.Specific[3], 4, 4);
                 SetDropDownItem(DataInputDisplayName.Specific + specific32C.ToString(), Value2.ToString());
             }
@@ -1840,15 +1840,15 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 SetDropDownItem(DataInputDisplayName.Specific + specific.ToString(), profileInfo.Specific[index].ToString());
             }
 
-            Specific304 specific31C = Specific304.Specific31_1;
+            Specific304 specific31C = Specific304.Display;
             int Value3 = GetBit(profileInfo.Specific[3], 0, 0);
             SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), Value3.ToString());
 
-            Specific304 specific32C = Specific304.Specific32_1;
+            Specific304 specific32C = Specific304.BacklightLightingMode;
             int Value4 = GetBit(profileInfo.Specific[3], 1, 1);
             SetDropDownItem(DataInputDisplayName.Specific + specific32C.ToString(), Value4.ToString());
 
-            Specific304 specific33C = Specific304.Specific33_1;
+            Specific304 specific33C = Specific304.FixedModeVOL;
             int Value5 = GetBit(profileInfo.Specific[3], 2, 2);
             SetDropDownItem(DataInputDisplayName.Specific + specific33C.ToString(), Value5.ToString());
 
