@@ -37,11 +37,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
         /// </summary>
         /// <param name="selectedProfileInfo"></param>
         public void DeleteLocalDetectorInfo(ProfileInfo selectedProfileInfo) {
-            // The path is joined without a separator, so UseDataFolderPath must end with one;
-            // TrimEnd strips trailing blanks from the key. The recursive delete removes all
-            // contents and throws if the folder is missing.
-            Directory.Delete(appInfo.TerminalConfigInfo.UseDataFolderPath +
-                             "User_Data_" +
+            // XmlOperatorLibrary.SaveProfileInfo keeps each profile in its own folder
+            // (profile\Profile_<key>); TrimEnd strips trailing blanks from the key. The recursive
+            // delete removes all contents and throws if the folder is missing.
+            Directory.Delete(appInfo.TerminalConfigInfo.UseDataFolderPath + "\\" +
+                             CommonConst.profileFolderName + "\\Profile_" +
                              selectedProfileInfo.ProfileKey.TrimEnd(), true);
         }
 
