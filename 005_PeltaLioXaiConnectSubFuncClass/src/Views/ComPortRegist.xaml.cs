@@ -59,7 +59,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 // Window.GetWindow can return null here, since the page is not yet hosted in a
                 // window while the constructor runs.
                 var commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().ToString());
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -164,7 +164,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
             finally
             {
@@ -234,7 +234,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
                 // Failing to go back ends the application after the error is shown, because there
                 // is no other screen to return to.
                 this.Shutdown();
@@ -272,7 +272,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -299,7 +299,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
 
             }
         }

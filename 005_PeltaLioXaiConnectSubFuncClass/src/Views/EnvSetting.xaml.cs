@@ -57,7 +57,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             catch (Exception ex)
             {
                 var commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().ToString());
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -99,7 +99,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -172,7 +172,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
                 // Failing to go back ends the application after the error is shown.
                 this.Shutdown();
             }
@@ -195,7 +195,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -233,7 +233,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -280,7 +280,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -383,7 +383,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion

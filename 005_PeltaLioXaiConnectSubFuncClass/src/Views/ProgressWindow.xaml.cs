@@ -48,7 +48,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             catch (Exception ex)
             {
                 var commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().ToString());
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().ToString());
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion

@@ -465,7 +465,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 SetControl(true);
 
                 // 機器からのデータを受信するまでに時間がかかることがあるので、最大3回取直す.
-                if (_confirmCount < 3 && messageInfo.MessageId == MessageConst.E_COM010)
+                if (_confirmCount < 3 && messageInfo.MessageId == Properties.XaiConnectResources.E_COMU_TIMEOUT_RESPONSE)
                 {
                     _confirmCount++;
                     // Callbacks come from the serial port. RequestProfileData reads dgComPort, so
