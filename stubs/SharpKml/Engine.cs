@@ -1,7 +1,6 @@
 // Stand-in for SharpKml.Core's SharpKml.Engine namespace (the library is not served here): Clone and KmlFile,
-// whose Save writes a KMZ (a zip holding doc.kml).
+// whose Save writes the KML document, as the library's KmlFile.Save does.
 using System.IO;
-using System.IO.Compression;
 using SharpKml.Base;
 
 namespace SharpKml.Engine
@@ -34,14 +33,10 @@ namespace SharpKml.Engine
             return new KmlFile { Root = root };
         }
 
-        /// <summary>doc.kml を入れたKMZ（zip）としてストリームに書く</summary>
+        /// <summary>KML文書としてストリームに書く</summary>
         public void Save(Stream stream)
         {
-            using (ZipArchive archive = new ZipArchive(stream, ZipArchiveMode.Create, true))
-            using (Stream entry = archive.CreateEntry("doc.kml").Open())
-            {
-                Serializer.Write(this.Root, entry);
-            }
+            Serializer.Write(this.Root, stream);
         }
     }
 }
