@@ -17,8 +17,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         public PdfTypeText DateTime { get; set; }                               //            2021-10-01 10:48:53
 
         /// <summary>
-        /// This label and the result label below are not created in the constructor. They stay null
-        /// when their elements are missing from the XML.
+        /// This label and the result label below are printed when the report shows the bump test.
         /// </summary>
         [XmlElement("LabelFinalBumpTestDate")]
         public PdfTypeText LabelFinalBumpTestDate { get; set; }                 //            日常点検日時：
@@ -89,7 +88,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         public PdfTypeMultiText Comment { get; set; }                           //            Comment : 
 
         /// <summary>
-        /// ChartImage is also left out of the constructor. It is null unless the XML supplies it.
+        /// Box of the chart image, printed when the report has charts.
         /// </summary>
         [XmlElement("ChartImage")]
         public PdfTypeImage ChartImage { get; set; }
@@ -106,25 +105,28 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
         /// </summary>
         public Pdf304()
         {
-            LogData = new PdfTypeText();
-            DateTime = new PdfTypeText();
-            FinalBumpTestDate = new PdfTypeText();
-            FinalBumpTestResult = new PdfTypeText();
-            DetectorSN = new PdfTypeText();
-            DetectorModelName = new PdfTypeText();
-            CompanyName = new PdfTypeText();
-            DivisionName = new PdfTypeText();
-            RapporteurName = new PdfTypeText();
-            EmployeeCode = new PdfTypeText();
-            Image1 = new PdfTypeImage();
-            Image2 = new PdfTypeImage();
-            Image3 = new PdfTypeImage();
-            IdentificationResult = new PdfTypeText();
-            DayNo = new PdfTypeText();
-            Concentration = new PdfTypeText();
-            Peak = new PdfTypeText();
-            Comment = new PdfTypeMultiText();
-            Page = new PdfTypeText();
+            LogData = new PdfTypeText { Left = 40, Bottom = 810 };
+            DateTime = new PdfTypeText { Left = 70, Bottom = 810 };
+            FinalBumpTestDate = new PdfTypeText { Left = 110, Bottom = 795 };
+            FinalBumpTestResult = new PdfTypeText { Left = 350, Bottom = 795 };
+            DetectorSN = new PdfTypeText { Left = 40, Bottom = 780 };
+            DetectorModelName = new PdfTypeText { Left = 300, Bottom = 780 };
+            CompanyName = new PdfTypeText { Left = 40, Bottom = 765 };
+            DivisionName = new PdfTypeText { Left = 300, Bottom = 765 };
+            RapporteurName = new PdfTypeText { Left = 40, Bottom = 750 };
+            EmployeeCode = new PdfTypeText { Left = 300, Bottom = 750 };
+            Image1 = new PdfTypeImage { Left = 40, Bottom = 570, Width = 160, Height = 120 };
+            Image2 = new PdfTypeImage { Left = 217, Bottom = 570, Width = 160, Height = 120 };
+            Image3 = new PdfTypeImage { Left = 395, Bottom = 570, Width = 160, Height = 120 };
+            IdentificationResult = new PdfTypeText { Left = 40, Bottom = 735 };
+            DayNo = new PdfTypeText { Left = 300, Bottom = 735 };
+            Concentration = new PdfTypeText { Left = 40, Bottom = 720 };
+            Peak = new PdfTypeText { Left = 300, Bottom = 720 };
+            Comment = new PdfTypeMultiText { Left = 40, Bottom = 550, RowStringCount = 40, RowCount = 5, RowInterval = 12 };
+            ChartImage = new PdfTypeImage { Left = 40, Bottom = 60, Width = 515, Height = 370 };
+            LabelFinalBumpTestDate = new PdfTypeText { Left = 40, Bottom = 795 };
+            LabelFinalBumpTestResult = new PdfTypeText { Left = 300, Bottom = 795 };
+            Page = new PdfTypeText { Left = 520, Bottom = 15 };
         }
     }
 }
