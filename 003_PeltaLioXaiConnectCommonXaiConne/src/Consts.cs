@@ -128,5 +128,14 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class {
         public const string CONFIRM_BACK_EDIT_DATA = "MEASUREEDIT_BACKCONFIRM_Q01_4";
 
         #endregion
+        #region 検知器通信（005）
+
+        /// <summary>
+        /// 測定キーの日時書式
+        /// </summary>
+        public const string DateKeyFormat = "yyyyMMddHHmmss";
+
+        #endregion
+
     }
 }
