@@ -48,5 +48,19 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         public const string IDS_LOG_EEPROM_LEN_NG = "MENTE_EEPROMLEN_E01_1";
 
         #endregion
+
+        #region 地図（002）
+
+        /// <summary>
+        /// 読み込めない測定データがあった
+        /// </summary>
+        public const string DataReadError = "MAP_READERROR_W01_1";
+
+        /// <summary>
+        /// 地図で測定データが選ばれていない
+        /// </summary>
+        public const string SelectMeasure = "MAP_SELECTMEASURE_W01_1";
+
+        #endregion
     }
 }

@@ -47,5 +47,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class {
         public const string XAP10080707_INFO_DEL = "REPORTEDIT_RELEASED_I01_1";
 
         #endregion
+
+        #region 地図エクスポート
+
+        // 出力完了メッセージのデータ名
+        public const string DATA_NAME_KML = "KML";
+        public const string DATA_NAME_GPX = "GPX";
+
+        #endregion
     }
 }

@@ -42,7 +42,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
         internal static string ExecExceptionMessage_000 {
             get {
                 return ResourceManager.GetString("ExecExceptionMessage_000", resourceCulture);
-    
+            }
+        }
 
         /// <summary>
         ///   メールアドレス選択：送信先が選択されていないときのメッセージID（MAILADDRESS_NOSELECT_I01_1）
@@ -59,6 +60,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
         internal static string ExecExceptionMessage_001 {
             get {
                 return ResourceManager.GetString("ExecExceptionMessage_001", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   メールアドレス選択：並べ替えの第1キー（行のプロパティ名）（MailAddress）
         /// </summary>
         internal static string SD1001059_SortString1 {
@@ -73,6 +78,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
         internal static string ExecExceptionMessage_004 {
             get {
                 return ResourceManager.GetString("ExecExceptionMessage_004", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   メールアドレス選択：並べ替えの第2キー（行のプロパティ名）（IsSelect）
         /// </summary>
         internal static string SD1001059_SortString2 {

@@ -384,9 +384,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             alarmLine.Visibility = true;
 
             // 濃度マーカーのスタイル設定を行う
-            this.SetAlarmLine(alarmLine, CommonEnum.KmlLine707.SLine);
-            this.SetAlarmLine(alarmLine, CommonEnum.KmlLine707.LLine);
-            this.SetAlarmLine(alarmLine, CommonEnum.KmlLine707.HLine);
+            this.SetAlarmLine(alarmLine, CommonEnum.KmlLine707.RangeS);
+            this.SetAlarmLine(alarmLine, CommonEnum.KmlLine707.RangeL);
+            this.SetAlarmLine(alarmLine, CommonEnum.KmlLine707.RangeH);
 
             // 濃度マーカーを作成する
             foreach (Data707Detail data in CreateLatLon(this.M707Target.MData707.DataRecords))
@@ -431,9 +431,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             trackPoint.Visibility = true;
 
             // 棒グラフラインのスタイル設定を行う
-            this.SetGraphLine(trackPoint, CommonEnum.KmlLine707.SLine);
-            this.SetGraphLine(trackPoint, CommonEnum.KmlLine707.LLine);
-            this.SetGraphLine(trackPoint, CommonEnum.KmlLine707.HLine);
+            this.SetGraphLine(trackPoint, CommonEnum.KmlLine707.RangeS);
+            this.SetGraphLine(trackPoint, CommonEnum.KmlLine707.RangeL);
+            this.SetGraphLine(trackPoint, CommonEnum.KmlLine707.RangeH);
 
             // 棒グラフラインを作成する
             LineString lineString = new LineString();
@@ -557,19 +557,19 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // レンジ倍率変更で指定した内容でスタイル設定を行う
             switch (range)
             {
-                case CommonEnum.KmlLine707.SLine:
+                case CommonEnum.KmlLine707.RangeS:
                     // Color32 takes its channels in alpha, blue, green, red order, which is the
                     // byte order KML uses for colour.
                     lineColor = new Color32(this.appInfo.AppConfigInfo.KmlInfo.RangeSLineColorA, this.appInfo.AppConfigInfo.KmlInfo.RangeSLineColorB, this.appInfo.AppConfigInfo.KmlInfo.RangeSLineColorG, this.appInfo.AppConfigInfo.KmlInfo.RangeSLineColorR);
                     polygonColor = new Color32(this.appInfo.AppConfigInfo.KmlInfo.RangeSPolygonColorA, this.appInfo.AppConfigInfo.KmlInfo.RangeSPolygonColorB, this.appInfo.AppConfigInfo.KmlInfo.RangeSPolygonColorG, this.appInfo.AppConfigInfo.KmlInfo.RangeSPolygonColorR);
                     lineWidth = this.appInfo.AppConfigInfo.KmlInfo.RangeSLineWidth;
                     break;
-                case CommonEnum.KmlLine707.LLine:
+                case CommonEnum.KmlLine707.RangeL:
                     lineColor = new Color32(this.appInfo.AppConfigInfo.KmlInfo.RangeLLineColorA, this.appInfo.AppConfigInfo.KmlInfo.RangeLLineColorB, this.appInfo.AppConfigInfo.KmlInfo.RangeLLineColorG, this.appInfo.AppConfigInfo.KmlInfo.RangeLLineColorR);
                     polygonColor = new Color32(this.appInfo.AppConfigInfo.KmlInfo.RangeLPolygonColorA, this.appInfo.AppConfigInfo.KmlInfo.RangeLPolygonColorB, this.appInfo.AppConfigInfo.KmlInfo.RangeLPolygonColorG, this.appInfo.AppConfigInfo.KmlInfo.RangeLPolygonColorR);
                     lineWidth = this.appInfo.AppConfigInfo.KmlInfo.RangeLLineWidth;
                     break;
-                case CommonEnum.KmlLine707.HLine:
+                case CommonEnum.KmlLine707.RangeH:
                     lineColor = new Color32(this.appInfo.AppConfigInfo.KmlInfo.RangeHLineColorA, this.appInfo.AppConfigInfo.KmlInfo.RangeHLineColorB, this.appInfo.AppConfigInfo.KmlInfo.RangeHLineColorG, this.appInfo.AppConfigInfo.KmlInfo.RangeHLineColorR);
                     polygonColor = new Color32(this.appInfo.AppConfigInfo.KmlInfo.RangeHPolygonColorA, this.appInfo.AppConfigInfo.KmlInfo.RangeHPolygonColorB, this.appInfo.AppConfigInfo.KmlInfo.RangeHPolygonColorG, this.appInfo.AppConfigInfo.KmlInfo.RangeHPolygonColorR);
                     lineWidth = this.appInfo.AppConfigInfo.KmlInfo.RangeHLineWidth;
@@ -640,15 +640,15 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // レンジ倍率変更で指定した内容でアイコンを決める
             switch (range)
             {
-                case CommonEnum.KmlLine707.SLine:
+                case CommonEnum.KmlLine707.RangeS:
                     iconUri = new System.Uri(folderPath + MapConst.MEASURE_MAP_ALARM_ICON_S);
                     listIconUri = new System.Uri(folderPath + MapConst.MEASURE_MAP_ALARM_LIST_ICON_S);
                     break;
-                case CommonEnum.KmlLine707.LLine:
+                case CommonEnum.KmlLine707.RangeL:
                     iconUri = new System.Uri(folderPath + MapConst.MEASURE_MAP_ALARM_ICON_L);
                     listIconUri = new System.Uri(folderPath + MapConst.MEASURE_MAP_ALARM_LIST_ICON_L);
                     break;
-                case CommonEnum.KmlLine707.HLine:
+                case CommonEnum.KmlLine707.RangeH:
                     iconUri = new System.Uri(folderPath + MapConst.MEASURE_MAP_ALARM_ICON_H);
                     listIconUri = new System.Uri(folderPath + MapConst.MEASURE_MAP_ALARM_LIST_ICON_H);
                     break;
@@ -725,13 +725,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             String styleName = MapConst.MEASURE_MAP_EXPORT_KML_ALARM_LINE;
             switch (range)
             {
-                case CommonEnum.KmlLine707.SLine:
+                case CommonEnum.KmlLine707.RangeS:
                     styleName = MapConst.MEASURE_MAP_EXPORT_KML_ALARM_LINE_S;
                     break;
-                case CommonEnum.KmlLine707.LLine:
+                case CommonEnum.KmlLine707.RangeL:
                     styleName = MapConst.MEASURE_MAP_EXPORT_KML_ALARM_LINE_L;
                     break;
-                case CommonEnum.KmlLine707.HLine:
+                case CommonEnum.KmlLine707.RangeH:
                     styleName = MapConst.MEASURE_MAP_EXPORT_KML_ALARM_LINE_H;
                     break;
                 case CommonEnum.KmlLine707.Over4:

@@ -2,6 +2,7 @@ using App.MeasureCharts;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
 using PeltaLio.XaiConnect.MainFunc.Class.Views;
@@ -72,9 +73,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             MapHost = new MeasureMapHost();
 
             // 地図の表示サイズ：「中」をデフォルト選択値にする。
-            MapHost.MapSize = EnumComboList.MapSize.Middle.GetHashCode();
+            MapHost.MapSize = CommonEnum.MapSize.Normal.GetHashCode();
             // 地図の表示モード：「測定結果一覧選択」をデフォルト選択値にする。
-            MapHost.MapSelectMode = EnumComboList.MapSelectMode.SelectedMeasureOnly.GetHashCode();
+            MapHost.MapSelectMode = CommonEnum.MapSelectMode.Complex.GetHashCode();
 
             MapHost.MeasureRecords = new ObservableCollection<MeasureRecord>();
 
@@ -122,7 +123,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 MeasureInfo measureInfo = allMeasureInfo[i];
 
                 // Excelsiorの測定結果のみ地図に表示する。
-                if (measureInfo.Profile.DetectorType == EnumDataList.DetectorType.Excelsior.GetHashCode())
+                if (measureInfo.Profile.DetectorType == CommonEnum.DataTypes.Type707.GetHashCode())
                 {
                     // 位置情報を持つデータがある測定結果のみ対象とする。
                     bool existStartEnd = false;

@@ -13,7 +13,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition.CommonEnum;
+using static PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition.CommonEnum;
 using App.MeasureCharts;
 
 
@@ -453,7 +453,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             // 結合するか確認する
             msgDispInfo.MessageId = CommonConstants.Const_519;
-            if(commonLibrary.ShowMessage(msgDispInfo) != FrmResults.YES)
+            if(commonLibrary.ShowMessage(msgDispInfo) != FrmResults.Ok)
             {
                 //戻る場合
                 return false;

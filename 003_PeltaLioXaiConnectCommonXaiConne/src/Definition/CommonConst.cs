@@ -177,5 +177,12 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition {
 
         #endregion
 
+        #region 地図エクスポート
+
+        public const string CONTROL_ID_MEASURE_LIST_MAP_EXPORT = "MapExport";      // 地図エクスポート画面（ログに書く機能名）
+        public const string SLASH = "/";                                            // 閉じタグの斜線
+
+        #endregion
+
     }
 }

@@ -586,16 +586,10 @@ namespace AppResources {
         public static string cu() {
             return "AL2以上";
         }
+
+        #endregion
+
         #region 報告書・アーカイブ
-
-        /// <summary>画面のシステムエラーのメッセージID（画面名としても使う）</summary>
-        public static string A() { return "SCREEN_SYSTEMERROR_E01_1"; }
-
-        /// <summary>前の画面に戻れないときの例外文言</summary>
-        public static string a() { return "前の画面に戻れません。"; }
-
-        /// <summary>画面の移動に失敗したときのメッセージID</summary>
-        public static string B() { return "SCREEN_BACKERROR_E01_1"; }
 
         /// <summary>報告書編集（304）：読み込めない測定データがありました</summary>
         public static string DispReadMeasureMessageId() { return "REPORTEDIT_MEASUREMISSING_W01_1"; }
@@ -716,6 +710,82 @@ namespace AppResources {
 
         /// <summary>報告書編集（333）：測定データを解除しました</summary>
         public static string Get_0168() { return "REPORTEDIT_RELEASED_I01_1"; }
+
+        #endregion
+
+        #region 地図・計測データ分割・地図エクスポート
+
+        /// <summary>地図：GPXを重ねるスクリプト関数名</summary>
+        public static string addGpx() { return "addGpx"; }
+
+        /// <summary>地図：重ねたGPXを消すスクリプト関数名</summary>
+        public static string addGpxAfter() { return "clearGpx"; }
+
+        /// <summary>地図：CSVを重ねるスクリプト関数名</summary>
+        public static string addCsv() { return "addCsv"; }
+
+        /// <summary>地図：重ねたCSVを消すスクリプト関数名</summary>
+        public static string addCsvAfter() { return "clearCsv"; }
+
+        /// <summary>地図エクスポート：地図を拡大するスクリプト関数名</summary>
+        public static string C() { return "zoomIn"; }
+
+        /// <summary>地図エクスポート：地図を縮小するスクリプト関数名</summary>
+        public static string c() { return "zoomOut"; }
+
+        /// <summary>計測データ分割：ログに書く機能名</summary>
+        public static string ErrorLogDirName() { return "MeasureSplit"; }
+
+        /// <summary>計測データ分割：地図ページ（MappingDef.LINEINFOHTML）</summary>
+        public static string MapReferenceHtmlFileName() { return "lineinfo.html"; }
+
+        /// <summary>計測データ分割：ラインを描くスクリプト関数名</summary>
+        public static string InitializeTipMapScript() { return "initializeTipMap"; }
+
+        /// <summary>計測データ分割：ラインを消すスクリプト関数名</summary>
+        public static string ClearTipMapScript() { return "clearTipMap"; }
+
+        /// <summary>計測データ分割：地図で選ばれたキーのプロパティ名</summary>
+        public static string SelectKeyPropertyName() { return "StrSelectKey"; }
+
+        /// <summary>計測データ分割：分割する地点が選ばれていない</summary>
+        public static string NoSelectionMessageId() { return "MEASURESPLIT_NOSELECT_W01_1"; }
+
+        /// <summary>計測データ分割：最初の地点では分割できない</summary>
+        public static string FirstPointSplitMessageId() { return "MEASURESPLIT_FIRSTPOINT_W01_1"; }
+
+        /// <summary>計測データ分割：分割の確認</summary>
+        public static string SplitConfirmMessageId() { return "MEASURESPLIT_CONFIRM_Q01_4"; }
+
+        /// <summary>計測データ分割：分割の完了</summary>
+        public static string SplitCompletedMessageId() { return "MEASURESPLIT_COMPLETE_I01_1"; }
+
+        /// <summary>計測データ分割：計測キーの先頭</summary>
+        public static string MeasureKeyHead() { return PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition.CommonConst.LowerMeasure; }
+
+        /// <summary>計測データ分割：計測キーのシリアル番号と日時の区切り</summary>
+        public static string MeasureKeyBorder() { return PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition.CommonConst.UpperC; }
+
+        /// <summary>計測データ分割：計測データキーの日時書式</summary>
+        public static string KeyDateFormat() { return PeltaLio.XaiConnect.CommonXaiConnect.Class.Consts.DateKeyFormat; }
+
+        /// <summary>計測データ分割：地図データの開始</summary>
+        public static string NodeBegin() { return "{"; }
+
+        /// <summary>計測データ分割：地図データの項目（経度, 緯度, キー, 表示）</summary>
+        public static string NodeMapData() { return "\"lon\":{0},\"lat\":{1},\"key\":\"{2}\",\"disp\":\"{3}\""; }
+
+        /// <summary>計測データ分割：地図データの終了</summary>
+        public static string NodeEnd() { return "}"; }
+
+        /// <summary>計測データ分割：地図データの区切り</summary>
+        public static string DataBorder() { return ","; }
+
+        /// <summary>計測データ分割：線の始点（地点を表示する）</summary>
+        public static string DispOrgMapScript() { return "org"; }
+
+        /// <summary>計測データ分割：線の終点（地点を表示しない）</summary>
+        public static string DispNoDispMapScript() { return "nodisp"; }
 
         #endregion
     }
