@@ -90,6 +90,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     // Binding is set only on the first load; a return keeps the existing
                     // DataContext.
                     this.DataContext = viewModel;
+
+                    // 地図ページを開き、地図ホストをスクリプトに渡す
+                    MapBrowser.ObjectForScripting = viewModel.MapHost;
+                    MapBrowser.Navigate(new Uri(viewModel.Uri));
                 }
                 // キーは除去
                 appInfo.AppKeyInfo.IsBack = false;

@@ -99,6 +99,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     kmlRadio.IsChecked = true;
                     this.viewModel = new MapExportViewModel(this.appInfo, Window.GetWindow(this), this);
                     this.DataContext = this.viewModel;
+
+                    // 地図ページを開き、地図ホストをスクリプトに渡す
+                    this.mapBrowser.ObjectForScripting = this.viewModel.MapHost;
+                    this.mapBrowser.Navigate(new Uri(this.viewModel.Uri));
                 }
 
                 // Both flags are reset after every load that reaches here, so a later forward

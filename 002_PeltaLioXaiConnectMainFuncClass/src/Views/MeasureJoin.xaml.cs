@@ -75,6 +75,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
 
 					CommonStyles.setSimpleGridStyle(this.editDataGrid);
 					CommonStyles.setSimpleGridStyle(this.selectDataGrid);
+
+					// 地図ページを開き、地図ホストをスクリプトに渡す
+					this.mapBrowser.ObjectForScripting = this.viewModel.MapHost;
+					this.mapBrowser.Navigate(new Uri(this.viewModel.Uri));
 				}
 
 				// Reset after each successful load so the next visit is treated as fresh.

@@ -78,6 +78,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
 
 					// Grid style is applied once, together with the view model.
 					CommonStyles.setSimpleGridStyle(this.measureDataGrid);
+
+					// 地図ページを開き、地図ホストをスクリプトに渡す
+					this.mapBrowser.ObjectForScripting = this.viewModel.MapHost;
+					this.mapBrowser.Navigate(new Uri(this.viewModel.Uri));
 				}
 
 				// Both flags are reset after every successful load so the next entry starts fresh

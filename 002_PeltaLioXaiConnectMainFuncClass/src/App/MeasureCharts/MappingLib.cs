@@ -397,6 +397,8 @@ namespace App.MeasureCharts
             htmlSb.Append("\r\n<html>");                                                                                                // </html>で閉じる
             htmlSb.Append("\r\n<head>");                                                                                                // </head>で閉じる
             htmlSb.Append("\r\n<meta http-equiv=\"Content-Type\" content=\"text/html; charset=UTF-8\">");
+            // WebBrowserは既定でIE7相当の描画のため、地図スクリプトがcanvasを使えるよう最新の描画モードを指定する
+            htmlSb.Append("\r\n<meta http-equiv=\"X-UA-Compatible\" content=\"IE=edge\">");
             htmlSb.Append("\r\n<script>");                                                                                              
             htmlSb.Append("\r\n/*グラフデータ*/");
             htmlSb.Append("\r\nwindow.mapDataObj = \" + jsonFileData + \"\";");
