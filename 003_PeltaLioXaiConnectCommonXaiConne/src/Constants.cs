@@ -4,8 +4,6 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class {
     /// Constants the screens of several parts share: message ids, texts and formats.
     /// </summary>
     public class Constants {
-        #region 計測一覧・写真編集
-
         #region メンテ・点検報告書要求(part 005)
         // メンテ画面
         public const string ResBaseMessageIF = "MENTE_EXCEPTION_E01_1";                     // 例外エラー
@@ -71,6 +69,11 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class {
 
         // 器番登録削除画面
         public const string Msg_MasterMente = "DELETEPROFILE_LEDGERDELETE_E01_1";           // 台帳削除失敗
+
+        #endregion
+
+        #region 計測一覧・写真編集
+
         /// <summary>メッセージIDの前置き（なし）</summary>
         public const string NEW_LINE = "";
         /// <summary>計測一覧の例外エラー</summary>
