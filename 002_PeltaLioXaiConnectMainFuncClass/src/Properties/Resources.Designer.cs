@@ -74,29 +74,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
     
 
         /// <summary>
-        ///   メールアドレス選択：送信先が選択されていないときのメッセージID（MAILADDRESS_NOSELECT_I01_1）
-        /// </summary>
-        internal static string SD1001059_Msg1 {
-            get {
-                return ResourceManager.GetString("SD1001059_Msg1", resourceCulture);
-            }
-        }
-
-        /// <summary>
         ///   メールアドレス選択：並べ替えの第1キー（行のプロパティ名）（MailAddress）
         /// </summary>
         internal static string SD1001059_SortString1 {
             get {
                 return ResourceManager.GetString("SD1001059_SortString1", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   MEASUREEDIT_SENDMAIL_E01_1 に類似しているローカライズされた文字列を検索します。（メール送信エラーのメッセージID）
-        /// </summary>
-        internal static string ExecExceptionMessage_004 {
-            get {
-                return ResourceManager.GetString("ExecExceptionMessage_004", resourceCulture);
             }
         }
 
