@@ -106,7 +106,6 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class {
 
         // 器番登録削除画面
         public const string Msg_MasterMente = "DELETEPROFILE_LEDGERDELETE_E01_1";           // 台帳削除失敗
-
         #endregion
     }
 }
