@@ -109,7 +109,7 @@ namespace PeltaLio.XaiConnect.XaiConnect
 					{
 						// 二重起動の場合、終了
 						NewCL.Info.MessageDispInfo messageDispInfo = new NewCL.Info.MessageDispInfo();
-						messageDispInfo.MessageId = @"M0001";
+						messageDispInfo.MessageId = @"MAINWINDOW_DOUBLESTART_W01_1";
 
 						commonLibrary.ShowMessage(messageDispInfo);
 						Shutdown();

@@ -251,7 +251,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
 
                 //測定開始メッセージ表示
                 this.messageDispInfo.MessageId = this.appInfo.CommonStrings.MSG_I_NORMAL_CONFIRM_MEASURE_START;
-                if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.NO)
+                if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.No)
                 {
                     //測定開始しない
                     return;
@@ -316,7 +316,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
                 }
                 //読み取りログ情報を作成
                 ReadLogInfo readLogInfo = new ReadLogInfo();
-                readLogInfo.ReadType = ReadLogInfo.ReadTypes.FileLoading;
+                readLogInfo.ReadType = ReadLogInfo.ReadTypes.File;
                 readLogInfo.FileName = folderPath;
                 //ファイル取り込み
                 foreach (string fileName in fileNameList)
@@ -587,7 +587,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
             {
                 //読み取りログ初期化
                 var readLogInfo = new ReadLogInfo();
-                readLogInfo.ReadType = ReadLogInfo.ReadTypes.MeasureLoading;
+                readLogInfo.ReadType = ReadLogInfo.ReadTypes.Comu;
                 readLogInfo.DetectorSN = this.comuSerialPort.ResSN;
 
                 //測定情報保存
@@ -619,12 +619,12 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
                     result = true;
                 }
                 // The settings are stored as integers and cast straight to the enum, so a stored
-                // value outside the enum passes through unchanged and counts as "not NO".
+                // value outside the enum passes through unchanged and counts as "not AutoDel".
                 CommonEnum.ReadDataDelModes firstMode = (CommonEnum.ReadDataDelModes)(this.appInfo.EnvSettingInfo.ReadDataDelMode);
                 CommonEnum.ReadDataDelModes secondMode = (CommonEnum.ReadDataDelModes)(this.appInfo.EnvSettingInfo.ReadDataDelMode2);
                 //「いいえ」の場合
-                if ((result == false && firstMode == CommonEnum.ReadDataDelModes.NO) || 
-                    (result == true && secondMode == CommonEnum.ReadDataDelModes.NO))
+                if ((result == false && firstMode == CommonEnum.ReadDataDelModes.AutoDel) || 
+                    (result == true && secondMode == CommonEnum.ReadDataDelModes.AutoDel))
                 {
                     //機器に測定データ削除
                     this.comuSerialPort.RequestMeasureDel();
@@ -691,7 +691,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
 
                 //読み取りログ初期化
                 var readLogInfo = new ReadLogInfo();
-                readLogInfo.ReadType = ReadLogInfo.ReadTypes.MeasureLoading;
+                readLogInfo.ReadType = ReadLogInfo.ReadTypes.Comu;
                 readLogInfo.DetectorSN = this.comuSerialPort.ResSN;
 
                 //読み取りログ記録しNGダイアログ
@@ -742,7 +742,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
             this.messageDispInfo.MessageId = global::Resources.StringTable.GetText26();
             // Only OK sends the delete request. Any other answer ends the session through
             // FinishMeasure, leaving the data on the device.
-            if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.OK)
+            if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.Ok)
             {
                 //機器に測定データ削除
                 this.Dispatcher.BeginInvoke(new Action(this.RequestMeasureDel));
@@ -925,7 +925,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
             {
                 //測定情報保存処理でエラー
                 MessageDispInfo messageDispInfo = new MessageDispInfo();
-                messageDispInfo.MessageId = CommonStrings.MSG_E_HAS_FALED_IMPORT;
+                messageDispInfo.MessageId = this.appInfo.CommonStrings.MSG_E_HAS_FALED_IMPORT;
                 this.commonLibrary.ExecExceptionNoMessage(exception, messageDispInfo.MessageId);
                 readLogInfo.Result = false;
                 readLogInfo.FailureError = this.commonLibrary.GetShowMessage(messageDispInfo);
@@ -995,7 +995,7 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
             this.IsVersionUpChecked = true;
             //バージョンアップメッセージ表示
             this.messageDispInfo.MessageId = this.appInfo.CommonStrings.MSG_I_RECEIVE_NEW_VER;
-            if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.OK)
+            if (this.commonLibrary.ShowMessage(this.messageDispInfo) == CommonEnum.FrmResults.Ok)
             {
                 //ダウンロードページを開く
                 Process.Start(serverInfo.DownloadUrl);
