@@ -81,6 +81,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             // CommandID初期化
             appInfo.AppKeyInfo = new AppKeyInfo();
 
+            // 画面で使うメッセージID・文字列
+            appInfo.CommonStrings = new CommonResources.CommonStrings();
+
             return appInfo;
         }
 

@@ -26,6 +26,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo
 
 		// 動作中にキャッシュされる環境設定情報
 		public EnvSettingInfo EnvSettingInfo { get; set; }
+
+		// 画面で使うメッセージID・文字列
+		public CommonResources.CommonStrings CommonStrings { get; set; }
 	}
 
 
