@@ -37,11 +37,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
         /// </summary>
         /// <param name="selectedProfileInfo"></param>
         public void DeleteLocalDetectorInfo(ProfileInfo selectedProfileInfo) {
-            // The path is joined without a separator, so UseDataFolderPath must end with one;
-            // TrimEnd strips trailing blanks from the key. The recursive delete removes all
-            // contents and throws if the folder is missing.
-            Directory.Delete(appInfo.TerminalConfigInfo.UseDataFolderPath +
-                             "User_Data_" +
+            // XmlOperatorLibrary.SaveProfileInfo keeps each profile in its own folder
+            // (profile\Profile_<key>); TrimEnd strips trailing blanks from the key. The recursive
+            // delete removes all contents and throws if the folder is missing.
+            Directory.Delete(appInfo.TerminalConfigInfo.UseDataFolderPath + "\\" +
+                             CommonConst.profileFolderName + "\\Profile_" +
                              selectedProfileInfo.ProfileKey.TrimEnd(), true);
         }
 
@@ -65,9 +65,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
 
                 //成否チェック
                 if (returnFlg != true) {
-                    // Any result but true shows the "MasterMente" message, and the caller still
+                    // Any result but true shows the ledger-delete failure, and the caller still
                     // gets false back.
-                    this.msgDispInfo.MessageId = "MasterMente";
+                    this.msgDispInfo.MessageId = Constants.Msg_MasterMente;
                     this.commonLib.ShowMessage(msgDispInfo);
                 }
             } finally {
