@@ -80,6 +80,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // loaded list.
                 this.viewModel.RefreshFilter();
 
+                // 地図ページを開き、地図ホストをスクリプトに渡す
+                this.mapBrowser.ObjectForScripting = this.viewModel.MapHost;
+                this.mapBrowser.Navigate(new Uri(this.viewModel.Uri));
+
             }
             catch (Exception ex)
             {

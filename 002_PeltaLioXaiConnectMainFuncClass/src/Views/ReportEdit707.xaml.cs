@@ -79,6 +79,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 viewModel = new ReportEdit707ViewModel(appInfo, Window.GetWindow(this), this);
                 this.DataContext = viewModel;
                 CommonStyles.setMainDataGridStyle(recordDataGrid);
+
+                // 地図ページ（画面表示用・PDF出力用）を開き、地図ホストをスクリプトに渡す
+                this.mapBrowser.ObjectForScripting = viewModel.MapHost;
+                this.mapBrowser.Navigate(new Uri(viewModel.Uri));
+                this.previewBrowser.ObjectForScripting = viewModel.MapHostOutput;
+                this.previewBrowser.Navigate(new Uri(viewModel.UriOutput));
                 // The restore button starts hidden and only appears after the table has been
                 // enlarged. Maximize and restore swap visibility so that exactly one of the two is
                 // shown.
