@@ -93,7 +93,7 @@ namespace PeltaLio.XaiConnect.Tests
             var ids = holders.SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)).Select(f => f.GetValue(null) as string).ToList();
             ids.AddRange(typeof(AppResources.ResourceKeys).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ReturnType == typeof(string) && m.GetParameters().Length == 0).Select(m => (string)m.Invoke(null, null)));
             var item = new PeltaLio.XaiConnect.CommonXaiConnect.Class.Item.Message();
-            ids.AddRange(new[] { item.GetSystemErrorMessage(), item.GetBrowserError() });
+            ids.AddRange(new[] { item.GetSystemErrorMessage(), item.GetBrowserError(), PeltaLio.XaiConnect.MainFunc.Properties.Resources.SD1001059_Msg1, PeltaLio.XaiConnect.MainFunc.Properties.Resources.SD1004014_Msg1 });
 
             var messageIds = ids.Where(id => id != null && System.Text.RegularExpressions.Regex.IsMatch(id, "^[A-Z0-9]+_[A-Z0-9]+_[QIWE][0-9]+_[1-4]$")).Distinct().ToList();
             Assert.True(messageIds.Count > 40);
