@@ -22,11 +22,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
         public ReportListViewModel viewModel { get; set; }
 
         /// <summary>
-        /// 画面名（例外の処理に渡す）
+        /// 画面の例外エラーのメッセージID（例外の処理に渡す）
         /// </summary>
         public string ClassName
         {
-            get { return this.GetType().Name; }
+            get { return "REPORTLIST_EXCEPTION_E01_1"; }
         }
 
         public ReportList(AppInfo pAppInfo)
