@@ -129,10 +129,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             // least 18 hex characters. Convert throws on a non-hex or over-range value, and
             // Substring throws on a shorter string.
             UInt32 iModel = Convert.ToUInt32(DetectorModel.Substring(0, 10), 16);
-            // The parsed string is "FFFF00" plus 8 characters, which makes 14 hex digits.
-            // Convert.ToUInt32 overflows above 8 digits, so this call throws unless the rest of
-            // the code catches it.
-            UInt32 iTargetGas = Convert.ToUInt32("FFFF00" + DetectorModel.Substring(10, 8), 16);
+            // The last 8 hex characters hold the second gas in their top byte.
+            UInt32 iTargetGas = Convert.ToUInt32(DetectorModel.Substring(10, 8), 16);
 
             // When bit 5 (counted from the top) is set, the model is read as ATD: its gas is the
             // lowest byte of iModel and a second gas comes from iTargetGas. Otherwise the model is

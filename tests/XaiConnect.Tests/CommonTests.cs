@@ -31,6 +31,13 @@ namespace PeltaLio.XaiConnect.Tests
         }
 
         [Fact]
+        public void GasKind702ReadsTheDetectorGasAndTheSecondGas()
+        {
+            // ATD model (bit 5 set), CO in the low byte; CH4 in the top byte of the last 8 digits.
+            Assert.Equal("(CO" + PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition.CommonConst.Comma + "CH4)", CommonXaiConnectUtil.getStrGasKind702("0x0400000501000000"));
+        }
+
+        [Fact]
         public void FailureIsLoggedAtOrBelowTheConfiguredLevel()
         {
             var lib = new OutputLogLibrary(NewAppInfo((int)OutputLogInfo.LogLevelTypes.Errorlog), "ledger");
