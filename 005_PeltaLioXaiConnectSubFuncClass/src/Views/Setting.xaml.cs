@@ -989,7 +989,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             {
                 Specific333 specific = (Specific333)index;
                 bool IsReadOnly = false;
-                // Specific0 and Specific2 are shown read-only for this model, but they are still
+                // Dummy1 and Dummy3 (bytes 0 and 2) are shown read-only for this model, but they are still
                 // validated and written back.
                 if (specific == Specific333.Dummy1 || specific == Specific333.Dummy3)
                 {
