@@ -76,6 +76,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 this.viewModel = new ArchiveMeasureListViewModel(this.appInfo, Window.GetWindow(this), this);
                 this.DataContext = this.viewModel;
                 CommonStyles.setMainDataGridStyle(this.measureGrid);
+                // 地図ページを開き、地図ホストをスクリプトに渡す
+                this.mapBrowser.ObjectForScripting = this.viewModel.MapHost;
+                this.mapBrowser.Navigate(new Uri(this.viewModel.Uri));
                 // The first filter refresh runs after DataContext is set, so bindings see the
                 // loaded list.
                 this.viewModel.RefreshFilter();
