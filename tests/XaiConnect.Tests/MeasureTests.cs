@@ -50,7 +50,8 @@ namespace PeltaLio.XaiConnect.Tests
         private List<MeasureRecord> SaveAndList(AppInfo appInfo)
         {
             var m702 = Measure("M702", CommonEnum.DataTypes.Type702);
-            m702.MData702 = new Data702 { StartDateTime = "2026/12/10 10:00:00", EndDateTime = "2026/12/10 10:05:00", DataRecords = new List<Data702Detail>
+            m702.Profile.DetectorModel = "000200000000000000";
+            m702.MData702 = new Data702 { StartDateTime = "2026/12/10 10:00:00", EndDateTime = "2026/12/10 10:05:00", PeekLevel = 3, Longitude = 139.6, Latitude = 35.5, DataRecords = new List<Data702Detail>
             {
                 new Data702Detail { Id = 1, SensitivityLevel = 3, ConcentrationLevel = 4 },
                 new Data702Detail { Id = 2, SensitivityLevel = 3, ConcentrationLevel = 1 },
@@ -90,6 +91,8 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal((int)CommonEnum.DataTypes.Type702, rows["M702"].DataType);
             Assert.Equal("2026/12/10 10:00:00", rows["M702"].MeasureStartDate);
             Assert.Equal("2回", rows["M702"].StrWarningCountCalc);
+            Assert.StartsWith("XP-M702", rows["M702"].StrDetectorModelName);
+            Assert.NotEqual("XP-M702", rows["M702"].StrDetectorModelName);
             Assert.Equal("2026/12/12 10:10:00", rows["M333"].MeasureEndDate);
             Assert.Equal("2026/12/13 10:00:00", rows["M304"].MeasureStartDate);
             Assert.Equal("合格", rows["M304"].StrFinalBumpTestResult);
@@ -106,9 +109,12 @@ namespace PeltaLio.XaiConnect.Tests
             var alarmLines = new StringBuilder();
             var lines = new StringBuilder();
             var flags = new StringBuilder();
-            new MapFileExporter().BuildGpsOutputs(new ObservableCollection<MeasureRecord>(rows.Values.Where(r => r.DataType != (int)CommonEnum.DataTypes.Type702)), markers, alarmLines, lines, flags);
-            Assert.StartsWith("{\"key\":\"M707\",\"id\":1,\"lon\":139.7,\"lat\":35.6,", markers.ToString());
-            Assert.EndsWith("}", markers.ToString());
+            new MapFileExporter().BuildGpsOutputs(new ObservableCollection<MeasureRecord>(rows.Values.OrderBy(r => r.MeasureKey)), markers, alarmLines, lines, flags);
+            string[] marks = markers.ToString().Split(new[] { "},{" }, StringSplitOptions.None);
+            Assert.Equal(2, marks.Length);
+            Assert.StartsWith("{\"key\":\"M702\",\"id\":1,\"lon\":139.6,\"lat\":35.5,\"label\":\"レベル：1\"", marks[0]);
+            Assert.StartsWith("\"key\":\"M707\",\"id\":1,\"lon\":139.7,\"lat\":35.6,", marks[1]);
+            Assert.EndsWith("}", marks[1]);
             Assert.Equal(2, alarmLines.ToString().Split(new[] { "},{" }, StringSplitOptions.None).Length);
             Assert.Equal(3, lines.ToString().Split(new[] { "},{" }, StringSplitOptions.None).Length);
         }
@@ -119,10 +125,10 @@ namespace PeltaLio.XaiConnect.Tests
             foreach (var mode in new[] { CommonEnum.AppStartingModes.Normal, CommonEnum.AppStartingModes.Mente })
             {
                 AppInfo appInfo = NewAppInfo((int)mode);
-                MeasureRecord[] rows = SaveAndList(appInfo).Where(r => r.DataType != (int)CommonEnum.DataTypes.Type702).ToArray();
+                MeasureRecord[] rows = SaveAndList(appInfo).ToArray();
                 string file = new FileOperatorLibrary(appInfo).WriteMeasureListCsv(rows);
                 string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("shift_jis"));
-                Assert.Equal(4, lines.Length);
+                Assert.Equal(5, lines.Length);
                 Assert.Contains("検知器S/N", lines[0]);
                 Assert.Equal(mode == CommonEnum.AppStartingModes.Mente, lines[0].Contains("最終日常点検日時"));
             }
