@@ -191,6 +191,20 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             this.SavePdfTemplate(folder, CommonConst.pdfTemplate333, new Pdf333());
             this.SavePdfTemplate(folder, CommonConst.pdfTemplate304, new Pdf304());
             this.SavePdfTemplate(folder, CommonConst.pdfTemplateComment, new PdfComment());
+
+            // 白紙・背景PDFはプログラムと共に配布されたものを写す
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CommonConst.appSystemFolder, CommonConst.pdfTemplateFolderName);
+            if (Directory.Exists(shipped))
+            {
+                foreach (string pdf in Directory.GetFiles(shipped, "*.pdf"))
+                {
+                    string path = folder + "\\" + Path.GetFileName(pdf);
+                    if (false == File.Exists(path))
+                    {
+                        File.Copy(pdf, path);
+                    }
+                }
+            }
         }
 
         #endregion

@@ -33,14 +33,6 @@ namespace PeltaLio.XaiConnect.Tests
                 TempFolderPath = this.root + "\\Temp",
                 LogFolderPath = this.root + "\\Log",
             };
-            // The blank pages go to the System folder as the program's install puts them there.
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "System", "PdfTemplate");
-            string target = Path.Combine(this.root, "System", "PdfTemplate");
-            Directory.CreateDirectory(target);
-            foreach (string pdf in Directory.GetFiles(shipped, "*.pdf"))
-            {
-                File.Copy(pdf, Path.Combine(target, Path.GetFileName(pdf)));
-            }
             this.appInfo = new ConfigLibrary().LoadApplicationConfig(terminal);
         }
 

@@ -49,7 +49,8 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.True(File.Exists(this.root + @"\System\PreviousInfo.xml"));
             Assert.True(File.Exists(this.root + @"\System\EnvSettingInfo.xml"));
             Assert.True(File.Exists(this.root + @"\System\PdfTemplate\PdfTemplateMain.xml"));
-            Assert.Equal(7, Directory.GetFiles(this.root + @"\System\PdfTemplate").Length);
+            Assert.Equal(7, Directory.GetFiles(this.root + @"\System\PdfTemplate", "*.xml").Length);
+            Assert.True(File.Exists(this.root + @"\System\PdfTemplate\Blank.pdf"));
             Assert.Equal(this.root + @"\Data", app.TerminalConfigInfo.UseDataFolderPath);
             Assert.NotNull(app.EnvSettingInfo.Stamps);
             Assert.NotNull(app.PreviousInfo.Settings);
