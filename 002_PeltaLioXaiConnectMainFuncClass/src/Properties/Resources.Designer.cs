@@ -71,7 +71,6 @@ namespace PeltaLio.XaiConnect.MainFunc.Properties
                 return ResourceManager.GetString("ExecExceptionMessage_004", resourceCulture);
             }
         }
-    
 
         /// <summary>
         ///   メールアドレス選択：並べ替えの第1キー（行のプロパティ名）（MailAddress）
