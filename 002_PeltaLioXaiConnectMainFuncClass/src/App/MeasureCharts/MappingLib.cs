@@ -334,6 +334,18 @@ namespace App.MeasureCharts
             double dpiScaleX = transformToDevice.M11;
             double dpiScaleY = transformToDevice.M22;
 
+            // 地図スクリプトはプログラムと共に配布されたものを写す
+            Directory.CreateDirectory(outMapFolder);
+            foreach (string script in new string[] { MappingDef.MAPJSONPATH, MappingDef.NAVIJSONPATH })
+            {
+                string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CommonConst.appHtmlFolder, script);
+                string path = Path.Combine(outMapFolder, script);
+                if (false == File.Exists(path) && File.Exists(shipped))
+                {
+                    File.Copy(shipped, path);
+                }
+            }
+
             // Only the four known page names produce output. Any other name writes nothing.
             if (fileName == MappingDef.INDEXHTML)
             {
