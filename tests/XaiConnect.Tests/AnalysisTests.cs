@@ -151,6 +151,14 @@ namespace PeltaLio.XaiConnect.Tests
         }
 
         [Fact]
+        public void SoftwareVersionWrittenBackIsTheOneRead()
+        {
+            // The 702 infrared profile save sends the version read from the profile: 1.13 * 100 is 112.999...
+            Assert.Equal(new byte[] { 113, 0 }, this.common.GetByteVersion("S1.13"));
+            Assert.Equal("S1.13", this.common.GetVersion(this.common.GetByteVersion("S1.13"), 0));
+        }
+
+        [Fact]
         public void FirmwareIsSentInSectorsWithTheAreaSum()
         {
             string path = Path.GetTempFileName();

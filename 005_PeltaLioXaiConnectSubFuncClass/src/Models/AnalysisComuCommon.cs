@@ -101,9 +101,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public byte[] GetByteVersion(string sValue)
         {
             // The first character is the device prefix and is skipped. The rest is multiplied by
-            // 100 and truncated, e.g. "S1.10" gives 110, sent as 6E 00 (low byte first). A string
-            // that is not numeric makes double.Parse throw.
-            int nVerValue = (int)(double.Parse(sValue.Substring(1)) * 100);
+            // 100 and rounded, e.g. "S1.13" gives 113 (1.13 * 100 is 112.99999...), sent as 71 00
+            // (low byte first). A string that is not numeric makes double.Parse throw.
+            int nVerValue = (int)Math.Round(double.Parse(sValue.Substring(1)) * 100);
             return new byte[] { (byte)(nVerValue % 0x100), (byte)(nVerValue / 0x100), };
         }
 
