@@ -39,8 +39,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                // The month entries are 10 apart (1050 to 1100), except the last, which is at 1112
                // rather than 1110. GetEepromNext304 skips address 1111 to match this.
                dic.Add(EepromColumn.ProcessKeyInfomationFirstBatchProcessingDatetimeMonth01202305, 1050);
-               // Data304 starts the walk of the whole 304 table (GetEepromNext304).
-               dic.Add(EepromColumn.Data304, 1050);
                dic.Add(EepromColumn.ProcessKeyInfomationFirstBatchProcessingDatetimeMonth02202305, 1060);
                dic.Add(EepromColumn.ProcessKeyInfomationFirstBatchProcessingDatetimeMonth03202305, 1070);
                dic.Add(EepromColumn.ProcessKeyInfomationFirstBatchProcessingDatetimeMonth04202305, 1080);
