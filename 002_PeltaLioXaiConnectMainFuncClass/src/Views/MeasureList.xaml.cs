@@ -74,6 +74,9 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     // browser declared in XAML.
                     viewModel = new MeasureListViewModel(appInfo, Window.GetWindow(this), this);
                     DataContext = viewModel;
+                    // 地図ページを開き、地図ホストをスクリプトに渡す
+                    Browser.ObjectForScripting = viewModel.MapHost;
+                    Browser.Navigate(new Uri(viewModel.Uri));
                 }
 
                 //Screen 設計書.Xlsx　mca00501-4_002,007
