@@ -64,31 +64,27 @@ namespace MKCoolsoft.GPXLib
         /// <summary>GPX 1.1の名前空間</summary>
         internal const string GpxNamespace = "http://www.topografix.com/GPX/1/1";
 
-        /// <summary>トラック名ごとのセグメント（トラックポイントの並び）</summary>
-        private readonly List<KeyValuePair<string, List<List<Wpt>>>> tracks = new List<KeyValuePair<string, List<List<Wpt>>>>();
+        /// <summary>トラック名ごとのトラックポイントの並び</summary>
+        private readonly List<KeyValuePair<string, List<Wpt>>> tracks = new List<KeyValuePair<string, List<Wpt>>>();
 
         /// <summary>ウェイポイント一覧</summary>
         public List<Wpt> WptList { get; set; } = new List<Wpt>();
 
         /// <summary>
-        /// トラックポイントを追加する（トラック・セグメントが無ければ作る）
+        /// トラックポイントを追加する（トラックが無ければ作る）
         /// </summary>
         /// <param name="trackName">トラック名</param>
-        /// <param name="segmentIndex">セグメント番号</param>
+        /// <param name="pointIndex">トラック内のポイント番号</param>
         /// <param name="point">トラックポイント</param>
-        public void AddTrackPoint(string trackName, int segmentIndex, Wpt point)
+        public void AddTrackPoint(string trackName, int pointIndex, Wpt point)
         {
-            List<List<Wpt>> segments = this.tracks.Find(track => track.Key == trackName).Value;
-            if (segments == null)
+            List<Wpt> points = this.tracks.Find(track => track.Key == trackName).Value;
+            if (points == null)
             {
-                segments = new List<List<Wpt>>();
-                this.tracks.Add(new KeyValuePair<string, List<List<Wpt>>>(trackName, segments));
+                points = new List<Wpt>();
+                this.tracks.Add(new KeyValuePair<string, List<Wpt>>(trackName, points));
             }
-            while (segments.Count <= segmentIndex)
-            {
-                segments.Add(new List<Wpt>());
-            }
-            segments[segmentIndex].Add(point);
+            points.Insert(Math.Min(pointIndex, points.Count), point);
         }
 
         /// <summary>
@@ -108,19 +104,16 @@ namespace MKCoolsoft.GPXLib
                 {
                     wpt.Write(writer, "wpt");
                 }
-                foreach (KeyValuePair<string, List<List<Wpt>>> track in this.tracks)
+                foreach (KeyValuePair<string, List<Wpt>> track in this.tracks)
                 {
                     writer.WriteStartElement("trk", GpxNamespace);
                     writer.WriteElementString("name", GpxNamespace, track.Key);
-                    foreach (List<Wpt> segment in track.Value)
+                    writer.WriteStartElement("trkseg", GpxNamespace);
+                    foreach (Wpt point in track.Value)
                     {
-                        writer.WriteStartElement("trkseg", GpxNamespace);
-                        foreach (Wpt point in segment)
-                        {
-                            point.Write(writer, "trkpt");
-                        }
-                        writer.WriteEndElement();
+                        point.Write(writer, "trkpt");
                     }
+                    writer.WriteEndElement();
                     writer.WriteEndElement();
                 }
                 writer.WriteEndElement();

@@ -131,8 +131,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     for (int j = 0; j < measureInfo.MData707.DataRecords.Count; j++)
                     {
                         // A result counts as having positions as soon as one data record has a
-                        // non-zero latitude. A result whose records are all zero is never added.
-                        if (measureInfo.MData707.DataRecords[j].Latitude != 0.0 && measureInfo.MData707.DataRecords[j].Latitude != 0.0)
+                        // non-zero latitude and longitude. A result with no such record is never added.
+                        if (measureInfo.MData707.DataRecords[j].Latitude != 0.0 && measureInfo.MData707.DataRecords[j].Longitude != 0.0)
                         {
                             existStartEnd = true;
                             break;

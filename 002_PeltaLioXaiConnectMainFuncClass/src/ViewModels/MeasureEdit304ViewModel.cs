@@ -387,7 +387,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             EndDateTime = measureInfo.MData304.EndDateTime;
 
             // Only this data kind gets a label; every other kind leaves StrLogKind empty.
-            if (measureInfo.MData304.LogKind == (int)CommonEnum.DataKinds.Move)
+            if (measureInfo.MData304.LogKind == (int)CommonEnum.LogKinds.LogFolder)
             {
                 StrLogKind = ((CommonEnum.DataKinds)CommonEnum.DataKinds.MyFolder).ToText();
             }
