@@ -82,11 +82,6 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // The first filter refresh runs after DataContext is set, so bindings see the
                 // loaded list.
                 this.viewModel.RefreshFilter();
-
-                // 地図ページを開き、地図ホストをスクリプトに渡す
-                this.mapBrowser.ObjectForScripting = this.viewModel.MapHost;
-                this.mapBrowser.Navigate(new Uri(this.viewModel.Uri));
-
             }
             catch (Exception ex)
             {
