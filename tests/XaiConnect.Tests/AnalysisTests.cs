@@ -151,11 +151,35 @@ namespace PeltaLio.XaiConnect.Tests
         }
 
         [Fact]
-        public void SoftwareVersionWrittenBackIsTheOneRead()
+        public void InfraredProfileSaveSendsBackTheProfileRead()
         {
-            // The 702 infrared profile save sends the version read from the profile: 1.13 * 100 is 112.999...
-            Assert.Equal(new byte[] { 113, 0 }, this.common.GetByteVersion("S1.13"));
-            Assert.Equal("S1.13", this.common.GetVersion(this.common.GetByteVersion("S1.13"), 0));
+            // A 702 profile as the infrared reply carries it; the save body has the same layout.
+            // Pump, sensor and lot number are shorter than their fields, the version is 1.13.
+            byte[] text = Encoding.GetEncoding("shift_jis").GetBytes("会社");
+            byte[] reply = new byte[123 + text.Length];
+            reply[0] = reply[1] = 1;
+            Encoding.ASCII.GetBytes("SN00000001").CopyTo(reply, 2);
+            new byte[] { 0x18, 0, 0, 0, 0, 0, 0, 0x01 }.CopyTo(reply, 12);
+            Encoding.ASCII.GetBytes("P1").CopyTo(reply, 28);
+            Encoding.ASCII.GetBytes("S1").CopyTo(reply, 38);
+            reply[48] = 113;
+            Encoding.ASCII.GetBytes("LOT1").CopyTo(reply, 50);
+            new byte[] { 0x24, 0x01, 0x02 }.CopyTo(reply, 76);
+            foreach (int at in new[] { 80, 87, 94, 101, 108 })
+            {
+                new byte[] { 0x24, 0x01, 0x02, 0x03, 0x04, 0x05 }.CopyTo(reply, at);
+            }
+            Encoding.ASCII.GetBytes("000").CopyTo(reply, 114);
+            reply[117] = (byte)text.Length;
+            text.CopyTo(reply, 123);
+
+            AnalysisComuDataProfile analysis = new AnalysisComuDataProfile(this.common);
+            ProfileInfo profile;
+            Assert.True(analysis.GetDataProfileInfo(AnalysisDefine.ResponseKinds.Profile702Infrared, reply, out profile));
+            Assert.Equal("LOT1", profile.LotNo);
+            byte[] body;
+            Assert.True(analysis.GetByteProfileInfo702Infrared(profile, out body));
+            Assert.Equal(reply, body);
         }
 
         [Fact]

@@ -538,14 +538,15 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             data[26] = detectorSn[0];                           // data[26]-[27]  バンプテストガス濃度２
             data[27] = detectorSn[1];
             byte[] bytPumpSN = mCommon.GetByteEncodingAscii(profile.PumpSN);
-
-            // Pump, sensor and lot-number copies read exactly 10, 10 and 20 bytes and have no
-            // padding, so the strings must already be that long in ASCII or the copy throws.
+            // The profile read cuts these fields at their first NUL, so pump, sensor and lot
+            // number are padded back with zeros to 10, 10 and 20 bytes before the copies.
+            Array.Resize(ref bytPumpSN, 10);
             for (int i = 0; i < 10; i++)                        // data[28]-[37]  ポンプ製造番号
             {
                 data[28 + i] = bytPumpSN[i];
             }
             byte[] bytSensorSN = mCommon.GetByteEncodingAscii(profile.SensorSN);
+            Array.Resize(ref bytSensorSN, 10);
 
             for (int i = 0; i < 10; i++)                        // data[38]-[47]  センサー製造番号
             {
@@ -555,6 +556,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             data[48] = detectorSn[0];                           // data[48]-[49]  機器ソフトバージョン
             data[49] = detectorSn[1];
             byte[] bytLotNo = mCommon.GetByteEncodingAscii(profile.LotNo);
+            Array.Resize(ref bytLotNo, 20);
 
             for (int i = 0; i < 20; i++)                        // data[50]-[69]  ロット番号
             {
