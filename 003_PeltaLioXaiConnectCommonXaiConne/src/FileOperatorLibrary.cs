@@ -468,6 +468,12 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             // archive data is never overwritten.
             FileUtil.MoveFolder(reportFolder, reportFolderArv);
 
+            // 地図画像はフォルダの横にあるので一緒に移動する
+            if (File.Exists(this.getReportMapImageFilePath(reportKey)))
+            {
+                File.Move(this.getReportMapImageFilePath(reportKey), this.getArchiveReportMapImageFilePath(reportKey));
+            }
+
         }
 
         /// <summary>
@@ -502,6 +508,12 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             }
 
             FileUtil.MoveFolder(reportFolderArv, reportFolder);
+
+            // 地図画像はフォルダの横にあるので一緒に移動する
+            if (File.Exists(this.getArchiveReportMapImageFilePath(reportKey)))
+            {
+                File.Move(this.getArchiveReportMapImageFilePath(reportKey), this.getReportMapImageFilePath(reportKey));
+            }
 
         }
 
@@ -620,7 +632,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getReportMapImageTempFilePath()
         {
-            return this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + "1" + Define.JPEG_FILE_EXTENTION;
+            return this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + CommonConst.reportMapImageFileName;
         }
 
         /// <summary>
