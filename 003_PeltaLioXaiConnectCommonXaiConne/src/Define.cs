@@ -31,10 +31,10 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class {
         public const string KML_OUTPUT_FILE_HEAD = "地図_";                              // KML・GPXファイル名の先頭
         public const string KML_OUTPUT_FILE_MID = "_";                                   // KML・GPXファイル名のシリアル番号と日時の間
         /// <summary>
-        /// 後に端末ごとの名前を付ける。CommonXaiConnectUtil.checkLogfileName が
-        /// 「リードログ取得」で始まり「_」をひとつ含む名前だけを読むため、端末ごとの名前に「_」は使わない。
+        /// 後に端末ごとの名前（起動日時 yyyyMMdd_HHmmss）を付ける。CommonXaiConnectUtil.checkLogfileName が
+        /// 「リードログ取得」で始まり「_」をひとつ含む名前だけを読むため、ここには「_」を付けない。
         /// </summary>
-        public const string OUTPUT_LOG_DATETIME = CommonConst.LowerLogFileName + "_";    // リードログファイル名の先頭
+        public const string OUTPUT_LOG_DATETIME = CommonConst.LowerLogFileName;          // リードログファイル名の先頭
 
         // リードログ
         public const string READ_LOG_SUCCESS = "読込成功";                               // 成功

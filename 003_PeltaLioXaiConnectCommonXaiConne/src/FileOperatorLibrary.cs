@@ -601,8 +601,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getReportMapImageFilePath(string reportKey)
         {
-            // The map image sits beside the key folder, not inside it.
-            return this.reportFolderPath + "\\" + reportKey + Define.JPEG_FILE_EXTENTION;
+            // The map image sits inside the key folder, so it moves to and from the archive with it.
+            return this.reportFolderPath + "\\" + reportKey + "\\" + CommonConst.reportMapImageFileName;
         }
         /// <summary>
         /// アーカイブのレポート地図パスを返す
@@ -611,7 +611,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getArchiveReportMapImageFilePath(string reportKey)
         {
-            return this.reportFolderPathUseArchive + "\\" + reportKey + Define.JPEG_FILE_EXTENTION;
+            return this.reportFolderPathUseArchive + "\\" + reportKey + "\\" + CommonConst.reportMapImageFileName;
         }
 
         /// <summary>

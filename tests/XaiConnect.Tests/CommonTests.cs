@@ -110,7 +110,10 @@ namespace PeltaLio.XaiConnect.Tests
         [Fact]
         public void ReadLogIsReadBack()
         {
-            var files = new FileOperatorLibrary(NewAppInfo(0));
+            AppInfo app = NewAppInfo(0);
+            // MainWindow names the terminal by its start time, yyyyMMdd_HHmmss.
+            app.TerminalConfigInfo.OutputLogVariableName = "20240102_030405";
+            var files = new FileOperatorLibrary(app);
             string line = files.GetReadLog(new ReadLogInfo { ReadType = ReadLogInfo.ReadTypes.Comu, Result = true, DetectorSN = "SN1", ReadCount = 3 });
             files.WriteReadLog(line);
 

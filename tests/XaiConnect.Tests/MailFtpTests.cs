@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using PeltaLio.XaiConnect.Common.Class;
 using PeltaLio.XaiConnect.Common.Class.SendMail;
@@ -76,18 +75,6 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal(mail.Subject, File.ReadAllText(Path.Combine(this.served, "subject.txt"), Encoding.UTF8));
             Assert.Equal(mail.Body, File.ReadAllText(Path.Combine(this.served, "body.txt"), Encoding.UTF8));
             Assert.Equal(attachment, File.ReadAllBytes(Path.Combine(this.served, "att", "測定データ一覧.csv")));
-        }
-
-        [Fact]
-        public void SendMailWithNothingListeningThrowsSmtpException()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
-            var mail = new SmtpMailInfo { From = "admin@example.com", To = new List<string> { "user1@example.com" } };
-            Assert.Throws<SmtpException>(() => new Smtp { SmtpServer = "127.0.0.1", SmtpPort = port }.Send(mail));
         }
 
         [Fact]

@@ -117,9 +117,14 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal("会社", xml.LoadReportInfo("report_20240101").CompanyName);
             Assert.Empty(xml.LoadArchiveReportInfoList());
 
-            new FileOperatorLibrary(app).MoveReportToArchive("report_20240101");
+            // ReportEdit707 saves the map from Temp slot 1; ArchiveList shows it from the archive.
+            var files = new FileOperatorLibrary(app);
+            File.WriteAllText(files.getReportMapImageTempFilePath(), "map");
+            files.CopyMapPictureFromTemp("report_20240101");
+            files.MoveReportToArchive("report_20240101");
             Assert.Empty(xml.LoadReportInfoList());
             Assert.Equal("report_20240101", xml.LoadArchiveReportInfoList().Single().ReportKey);
+            Assert.Equal("map", File.ReadAllText(files.getArchiveReportMapImageFilePath("report_20240101")));
         }
 
         [Fact]

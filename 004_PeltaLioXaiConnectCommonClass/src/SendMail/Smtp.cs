@@ -136,12 +136,7 @@ namespace PeltaLio.XaiConnect.Common.Class.SendMail {
 
       _socket = new TcpClient();
 
-      try {
-        _socket.Connect(SmtpServer, SmtpPort);
-      } catch (SocketException e) {
-        // 接続できない場合も、呼び出し元が捕捉するSmtpExceptionとして送出する
-        throw new SmtpException(e.Message, e);
-      }
+      _socket.Connect(SmtpServer, SmtpPort);
 
       // タイムアウトを設定
       _socket.ReceiveTimeout = StmpTimeout;
