@@ -1626,8 +1626,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         private static DateTime ChangeDateTime(DateTime change, DateTime standard)
         {
             // The year and month come from change, and the day and time come from standard. A day
-            // that the target month lacks, such as the 31st, makes the DateTime constructor throw.
-            return new DateTime(change.Year, change.Month, standard.Day, standard.Hour, standard.Minute, standard.Second);
+            // that the target month lacks, such as the 31st, becomes that month's last day.
+            return new DateTime(change.Year, change.Month, Math.Min(standard.Day, DateTime.DaysInMonth(change.Year, change.Month)), standard.Hour, standard.Minute, standard.Second);
         }
 
         /// <summary>

@@ -81,12 +81,15 @@ namespace PeltaLio.XaiConnect.Tests
             {
                 Record707("2020/02/03 10:00:00", "2020/03/05 12:00:00"),
                 Record707("2020/03/10 10:00:00", "2020/02/05 11:00:00"),
+                Record707("2020/01/31 10:00:00", "2020/02/02 12:00:00"),
             };
             CommonXaiConnectUtil.RepairGpsErrorData(NewAppInfo((int)OutputLogInfo.LogLevelTypes.Debug), ref data);
 
             Assert.Equal("2020/03/03 10:00:00", data[0].MData707.StartDateTime);
             Assert.Equal("measure_SN1_20200303100000", data[0].MeasureKey);
             Assert.Equal("2020/03/05 11:00:00", data[1].MData707.EndDateTime);
+            // February has no 31st: the start goes to its last day.
+            Assert.Equal("2020/02/29 10:00:00", data[2].MData707.StartDateTime);
             Assert.Contains("GPSエラー", File.ReadAllText(Path.Combine(this.folder, "RepairGpsData_T01.log")));
         }
             [Fact]
