@@ -70,7 +70,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Views {
         if (this.commonLibrary == null) {
           MessageBox.Show(CommonConst.errStartupApplication, CommonConst.msgCaption, MessageBoxButton.OK, MessageBoxImage.Error);
         } else {
-          this.commonLibrary.ExecException(exp, CommonMethod.GetMethodName("Class.Views.BasePage"));
+          this.commonLibrary.ExecException(exp);
         }
       }
     }
