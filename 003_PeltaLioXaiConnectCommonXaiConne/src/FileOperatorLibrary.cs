@@ -142,7 +142,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             //テンポラリの3ファイルがある場合
             FileUtil.DeleteFile(this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + 1 + Define.JPEG_FILE_EXTENTION);
             // Temporary photos are the fixed slots 1 to 3 (for example "2" plus the JPEG
-            // extension); slot 1 is also the report map image, so this clears the map as well.
+            // extension).
             FileUtil.DeleteFile(this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + 2 + Define.JPEG_FILE_EXTENTION);
             FileUtil.DeleteFile(this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + 3 + Define.JPEG_FILE_EXTENTION);
         }
@@ -620,7 +620,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getReportMapImageTempFilePath()
         {
-            return this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + "1" + Define.JPEG_FILE_EXTENTION;
+            // The map has its own work file, so it does not replace a new photo waiting in slot 1.
+            return this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + CommonConst.reportTempMapImageFileName;
         }
 
         /// <summary>

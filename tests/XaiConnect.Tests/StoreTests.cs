@@ -117,10 +117,13 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal("会社", xml.LoadReportInfo("report_20240101").CompanyName);
             Assert.Empty(xml.LoadArchiveReportInfoList());
 
-            // ReportEdit707 saves the map from Temp slot 1; ArchiveList shows it from the archive.
+            // ReportEdit707 saves the map, then a new photo 1 from Temp; ArchiveList shows the map from the archive.
             var files = new FileOperatorLibrary(app);
+            File.WriteAllText(app.TerminalConfigInfo.TempFolderPath + @"\1.jpg", "photo");
             File.WriteAllText(files.getReportMapImageTempFilePath(), "map");
             files.CopyMapPictureFromTemp("report_20240101");
+            files.CopyReportPictureFromTemp("report_20240101", CommonConst.pictureFileName1, 1);
+            Assert.Equal("photo", File.ReadAllText(files.getReportPictureFilePath("report_20240101", CommonConst.pictureFileName1)));
             files.MoveReportToArchive("report_20240101");
             Assert.Empty(xml.LoadReportInfoList());
             Assert.Equal("report_20240101", xml.LoadArchiveReportInfoList().Single().ReportKey);
