@@ -142,7 +142,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             //テンポラリの3ファイルがある場合
             FileUtil.DeleteFile(this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + 1 + Define.JPEG_FILE_EXTENTION);
             // Temporary photos are the fixed slots 1 to 3 (for example "2" plus the JPEG
-            // extension); slot 1 is also the report map image, so this clears the map as well.
+            // extension).
             FileUtil.DeleteFile(this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + 2 + Define.JPEG_FILE_EXTENTION);
             FileUtil.DeleteFile(this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + 3 + Define.JPEG_FILE_EXTENTION);
         }
@@ -468,12 +468,6 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             // archive data is never overwritten.
             FileUtil.MoveFolder(reportFolder, reportFolderArv);
 
-            // 地図画像はフォルダの横にあるので一緒に移動する
-            if (File.Exists(this.getReportMapImageFilePath(reportKey)))
-            {
-                File.Move(this.getReportMapImageFilePath(reportKey), this.getArchiveReportMapImageFilePath(reportKey));
-            }
-
         }
 
         /// <summary>
@@ -508,12 +502,6 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             }
 
             FileUtil.MoveFolder(reportFolderArv, reportFolder);
-
-            // 地図画像はフォルダの横にあるので一緒に移動する
-            if (File.Exists(this.getArchiveReportMapImageFilePath(reportKey)))
-            {
-                File.Move(this.getArchiveReportMapImageFilePath(reportKey), this.getReportMapImageFilePath(reportKey));
-            }
 
         }
 
@@ -613,8 +601,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getReportMapImageFilePath(string reportKey)
         {
-            // The map image sits beside the key folder, not inside it.
-            return this.reportFolderPath + "\\" + reportKey + Define.JPEG_FILE_EXTENTION;
+            // The map image sits inside the key folder, so it moves to and from the archive with it.
+            return this.reportFolderPath + "\\" + reportKey + "\\" + CommonConst.reportMapImageFileName;
         }
         /// <summary>
         /// アーカイブのレポート地図パスを返す
@@ -623,7 +611,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getArchiveReportMapImageFilePath(string reportKey)
         {
-            return this.reportFolderPathUseArchive + "\\" + reportKey + Define.JPEG_FILE_EXTENTION;
+            return this.reportFolderPathUseArchive + "\\" + reportKey + "\\" + CommonConst.reportMapImageFileName;
         }
 
         /// <summary>
@@ -632,7 +620,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         /// <returns></returns>
         public string getReportMapImageTempFilePath()
         {
-            return this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + CommonConst.reportMapImageFileName;
+            // The map has its own work file, so it does not replace a new photo waiting in slot 1.
+            return this.AppInfo.TerminalConfigInfo.TempFolderPath + "\\" + CommonConst.reportTempMapImageFileName;
         }
 
         /// <summary>
