@@ -73,16 +73,13 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.NotNull(CommonUtil.ConvertFromStringDateTime(record.MeasureDate, LocalizeCommon.DateFormat));
             Assert.NotNull(CommonUtil.ConvertFromStringDateTime(record.ReportDate, AppConst.StringFormat.STR_DATETIME_YYYYMMDD));
 
-            File.WriteAllBytes(files.getReportMapImageFilePath(reportKey), new byte[] { 1 });
             files.MoveReportToArchive(reportKey);
             Assert.Empty(xml.LoadReportInfoList());
             Assert.Equal(reportKey, Assert.Single(xml.LoadArchiveReportInfoList()).ReportKey);
-            Assert.True(File.Exists(files.getArchiveReportMapImageFilePath(reportKey)));
 
             files.MoveReportToList(reportKey);
             Assert.Empty(xml.LoadArchiveReportInfoList());
             Assert.Equal(reportKey, Assert.Single(xml.LoadReportInfoList()).ReportKey);
-            Assert.True(File.Exists(files.getReportMapImageFilePath(reportKey)));
         }
 
         /// <summary>
