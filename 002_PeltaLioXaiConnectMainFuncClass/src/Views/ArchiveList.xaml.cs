@@ -40,7 +40,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // A fresh error helper is built because the constructor may have failed before the
                 // page's own helper was usable.
                 CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().Name);
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -69,7 +69,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
             finally
             {
@@ -91,7 +91,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -122,7 +122,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -134,7 +134,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -158,7 +158,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
                 // On error the application is shut down, since failing to leave this page would
                 // strand the user.
                 this.Shutdown();
@@ -173,7 +173,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -189,7 +189,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion

@@ -38,7 +38,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // A local helper is used here because the window's own helper may not be ready if
                 // construction failed.
                 CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().Name);
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -58,7 +58,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -75,7 +75,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -91,7 +91,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
                 // On error the whole application is shut down instead of leaving an uncloseable
                 // modal dialog over the report page.
                 this.Shutdown();

@@ -43,7 +43,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // The error helper is built here from pAppInfo because the constructor may have
                 // failed before the page's own commonLibrary could be used.
                 CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().Name);
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -68,7 +68,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -80,7 +80,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void CommandBinding_Executed_Save(object sender, RoutedEventArgs e)
@@ -91,7 +91,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void CommandBinding_Executed_Delete(object sender, RoutedEventArgs e)
@@ -121,7 +121,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void CommandBinding_Executed_Archive(object sender, RoutedEventArgs e)
@@ -147,7 +147,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void CommandBinding_Executed_Close(object sender, RoutedEventArgs e)
@@ -172,7 +172,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
                 // This handler alone shuts down on error, because a failed close would otherwise
                 // leave the user with no way out of the screen.
                 this.Shutdown();
@@ -196,7 +196,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void ObservableImage1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -209,7 +209,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void ObservableImage2_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -220,7 +220,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         private void ObservableImage3_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -231,7 +231,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }        
         private void CommandBinding_Executed_ReleaseRecord(object sender, RoutedEventArgs e)
@@ -242,7 +242,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // A local error helper is built from pAppInfo because the constructor may fail
                 // before the window's own helper can be used.
                 CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), MethodBase.GetCurrentMethod().Name);
-                commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                commonLibrary.ExecException(ex);
             }
         }
         #endregion
@@ -63,7 +63,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         /// <summary>
@@ -79,7 +79,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -93,7 +93,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
 
@@ -107,7 +107,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
                 // On error the whole application is shut down rather than leaving a dialog that
                 // cannot be closed.
                 this.Shutdown();
@@ -130,7 +130,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, MethodBase.GetCurrentMethod().Name);
+                this.commonLibrary.ExecException(ex);
             }
         }
         #endregion

@@ -141,7 +141,7 @@ namespace PeltaLio.XaiConnect.XaiConnect
 				else
 				{
 					// エラーメッセージを表示
-					commonLibrary.ExecException(ex, @"MainWindow");
+					commonLibrary.ExecException(ex);
 				}
 
 				// アプリケーションを終了
