@@ -100,8 +100,8 @@ namespace PeltaLio.XaiConnect.Tests
             // XP-707 (model 0x0A00000000000001): the 98-byte profile layout, then 23-byte records.
             byte[] profileData = Profile(98, new byte[] { 0x0A, 0, 0, 0, 0, 0, 0, 0x01 }, "会社");
             byte[] h1 = Rec(23, 0, 0x24, 0x01, 0x02, 0x05, 0x00, 0x00, 10, 1);
-            // Range S, level 5, alarm; then a monitoring record.
-            byte[] data1 = Rec(23, 2, 0x05, 0x00, 0x00, 0x85, 20);
+            // Range S, level 5, alarm, at 35°40.12345' N 139°40' E; then a monitoring record.
+            byte[] data1 = Rec(23, 2, 0x05, 0x00, 0x00, 0x85, 20, 0, 0, 0, 0xB9, 0xCC, 0x19, 0x15, 0x80, 0xC0, 0x16, 0x53);
             byte[] data2 = Rec(23, 2, 0x05, 0x09, 0x00, 0x01, 20);
             byte[] footer = Rec(23, 3, 0x24, 0x01, 0x02, 0x05, 0x10, 0x00, 0x10);
             // The second session has no start time: it is rebuilt from the end date and the records.
@@ -125,6 +125,8 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Equal(5, first.ConcentrationLevel);
             Assert.Equal(1, first.AlarmFlag);
             Assert.Equal("S<0.03", first.ConcentrationText);
+            Assert.Equal(35 + 40.12345 / 60, first.Latitude, 6);
+            Assert.Equal(139 + 40.0 / 60, first.Longitude, 6);
             Assert.Equal("2024/01/02 05:00:00", list[1].StartDateTime);
             Assert.Equal("20240102050000", list[1].Key);
         }

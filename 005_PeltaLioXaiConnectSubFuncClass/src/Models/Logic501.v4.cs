@@ -231,10 +231,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private bool Analysis702Header2(byte[] recvData, ref CommonXaiConnect.Class.DataInfo.Data702 getDat)
         {
             // 始点GPS位置(緯度)
-            getDat.Longitude = Common.GetLatLon(recvData, 1);
+            getDat.Latitude = Common.GetLatLon(recvData, 1);
 
             // 始点GPS位置(経度)
-            getDat.Latitude = Common.GetLatLon(recvData, 5);
+            getDat.Longitude = Common.GetLatLon(recvData, 5);
 
             return true;
         }

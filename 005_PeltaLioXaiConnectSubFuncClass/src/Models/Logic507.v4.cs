@@ -234,10 +234,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             dataDetail.WarningCount = (int)recvData[8];
 
             // 始点GPS位置（緯度）
-            dataDetail.Longitude = Common.GetLatLon(recvData, 9);
+            dataDetail.Latitude = Common.GetLatLon(recvData, 9);
 
             // 始点GPS位置（経度）
-            dataDetail.Latitude = Common.GetLatLon(recvData, 13);
+            dataDetail.Longitude = Common.GetLatLon(recvData, 13);
 
             // 始点ＧＰＳ速度
             dataDetail.SpeedGps = Common.GetSpeed(recvData, 17);
