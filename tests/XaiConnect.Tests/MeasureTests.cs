@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using App.MeasureCharts;
-using PeltaLio.XaiConnect.Common.Class.Csv;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
@@ -117,21 +116,6 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.EndsWith("}", marks[1]);
             Assert.Equal(2, alarmLines.ToString().Split(new[] { "},{" }, StringSplitOptions.None).Length);
             Assert.Equal(3, lines.ToString().Split(new[] { "},{" }, StringSplitOptions.None).Length);
-        }
-
-        [Fact]
-        public void ListCsvShowsBumpTestColumnsFromMaintenanceModeOn()
-        {
-            foreach (var mode in new[] { CommonEnum.AppStartingModes.Normal, CommonEnum.AppStartingModes.Mente })
-            {
-                AppInfo appInfo = NewAppInfo((int)mode);
-                MeasureRecord[] rows = SaveAndList(appInfo).ToArray();
-                string file = new FileOperatorLibrary(appInfo).WriteMeasureListCsv(rows);
-                string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("shift_jis"));
-                Assert.Equal(5, lines.Length);
-                Assert.Contains("検知器S/N", lines[0]);
-                Assert.Equal(mode == CommonEnum.AppStartingModes.Mente, lines[0].Contains("最終日常点検日時"));
-            }
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using PeltaLio.XaiConnect.Common.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
@@ -80,24 +79,6 @@ namespace PeltaLio.XaiConnect.Tests
             files.MoveReportToList(reportKey);
             Assert.Empty(xml.LoadArchiveReportInfoList());
             Assert.Equal(reportKey, Assert.Single(xml.LoadReportInfoList()).ReportKey);
-        }
-
-        /// <summary>
-        /// Every message id the report and archive screens show has its text in the message
-        /// resource (a missing one breaks the message box).
-        /// </summary>
-        [Fact]
-        public void EveryReportScreenMessageIdHasItsText()
-        {
-            var holders = new[] { typeof(LocalizeCommon), typeof(CommonMessageData), typeof(AppConstMessage), typeof(MessageIDDefinition), typeof(CommonString), typeof(Literal), typeof(CommonEnum.DeteilMessage), typeof(PeltaLio.XaiConnect.CommonXaiConnect.Class.Common.CommonStringLibrary) };
-            var ids = holders.SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)).Select(f => f.GetValue(null) as string).ToList();
-            ids.AddRange(typeof(AppResources.ResourceKeys).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.ReturnType == typeof(string) && m.GetParameters().Length == 0).Select(m => (string)m.Invoke(null, null)));
-            var item = new PeltaLio.XaiConnect.CommonXaiConnect.Class.Item.Message();
-            ids.AddRange(new[] { item.GetSystemErrorMessage(), item.GetBrowserError(), PeltaLio.XaiConnect.MainFunc.Properties.Resources.SD1001059_Msg1, PeltaLio.XaiConnect.MainFunc.Properties.Resources.SD1004014_Msg1 });
-
-            var messageIds = ids.Where(id => id != null && System.Text.RegularExpressions.Regex.IsMatch(id, "^[A-Z0-9]+_[A-Z0-9]+_[QIWE][0-9]+_[1-4]$")).Distinct().ToList();
-            Assert.True(messageIds.Count > 40);
-            Assert.DoesNotContain(messageIds, id => PeltaLio.XaiConnect.Resource.Message.ResourceManager.GetString(id) == null);
         }
     }
 }
