@@ -93,24 +93,6 @@ namespace PeltaLio.XaiConnect.Tests
             Assert.Contains("GPSエラー", File.ReadAllText(Path.Combine(this.folder, "RepairGpsData_T01.log")));
         }
             [Fact]
-        public void ArchivedMeasureIsReadFromTheArchiveAndNotMovedTwice()
-        {
-            AppInfo app = NewAppInfo(0);
-            var store = new XmlOperatorLibrary(app);
-            var files = new FileOperatorLibrary(app);
-            MeasureInfo info = Record707("2020/02/03 10:00:00", "2020/02/03 12:00:00");
-            info.MeasureKey = "measure_SN1_20200203100000";
-            store.SaveMeasureInfo(info);
-            files.MoveMeasureToArchive(info.MeasureKey);
-
-            Assert.Empty(store.LoadMeasureInfoList());
-            Assert.Equal("2020/02/03 10:00:00", store.LoadArchiveMeasureInfo(info.MeasureKey).MData707.StartDateTime);
-            Assert.True(files.IsOverlapMeasure(info.MeasureKey));
-            store.SaveMeasureInfo(info);
-            Assert.Equal(Define.FILE_EXISTS_EXCEPTION, Assert.Throws<Exception>(() => files.MoveMeasureToArchive(info.MeasureKey)).Message);
-        }
-
-        [Fact]
         public void ReadLogIsReadBack()
         {
             AppInfo app = NewAppInfo(0);

@@ -104,6 +104,11 @@ namespace PeltaLio.XaiConnect.Tests
             archived.ReportKey = "report_1";
             xml.SaveArchiveMeasureInfo(archived);
             Assert.Equal("report_1", xml.LoadArchiveMeasureInfo("measure_A1_20240101120000").ReportKey);
+
+            // an archived key still counts as read, and a second copy is not moved over it
+            Assert.True(new FileOperatorLibrary(app).IsOverlapMeasure("measure_A1_20240101120000"));
+            xml.SaveMeasureInfo(new MeasureInfo { MeasureKey = "measure_A1_20240101120000" });
+            Assert.Equal(Define.FILE_EXISTS_EXCEPTION, Assert.Throws<Exception>(() => new FileOperatorLibrary(app).MoveMeasureToArchive("measure_A1_20240101120000")).Message);
         }
 
         [Fact]
