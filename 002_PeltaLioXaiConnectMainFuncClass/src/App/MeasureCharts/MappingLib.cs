@@ -413,7 +413,8 @@ namespace App.MeasureCharts
             htmlSb.Append("\r\n<meta http-equiv=\"X-UA-Compatible\" content=\"IE=edge\">");
             htmlSb.Append("\r\n<script>");                                                                                              
             htmlSb.Append("\r\n/*グラフデータ*/");
-            htmlSb.Append("\r\nwindow.mapDataObj = \" + jsonFileData + \"\";");
+            // The map data reach the page through the map host (window.external); this only declares the value.
+            htmlSb.Append("\r\nwindow.mapDataObj = \"\";");
             htmlSb.Append("\r\n</script>");
             // The script at jsonPath must define mapJson, because the onload handler below calls
             // mapJson.initMap once the page loads.
