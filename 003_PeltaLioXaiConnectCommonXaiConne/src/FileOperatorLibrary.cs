@@ -667,14 +667,14 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             string fileName = getReportMapImageFilePath(reportKey);
 
             string tempFilePath = getReportMapImageTempFilePath();
-            // The map is only moved when both the temporary map in slot 1 and the report folder
+            // The map is only moved when both the temporary map file and the report folder
             // exist; otherwise an exception is thrown and nothing is changed.
             if (File.Exists(tempFilePath) && Directory.Exists(folderPath))
             {
 
                 string tempTargetFile = Path.GetFileName(tempFilePath);
-                // The copy first gets the slot name (for example "1.jpg") in the target folder;
-                // File.Copy throws if a file of that name is already there.
+                // The copy first keeps the temporary map's name in the target folder; File.Copy
+                // throws if a file of that name is already there.
                 string dstFile = folderPath + "\\" + tempTargetFile;
 
                 // テンポラリからレポートフォルダにコピー

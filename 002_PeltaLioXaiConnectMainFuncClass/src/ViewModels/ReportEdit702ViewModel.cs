@@ -32,7 +32,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private DataGrid measureInfogridDataGrid;
 
         /// <summary>
-        /// 報告書コメント2入力欄
+        /// 報告書コメント1入力欄
         /// </summary>
         private TextBox twoDeePintTextBox;
 

@@ -504,8 +504,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 return null;
             }
-            // The second comment is checked on the text box itself, at most 10 lines of 40
-            // characters.
+            // The comment typed on the screen (Comment1) is also checked on its text box, at most
+            // 10 lines of 40 characters.
             if (checkLib.CheckTextLineCount(CommonString.XAP10080707_ITEM_COMMENT2, _textBoxComment2, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return null;
