@@ -4,6 +4,9 @@ using System.Runtime.InteropServices;
 using PeltaLio.XaiConnect.Common.Class;
 using Xunit;
 
+// The test classes start local servers and child processes; under Mono they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PeltaLio.XaiConnect.Tests
 {
     /// <summary>
