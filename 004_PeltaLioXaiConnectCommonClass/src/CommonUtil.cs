@@ -60,8 +60,8 @@ namespace PeltaLio.XaiConnect.Common.Class {
         foreach (ManagementObject usbController in usbInstances) {
           object status = usbController.GetPropertyValue("Status");
           if ((status != null) && (status.ToString().ToUpper().CompareTo("OK") == 0)) {
-            // The WMI value is cast straight to uint, so a null ProblemCode would throw here.
-            if ((uint)usbController.GetPropertyValue("ProblemCode") == 0) {
+            // The WMI value is cast straight to uint, so a null ConfigManagerErrorCode would throw here.
+            if ((uint)usbController.GetPropertyValue("ConfigManagerErrorCode") == 0) {
               object obj = usbController.GetPropertyValue("PNPDeviceID");
               if (obj != null) {
                 string tmpDeviceId = obj.ToString();
@@ -101,7 +101,7 @@ namespace PeltaLio.XaiConnect.Common.Class {
       List<string[]> bluetoothList = new List<string[]>();
 
       // Bluetoothのポート情報を取得
-      ManagementObjectSearcher mbjs = new ManagementObjectSearcher("select * from Win32_OnBoardDevice");
+      ManagementObjectSearcher mbjs = new ManagementObjectSearcher("select * from Win32_PnPEntity");
       foreach (ManagementObject obj in mbjs.Get()) {
         // デバイスの名前を取得
         string devName = obj["Description"] as string;
