@@ -10,7 +10,8 @@ var mapJson = (function () {
     var canvas = null, ctx = null;
     var data = {};
     var view = { lat: 35.68, lon: 139.76, zoom: 15 }, firstView = null;
-    var showFlags = false, popups = {}, editMarkers = [], editVisible = true;
+    /* 経過時間フラグは FlagList にあれば描く（地図画面は showFlag / hideFlag で切り替える） */
+    var showFlags = true, popups = {}, editMarkers = [], editVisible = true;
     var gpxLayers = [], csvLayers = [];
     var drag = null, areaMode = false, area = null;
     var LISTS = ['MakerList', 'LineList', 'AlarmLineList', 'FlagList', 'OrgLineList', 'DefLineList', 'MeasureLineList', 'ConnectLineList'];

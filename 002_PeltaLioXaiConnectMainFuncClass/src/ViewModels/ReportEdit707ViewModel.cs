@@ -824,6 +824,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.MapLoad(null);
             _webBrowserInput.InvokeScript(CommonAppUtil.getReportMapHtmlGetMapStatus());
             _webBrowserInput.InvokeScript(CommonAppUtil.getReportMapHtmlViewOption());
+            // 出力用マップの旗も合わせる
+            this.RedrawOutputMap();
         }
 
         /// <summary>

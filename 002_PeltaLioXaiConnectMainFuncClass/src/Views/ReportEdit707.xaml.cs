@@ -369,6 +369,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 }
                 // The zoom script is invoked without arguments, so the script has to read the zoom
                 // level itself.
+                // スライダーの値をマップホストのズームに渡す
+                viewModel.MapHost.Zoom = (int)this.mapSlider.Value;
                 mapBrowser.InvokeScript(Literal.MAIN60);
             }
             catch (Exception ex)

@@ -406,6 +406,8 @@ namespace App.MeasureCharts
 
             // HTMLの作成 Html5 DOCTYPEを使用する
             htmlSb.Append("<!DOCTYPE html>");
+            // ローカルファイルのスクリプトがWebBrowserでブロックされないよう、Mark of the Webを付ける
+            htmlSb.Append("\r\n<!-- saved from url=(0014)about:internet -->");
             htmlSb.Append("\r\n<html>");                                                                                                // </html>で閉じる
             htmlSb.Append("\r\n<head>");                                                                                                // </head>で閉じる
             htmlSb.Append("\r\n<meta http-equiv=\"Content-Type\" content=\"text/html; charset=UTF-8\">");
