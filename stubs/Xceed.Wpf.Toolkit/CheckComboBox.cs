@@ -1,9 +1,11 @@
 // Stand-in for Extended.Wpf.Toolkit's CheckComboBox (the toolkit is not served here).
-// Only what XaiConnect uses: an ItemsControl that shows each item as a check box, the
-// selected items (SelectedItems, or the list given in SelectedItemsOverride) and the
-// ItemSelectionChanged routed event raised when an item is checked or unchecked.
+// Only what XaiConnect uses: an ItemsControl that shows each item as a check box in a drop-down
+// (Themes/Generic.xaml), the checked values on its button, the selected items (SelectedItems, or
+// the list given in SelectedItemsOverride) and the ItemSelectionChanged routed event raised when an
+// item is checked or unchecked.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -11,6 +13,7 @@ using Xceed.Wpf.Toolkit.Primitives;
 
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit")]
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit.Primitives")]
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
 
 namespace Xceed.Wpf.Toolkit
 {
@@ -24,6 +27,9 @@ namespace Xceed.Wpf.Toolkit
 
         /// <summary>Set while the check boxes are brought in line with the selection.</summary>
         private bool syncing;
+
+        /// <summary>The drop-down button's text, which shows the checked values.</summary>
+        private TextBlock text;
 
         public static readonly DependencyProperty SelectedItemsOverrideProperty = DependencyProperty.Register(
             "SelectedItemsOverride", typeof(IList), typeof(CheckComboBox),
@@ -58,6 +64,18 @@ namespace Xceed.Wpf.Toolkit
             remove { RemoveHandler(ItemSelectionChangedEvent, value); }
         }
 
+        static CheckComboBox()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(CheckComboBox), new FrameworkPropertyMetadata(typeof(CheckComboBox)));
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            this.text = GetTemplateChild("PART_Text") as TextBlock;
+            this.ShowText();
+        }
+
         protected override DependencyObject GetContainerForItemOverride()
         {
             return new CheckBox();
@@ -83,7 +101,13 @@ namespace Xceed.Wpf.Toolkit
             if (this.syncing) return;
             if (isSelected && !this.SelectedItems.Contains(item)) this.SelectedItems.Add(item);
             if (!isSelected) this.SelectedItems.Remove(item);
+            this.ShowText();
             RaiseEvent(new ItemSelectionChangedEventArgs(ItemSelectionChangedEvent, this, item, isSelected));
+        }
+
+        private void ShowText()
+        {
+            if (this.text != null) this.text.Text = string.Join(", ", this.SelectedItems.Cast<object>());
         }
 
         private void SyncChecks()
@@ -97,6 +121,7 @@ namespace Xceed.Wpf.Toolkit
                 }
             }
             this.syncing = false;
+            this.ShowText();
         }
     }
 }

@@ -278,8 +278,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.g_btnMapHide           = page.ActionButton;
             this.g_btnAllSelect         = page.SelectAllArchiveButton;
             this.g_btnAllReset          = page.SelectAllButton;
-            this.g_grbDataFilter        = page.GridGroup;
-            this.g_grdMaskKeyArrow      = page.ContentGrid;
+            this.g_grbDataFilter        = page.FilterGroup;
+            this.g_grdMaskKeyArrow      = page.MaskGrid;
             this.g_WebBrowser           = page.Browser;
             this.g_cmbUser              = page.FirstComboBox;
             this.g_cmbDataType          = page.SecondComboBox;
