@@ -843,9 +843,9 @@ namespace PeltaLio.XaiConnect.XaiConnect.Class.Views
                 {
                     // Every entry is checked without breaking, so when several entries share the
                     // same port number, the last match is selected.
-                    for (int i = 0; i < registComPortInfo.ComPortInfo.Count; i++)
+                    for (int i = 0; i < this.comPortInfoList.Count; i++)
                     {
-                        if (registComPortInfo.ComPortInfo[i].ComPort == this.appInfo.PreviousInfo.PreComPort)
+                        if (this.comPortInfoList[i].ComPort == this.appInfo.PreviousInfo.PreComPort)
                         {
                             this.ComPortGrid.SelectedIndex = i;
                         }
