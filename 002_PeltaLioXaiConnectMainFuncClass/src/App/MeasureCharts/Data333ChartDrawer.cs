@@ -60,8 +60,11 @@ namespace App.MeasureCharts
 			// give 300. With no records this is negative.
 			int originalRange = this.getOriginalRange(mi, dataRecords);
 			chartArea.AxisX.Minimum = 0.0;
-			chartArea.AxisX.Maximum = (double)originalRange * 1.1;
-			chartArea.AxisX.Interval = ((double)this.getLabelInterval(originalRange));
+			if (originalRange > 0)
+			{
+				chartArea.AxisX.Maximum = (double)originalRange * 1.1;
+				chartArea.AxisX.Interval = ((double)this.getLabelInterval(originalRange));
+			}
 			chartArea.AxisY.Minimum = 0.0;
 			chartArea.AxisY.Maximum = 5500.0;
 			chartArea.AxisY.Interval = 1000.0;
@@ -167,8 +170,8 @@ namespace App.MeasureCharts
 			int num3 = 0;
 			// Stretches logged time onto the measurement time axis, e.g. a measurement time of 60
 			// over an original range of 300 gives 0.2. A range of 0, from one record or a zero
-			// interval, gives an infinite or undefined scale.
-			double num4 = (double)num / (double)num2;
+			// interval, places every point at time 0.
+			double num4 = (num2 > 0) ? ((double)num / (double)num2) : 0.0;
 			for (int i = 0; i < dataRecords.Count; i++)
 			{
 				// With AL1 at 0 only one threshold applies: below AL2 is green and at or above is
