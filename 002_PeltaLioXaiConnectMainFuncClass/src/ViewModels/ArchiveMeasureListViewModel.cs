@@ -574,7 +574,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 // The XML is loaded for each selected record. A single record with a report blocks
                 // the whole batch, so nothing is deleted.
-                if (!string.IsNullOrEmpty(this.xmlOperatorLibrary.LoadArchiveMeasureInfo(data.MeasureKey).ReportKey))
+                MeasureInfo info = this.xmlOperatorLibrary.LoadArchiveMeasureInfo(data.MeasureKey);
+                if (info != null && !string.IsNullOrEmpty(info.ReportKey))
                 {
                     // XMLから帳票ファイルが作成されている場合
                     isConfirmed = true;
@@ -712,7 +713,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // report created after the list was loaded still protects its record. Records
                     // with a report are skipped silently, and the completion message is shown
                     // anyway.
-                    if (string.IsNullOrEmpty(this.xmlOperatorLibrary.LoadArchiveMeasureInfo(data.MeasureKey).ReportKey))
+                    MeasureInfo info = this.xmlOperatorLibrary.LoadArchiveMeasureInfo(data.MeasureKey);
+                    if (info != null && string.IsNullOrEmpty(info.ReportKey))
                     {
                         // XMLから帳票ファイルが作成されていない場合
                         this.fileOperatorLibrary.DeleteArchiveMeasure(data.MeasureKey);
