@@ -1258,11 +1258,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // One day is added to the end so the range is half-open and includes the last
                     // day of the week.
                     DateTime thisWeekEnd = CommonUtil.EndDayOfThisWeek(todayBegin).AddDays(1);
-                    // The range is from today minus 7 up to, but not including, today. For
-                    // example, if today is the 10th, the 3rd to the 9th pass and the 10th does
-                    // not.
+                    // The range is from today minus 7 up to and including today. For
+                    // example, if today is the 10th, the 3rd to the 10th pass.
                     DateTime beforeOneWeekBegin = todayBegin.AddDays(-7);
-                    DateTime todayEnd = todayBegin;
+                    DateTime todayEnd = todayBegin.AddDays(1);
                     //計測記録の計測開始日時を取り出す
                     DateTime? startDate = CommonUtil.ConvertFromStringDateTime(record.MeasureStartDate, Consts.DATETIME_FORMAT_V);
                     // A start date that cannot be parsed in DATETIME_FORMAT_V fails whenever any
