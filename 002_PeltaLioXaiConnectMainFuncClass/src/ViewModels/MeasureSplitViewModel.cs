@@ -514,7 +514,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             int firstIndex, int lastIndex, StringBuilder sbMapList)
         {
             // 終了地点indexが範囲外
-            if (lastIndex >= cD707List.Count)
+            if (lastIndex >= cD707List.Count || firstIndex < 0)
             {
                 return;
             }
