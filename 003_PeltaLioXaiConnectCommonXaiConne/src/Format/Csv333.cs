@@ -352,7 +352,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.Format
             }
         }
 
-        [CsvInfo(10, "判定モード:判定閾値 AL2")]
+        [CsvInfo(11, "判定モード:判定閾値 AL2")]
         public string DeterminationThresholdAL2
         {
             get {
