@@ -116,9 +116,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public CommonEnum.DataTypes GetProfileInfoDataType(AnalysisDefine.ResponseKinds id, byte[] data)
         {
             // Byte 10 is the byte that comes right after the 10-byte detector serial, the same
-            // byte the full parser reads as the type. This index does not add the 2-byte prefix of
-            // the 702 replies.
-            return mCommon.GetDataType(data[10]);
+            // byte the full parser reads as the type. The 702 replies add a 2-byte prefix before it.
+            int offset = ((id == AnalysisDefine.ResponseKinds.Profile702Infrared) || (id == AnalysisDefine.ResponseKinds.ProfileSave702Infrared)) ? 2 : 0;
+            return mCommon.GetDataType(data[10 + offset]);
         }
         /// <summary>
         /// プロファイル情報を取得します。
