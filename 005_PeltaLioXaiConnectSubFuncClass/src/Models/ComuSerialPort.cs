@@ -1002,6 +1002,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             // 通信モード
             comuMode = AnalysisDefine.ComuModes.BlueTooth;
+
+            // 赤外線通信用の保管データ
+            this.sendCommandSave = null;
         }
 
         #region 送信処理 [コマンド作成]
