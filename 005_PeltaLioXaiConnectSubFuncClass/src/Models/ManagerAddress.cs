@@ -323,6 +323,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                else if (ChkAdr(value, addr, 408, 528, 529, out adrNew)) { }
                else if (ChkAdr(value, addr, 529, 579, 580, out adrNew)) { }
                else if (ChkAdr(value, addr, 580, 590, 591, out adrNew)) { }
+               else if (846 == addr) { adrNew = analysisComuCommon.UInt32ToAddress(1792); }
                else if (ChkAdr(value, addr, 591, 846, 1792, out adrNew)) { }
                else if (ChkAdr(value, addr, 1792, 2047, 2048, out adrNew)) { }
                else if (2048 <= addr && addr < 2050) { adrNew = analysisComuCommon.UInt32ToAddress(addr + 1); }
