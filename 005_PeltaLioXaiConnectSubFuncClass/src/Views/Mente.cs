@@ -498,6 +498,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 else
                 {
                     comuSerialPort.Close();
+                    EnabledControl(true);
                 }
             }
             catch (Exception ex)
@@ -679,9 +680,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             if (boolTemp)
             {
                 //前回接続したポート番号が存在する場合は、対象選択させる
-                for (int i = 0; i < registComPortInfo.ComPortInfo.Count; i++)
+                for (int i = 0; i < listViewSource.Count; i++)
                 {
-                    if (registComPortInfo.ComPortInfo[i].ComPort == appInfo.PreviousInfo.PreComPort)
+                    if (listViewSource[i].ComPort == appInfo.PreviousInfo.PreComPort)
                     {
                         listView.SelectedIndex = i;
                     }
