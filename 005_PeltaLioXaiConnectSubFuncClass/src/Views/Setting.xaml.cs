@@ -91,6 +91,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             set { _settingListInfo = value; }
         }
         private ObservableCollection<SettingListInfo> _settingListInfo;
+
+        /// <summary>
+        /// 設定情報(コレクション)の同期用ロックです。
+        /// </summary>
+        private readonly object _settingListLock = new object();
         #endregion
 
         #region Constructor
@@ -149,7 +154,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 SettingListInfo = new ObservableCollection<SettingListInfo>();
                 // The collection is filled from serial-port callbacks, which may run off the UI
                 // thread. Collection synchronization lets the bound grid accept those changes.
-                BindingOperations.EnableCollectionSynchronization(SettingListInfo, new object());
+                BindingOperations.EnableCollectionSynchronization(SettingListInfo, _settingListLock);
                 this.SetDataGridStyle(dgDetail);
                 DataBaseOperation(SettingListInfo, dgDetail);
 
@@ -432,7 +437,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             try
             {
                 comPort.Close();
-                SetProfileData(profileInfo);
+                lock (_settingListLock)
+                {
+                    SetProfileData(profileInfo);
+                }
 
                 // プロファイル情報ファイルに機器情報を保存
                 xmlOperatorLibrary.SaveProfileInfo(profileInfo);
@@ -661,9 +669,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             if (isLoad)
             {
                 // 前回選択したポート番号の位置にフォーカス
-                for (int i = 0; i < rgistComPortInfo.ComPortInfo.Count; i++)
+                for (int i = 0; i < registComPortInfos.Count; i++)
                 {
-                    if (rgistComPortInfo.ComPortInfo[i].ComPort == appInfo.PreviousInfo.PreComPort)
+                    if (registComPortInfos[i].ComPort == appInfo.PreviousInfo.PreComPort)
                     {
                         dgComPort.SelectedIndex = i;
                     }
