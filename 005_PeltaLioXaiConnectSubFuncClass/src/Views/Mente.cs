@@ -39,6 +39,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
         private ObservableCollection<MenteListInfo> dataGridSource;
 
+        /// <summary>データグリッド用変数の同期用ロック</summary>
+        private readonly object dataGridSourceLock = new object();
+
         private bool loaded = false;
 
         private MessageDispInfo messageDispInfo;
@@ -140,7 +143,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 DataGridSource = new ObservableCollection<MenteListInfo>();
 
                 //トランザクションを許可する
-                BindingOperations.EnableCollectionSynchronization(this.DataGridSource, new object());
+                BindingOperations.EnableCollectionSynchronization(this.DataGridSource, this.dataGridSourceLock);
 
                 //データグリッドの書式を複数行編集用に設定する
                 SetStyle(dataGrid);
@@ -521,7 +524,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 //通信を終了する
                 comuSerialPort.Close();
                 //画面表示用のデータリストにデータを設定する
-                SetViewDispData(eepRomInfos);
+                lock (this.dataGridSourceLock)
+                {
+                    SetViewDispData(eepRomInfos);
+                }
                 //画面コントロールの活性状態を更新する
                 EnabledControl(true);
                 //ページに対するアクションを実行する
