@@ -759,11 +759,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // EndDayOfThisWeek plus one day gives an exclusive upper bound, so the whole
                     // last day of the week is still inside the "< 0" comparison below.
                     DateTime Datetime_EndWeek = CommonUtil.EndDayOfThisWeek(Datetime_Today).AddDays(1);
-                    // OneWeek covers the seven days before today and excludes today itself,
-                    // because Datetime_Limit is today and the upper test is strict. For example,
-                    // with today the 10th it accepts dates from the 3rd through the 9th.
+                    // OneWeek covers the seven days before today and today itself. For example,
+                    // with today the 10th it accepts dates from the 3rd through the 10th.
                     DateTime Datetime_OneWeekAge = Datetime_Today.AddDays(-7);
-                    DateTime Datetime_Limit = Datetime_Today;
+                    DateTime Datetime_Limit = Datetime_Today.AddDays(1);
 
                     DateTime? Datetime_Illustration = null;
                     if (this.TrgReportDate)
