@@ -398,7 +398,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
                 // Peak is set before the warning count calculation, which runs once per session.
                 item.PeekLevel = peekLevel;
-                // Issue#252 警報回数のセット
+                // 警報回数のセット
                 item.SetWarningCountCalc();
             }
         }

@@ -31,7 +31,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
             this.msgDispInfo = new MessageDispInfo();
         }
 
-        //================================ ADD STEP 11 START ================================
         /// <summary>
         /// 端末情報削除
         /// </summary>
@@ -74,7 +73,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
                 Mouse.OverrideCursor = null;
             }
             return returnFlg;
-            //================================ ADD STEP 11 END ================================
         }
     }
 }

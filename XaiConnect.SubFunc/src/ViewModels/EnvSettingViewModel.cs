@@ -10,7 +10,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
     using System.Collections.ObjectModel;
     using System.Windows;
 
-    //================================ ADD STEP 5 START ================================
     /// <summary>
     /// スタンプ設定画面ViewModel
     /// </summary>
@@ -44,10 +43,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
         private string stamp06;
         private string stamp07;
         private string stamp08;
-
-        //================================ ADD STEP 5 END ================================
-
-        //================================ ADD STEP 5 START ================================
 
         /// <summary>
         /// スタンプリスト
@@ -186,11 +181,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
             this.Stamp07 = string.Empty;
             this.Stamp08 = string.Empty;
         }
-        //================================ ADD STEP 5 END ================================
 
 
-
-        //================================ ADD STEP 8 START ================================
 
         /// <summary>
         /// 押印名の入力値チェック
@@ -360,7 +352,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
             // resolves it.
             this.SelectedStamp = selected;
         }
-        //================================ ADD STEP 8 END ================================
 
     }
 }

@@ -4,8 +4,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
     using System.Windows;
 
-    //================================ ADD STEP 8 START ================================
-
     public class MenteViewModel : BaseViewModel{
         protected AppInfo appInfo;
 
@@ -40,4 +38,3 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
 
     }
 }
-//================================ ADD STEP 8 END ================================

@@ -3,8 +3,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.Views;
     using System.Windows;
 
-    //================================ ADD STEP 6 START ================================
-
     public class ProgressWindowViewModel : BaseViewModel {
         protected AppInfo appInfo;
 
@@ -40,5 +38,4 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
         }
     }
 
-    //================================ ADD STEP 6 END ================================
 }

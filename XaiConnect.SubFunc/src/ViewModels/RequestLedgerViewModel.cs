@@ -93,7 +93,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
 
 
 
-        //================================ ADD STEP 3 START ================================
         /// <summary>
         /// 端末情報アップロード画面用コンストラクタ
         /// </summary>
@@ -121,6 +120,5 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
             // because it uses the same format.
             this.SelectedYearMonth = now.ToString("yyyyMM");
         }
-        //================================ ADD STEP 3 END ================================
     }
 }

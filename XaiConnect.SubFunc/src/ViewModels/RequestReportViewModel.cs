@@ -1,5 +1,4 @@
 namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
-    //================================ ADD STEP 6 START ================================
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class;
     using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
@@ -290,6 +289,5 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
 
             return true;
         }
-        //================================ ADD STEP 6 END ================================
     }
 }
