@@ -7,7 +7,6 @@ using System.Text;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Info;
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
-using ox = IsLib.requires.IDS.requires.runtime.tuple;
 namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 {
 	/// <summary>
@@ -29,7 +28,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 		{
 			// Every message from this class is shown through this instance against the owner
 			// window given here.
-			_common = new CommonLibrary(appInfo, owner, ox.requires.InitialValue.mf.GetValue());
+			_common = new CommonLibrary(appInfo, owner, CheckStrings.Texts.FuncName.GetValue());
 		}
 
 		/// <summary>
@@ -56,9 +55,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 					{
 						if (!string.IsNullOrEmpty(cols))
 						{
-							cols += ox.requires.InitialValue.zv.GetValue();
+							cols += CheckStrings.Texts.ItemSeparator.GetValue();
 						}
-						cols += list[i][0] + ox.requires.InitialValue.vx.GetValue();
+						cols += list[i][0] + CheckStrings.Texts.LineSuffix.GetValue();
 					}
 				}
 				// Required errors return before the length check, so a list with empty items never
@@ -66,9 +65,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 				if (!string.IsNullOrEmpty(cols))
 				{
 					MessageDispInfo info = new MessageDispInfo();
-					info.MessageId = ox.requires.IDS.zc.AEM.GetValue();
-					info.BeforeString = ox.requires.InitialValue.gn.GetValue();
-					info.AfterString = name + ox.requires.InitialValue.vq.GetValue() + cols + ox.requires.InitialValue.qu.GetValue();
+					info.MessageId = CheckStrings.MessageIds.Required.GetValue();
+					info.BeforeString = CheckStrings.Texts.RequiredPlaceholder.GetValue();
+					info.AfterString = name + CheckStrings.Texts.NameToTarget.GetValue() + cols + CheckStrings.Texts.RequiredSuffix.GetValue();
 					this._common.ShowMessage(info);
 
 					// 処理を抜ける
@@ -89,17 +88,17 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 					{
 						if (!string.IsNullOrEmpty(cols))
 						{
-							cols += ox.requires.InitialValue.zv.GetValue();
+							cols += CheckStrings.Texts.ItemSeparator.GetValue();
 						}
-						cols += list[i][0] + ox.requires.InitialValue.vx.GetValue();
+						cols += list[i][0] + CheckStrings.Texts.LineSuffix.GetValue();
 					}
 				}
 				if (!string.IsNullOrEmpty(cols))
 				{
 					MessageDispInfo info = new MessageDispInfo();
-					info.MessageId = ox.requires.IDS.zc.AlA.GetValue();
-					info.BeforeString = ox.requires.InitialValue.gw.GetValue();
-					info.AfterString = name + ox.requires.InitialValue.vq.GetValue() + cols + ox.requires.InitialValue.qk.GetValue() + maxLength;
+					info.MessageId = CheckStrings.MessageIds.MaxLength.GetValue();
+					info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
+					info.AfterString = name + CheckStrings.Texts.NameToTarget.GetValue() + cols + CheckStrings.Texts.TargetToLength.GetValue() + maxLength;
 					this._common.ShowMessage(info);
 
 					// 処理を抜ける
@@ -127,8 +126,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 				if (this.CheckRequired(value) == CommonEnum.CheckResults.Err)
 				{
 					MessageDispInfo info = new MessageDispInfo();
-					info.MessageId = ox.requires.IDS.zc.AEM.GetValue();
-					info.BeforeString = ox.requires.InitialValue.gn.GetValue();
+					info.MessageId = CheckStrings.MessageIds.Required.GetValue();
+					info.BeforeString = CheckStrings.Texts.RequiredPlaceholder.GetValue();
 					info.AfterString = name;
 					this._common.ShowMessage(info);
 					return CommonEnum.CheckResults.Err;
@@ -139,9 +138,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 			if (CheckMaxLength(value, maxLength) == CommonEnum.CheckResults.Err)
 			{
 				MessageDispInfo info = new MessageDispInfo();
-				info.MessageId = ox.requires.IDS.zc.AlA.GetValue();
-				info.BeforeString = ox.requires.InitialValue.gw.GetValue();
-				info.AfterString = name + ox.requires.InitialValue.vm.GetValue() + maxLength;
+				info.MessageId = CheckStrings.MessageIds.MaxLength.GetValue();
+				info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
+				info.AfterString = name + CheckStrings.Texts.NameToLength.GetValue() + maxLength;
 				this._common.ShowMessage(info);
 
 				// 処理を抜ける
@@ -190,12 +189,12 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 				{
 					// Two substrings are swapped for another before counting, so they are measured
 					// at that replacement's byte width rather than their own.
-					string sjisCode = value.Replace(ox.requires.InitialValue.im.GetValue(), ox.requires.InitialValue.hs.GetValue()).Replace(ox.requires.InitialValue.gp.GetValue(), ox.requires.InitialValue.hs.GetValue());
+					string sjisCode = value.Replace(CheckStrings.Texts.CrLf.GetValue(), CheckStrings.Texts.NewLineReplacement.GetValue()).Replace(CheckStrings.Texts.Lf.GetValue(), CheckStrings.Texts.NewLineReplacement.GetValue());
 					// maxLength counts full-width characters, so the byte budget is twice that: a
 					// limit of 10 allows 20 encoded bytes, i.e. 10 double-byte or 20 single-byte
 					// characters.
 					int length = maxLength.Value * 2;
-					Encoding enc = Encoding.GetEncoding(ox.requires.InitialValue.vn.GetValue());
+					Encoding enc = Encoding.GetEncoding(CheckStrings.Texts.ByteCountEncoding.GetValue());
 					// Null or empty input never reaches this count; it is accepted before the
 					// encoding is looked up.
 					int byteNum = enc.GetByteCount(sjisCode);
@@ -237,9 +236,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 			if ((maxLineCount != null) && (textBox.LineCount > maxLineCount))
 			{
 				MessageDispInfo info = new MessageDispInfo();
-				info.MessageId = ox.requires.IDS.zc.AlC.GetValue();
-				info.BeforeString = ox.requires.InitialValue.gw.GetValue();
-				info.AfterString = name +  ox.requires.InitialValue.vm.GetValue() + maxLineCount;
+				info.MessageId = CheckStrings.MessageIds.MaxLine.GetValue();
+				info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
+				info.AfterString = name +  CheckStrings.Texts.NameToLength.GetValue() + maxLineCount;
 				this._common.ShowMessage(info);
 				
 				return CommonEnum.CheckResults.Err;
@@ -253,31 +252,31 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 				{
 					// The line text comes from the TextBox layout, so the lines and LineCount
 					// depend on the box's wrapping.
-					string sjisCode = textBox.GetLineText(lineIndex).Replace(ox.requires.InitialValue.im.GetValue(), ox.requires.InitialValue.hs.GetValue()).Replace(ox.requires.InitialValue.gp.GetValue(), ox.requires.InitialValue.hs.GetValue());
+					string sjisCode = textBox.GetLineText(lineIndex).Replace(CheckStrings.Texts.CrLf.GetValue(), CheckStrings.Texts.NewLineReplacement.GetValue()).Replace(CheckStrings.Texts.Lf.GetValue(), CheckStrings.Texts.NewLineReplacement.GetValue());
 					// Each line gets its own byte budget of twice maxLineTextCount, checked the
 					// same way as CheckMaxLength.
 					int length = maxLineTextCount.Value * 2;
-					Encoding enc = Encoding.GetEncoding(ox.requires.InitialValue.vn.GetValue());
+					Encoding enc = Encoding.GetEncoding(CheckStrings.Texts.ByteCountEncoding.GetValue());
 					int byteNum = enc.GetByteCount(sjisCode);
 
 					if (byteNum > length)
 					{
 						if (!string.IsNullOrEmpty(lineCols))
 						{
-							lineCols += ox.requires.InitialValue.zv.GetValue();
+							lineCols += CheckStrings.Texts.ItemSeparator.GetValue();
 						}
 						// Line numbers are reported from 1, and every over-long line is collected
 						// before a single message is shown.
-						lineCols = lineCols +  (lineIndex+1) + ox.requires.InitialValue.vx.GetValue();
+						lineCols = lineCols +  (lineIndex+1) + CheckStrings.Texts.LineSuffix.GetValue();
 					}
 				}
 
 				if (!string.IsNullOrEmpty(lineCols))
 				{
 					MessageDispInfo info = new MessageDispInfo();
-					info.MessageId = ox.requires.IDS.zc.ApL.GetValue();
-					info.BeforeString = ox.requires.InitialValue.gw.GetValue();
-					info.AfterString = name + ox.requires.InitialValue.vq.GetValue() + lineCols + ox.requires.InitialValue.qk.GetValue() + maxLineTextCount;
+					info.MessageId = CheckStrings.MessageIds.LineLength.GetValue();
+					info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
+					info.AfterString = name + CheckStrings.Texts.NameToTarget.GetValue() + lineCols + CheckStrings.Texts.TargetToLength.GetValue() + maxLineTextCount;
 					this._common.ShowMessage(info);
 
 					// 処理を抜ける
@@ -301,18 +300,18 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 		public bool CheckHalfString(string name, string value, int minLength, int maxLength, bool isEisuu)
 		{
 			//半角文字列チェック
-			string strMsg = ox.requires.InitialValue.nk.GetValue();
+			string strMsg = CheckStrings.Texts.HalfWidthText.GetValue();
 			if (isEisuu)
 			{
-				strMsg = ox.requires.InitialValue.zy.GetValue();
+				strMsg = CheckStrings.Texts.HalfWidthAlphanumericText.GetValue();
 			}
 
 			// value must not be null, because the byte count and Length below would throw.
 			if (CheckIsHalfString(value) == false)
 			{
 				MessageDispInfo info = new MessageDispInfo();
-				info.MessageId = ox.requires.IDS.zc.AlA.GetValue();
-				info.BeforeString = ox.requires.InitialValue.gw.GetValue();
+				info.MessageId = CheckStrings.MessageIds.MaxLength.GetValue();
+				info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
 				// Every message here quotes maxLength, even for the fixed-length and range
 				// failures.
 				info.AfterString = name + (strMsg) + maxLength;
@@ -326,11 +325,11 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 				// judged only by the length rules below.
 				if (value.Length > 0)
 				{
-					if (System.Text.RegularExpressions.Regex.Match(value, ox.requires.InitialValue.uy.GetValue()).Success == false)
+					if (System.Text.RegularExpressions.Regex.Match(value, CheckStrings.Texts.AlphanumericPattern.GetValue()).Success == false)
 					{
 						MessageDispInfo info = new MessageDispInfo();
-						info.MessageId = ox.requires.IDS.zc.AlA.GetValue();
-						info.BeforeString = ox.requires.InitialValue.gw.GetValue();
+						info.MessageId = CheckStrings.MessageIds.MaxLength.GetValue();
+						info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
 						info.AfterString = name + (strMsg) + maxLength;
 						this._common.ShowMessage(info);
 						return false;
@@ -342,8 +341,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 			if (minLength == 0 && value.Length > maxLength)
 			{
 				MessageDispInfo info = new MessageDispInfo();
-				info.MessageId = ox.requires.IDS.zc.AlA.GetValue();
-				info.BeforeString = ox.requires.InitialValue.gw.GetValue();
+				info.MessageId = CheckStrings.MessageIds.MaxLength.GetValue();
+				info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
 				info.AfterString = name + (strMsg) + maxLength;
 				this._common.ShowMessage(info);
 				return false;
@@ -353,8 +352,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 			else if (minLength == maxLength && value.Length != maxLength)
 			{
 				MessageDispInfo info = new MessageDispInfo();
-				info.MessageId = ox.requires.IDS.zc.Anl.GetValue();
-				info.BeforeString = ox.requires.InitialValue.gw.GetValue();
+				info.MessageId = CheckStrings.MessageIds.FixedLength.GetValue();
+				info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
 				info.AfterString = name + (strMsg) + maxLength;
 				this._common.ShowMessage(info);
 				return false;
@@ -364,8 +363,8 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 			else if (value.Length < minLength || value.Length > maxLength)
 			{
 				MessageDispInfo info = new MessageDispInfo();
-				info.MessageId = ox.requires.IDS.zc.AlA.GetValue();
-				info.BeforeString = ox.requires.InitialValue.gw.GetValue();
+				info.MessageId = CheckStrings.MessageIds.MaxLength.GetValue();
+				info.BeforeString = CheckStrings.Texts.LengthPlaceholder.GetValue();
 				info.AfterString = name + (strMsg) + maxLength;
 				this._common.ShowMessage(info);
 				return false;
@@ -381,7 +380,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
 		{
 			// A string is half-width only when every character encodes to exactly one byte, so any
 			// double-byte character makes the byte count exceed Length.
-			return Encoding.GetEncoding(ox.requires.InitialValue.vn.GetValue()).GetByteCount(str) == str.Length;
+			return Encoding.GetEncoding(CheckStrings.Texts.ByteCountEncoding.GetValue()).GetByteCount(str) == str.Length;
 		}
 	}
 }
