@@ -180,16 +180,16 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
         // startBitだけの場合もある
         private static uint GetBitValue(uint b, int startBit, int endBit)
         {
-            uint flag = uint.MaxValue;
+            uint mask = uint.MaxValue;
             // Shifting right by (31 - endBit) counts bits from the most significant end: bit 0 is
             // the top bit and bit 31 the lowest. For example, with startBit 5 and endBit 5 the
             // value is shifted right 26 times, so the sixth bit from the top lands in bit 0.
-            uint tmp1 = b >> (31 - endBit);
+            uint shifted = b >> (31 - endBit);
             int length = endBit - startBit;
             // The mask keeps (endBit - startBit + 1) low bits, so a range returns the field's
             // numeric value, not just 0 or 1. For example, bits 24..31 give an 8-bit mask 0xFF.
-            flag = flag >> (31 - length);
-            return (uint)(tmp1 & flag);
+            mask = mask >> (31 - length);
+            return shifted & mask;
         }
 
         /// <summary>

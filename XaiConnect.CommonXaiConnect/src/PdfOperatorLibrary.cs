@@ -1362,9 +1362,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             {
                 printString(ref writer, pdf333.LabelMeasuredValue, Resource.IDS_DISPLAY_MEASURED_VALUE, offset);
 
-                string item1 = measureInfo.MData333.ShowMeasuredValue;
-
-                printString(ref writer, pdf333.MeasuredValue, item1, offset);
+                printString(ref writer, pdf333.MeasuredValue, measureInfo.MData333.ShowMeasuredValue, offset);
             }
 
             // The judgement, measuring time and legend lines appear only in Decision mode.
@@ -1372,19 +1370,15 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
             {
                 printString(ref writer, pdf333.LabelMeasuredResult, Resource.IDS_DISPLAY_MEASURED_RESULT, offset);
 
-                string item2 = measureInfo.MData333.ShowJudgeInfo;
-                printString(ref writer, pdf333.MeasuredResult, item2, offset);
+                printString(ref writer, pdf333.MeasuredResult, measureInfo.MData333.ShowJudgeInfo, offset);
 
                 printString(ref writer, pdf333.LabelMeasuredTime, Resource.IDS_DISPLAY_MEASURED_TIME, offset);
 
-                string item3 = measureInfo.MData333.ShowMeasuredTime;
-                printString(ref writer, pdf333.MeasuredTime, item3, offset);
+                printString(ref writer, pdf333.MeasuredTime, measureInfo.MData333.ShowMeasuredTime, offset);
 
-                string item4 = measureInfo.MData333.DataRecordDecision2.ShowInfo;
-                printString(ref writer, pdf333.ShowInfo, item4, offset);
+                printString(ref writer, pdf333.ShowInfo, measureInfo.MData333.DataRecordDecision2.ShowInfo, offset);
 
-                string item5 = measureInfo.MData333.DataRecordDecision2.Legend;
-                printString(ref writer, pdf333.Legend, item5, offset);
+                printString(ref writer, pdf333.Legend, measureInfo.MData333.DataRecordDecision2.Legend, offset);
             }
 
             printMultiString(ref writer, pdf333.Comment, measureInfo.Comment, offset);
