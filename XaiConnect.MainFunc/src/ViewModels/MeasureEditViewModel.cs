@@ -236,7 +236,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 各種ライブラリの初期化
             this.xmlOperatorLibrary = new XmlOperatorLibrary(this.appInfo);
             this.fileOperatorLibrary = new FileOperatorLibrary(this.appInfo);
-            this.commonLibrary = new CommonLibrary(this.appInfo, owner, AppResources.ResourceKeys.A());
+            this.commonLibrary = new CommonLibrary(this.appInfo, owner, AppResources.ResourceKeys.EmptyText());
             this.checkLib = new CheckLibrary(this.appInfo, owner);
             this.frmMaster = page;
 
@@ -244,7 +244,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (string.IsNullOrEmpty(appInfo.AppKeyInfo.MeasureKey))
             {
                 MessageDispInfo messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.ae();
+                messageInfo.MessageId = AppResources.ResourceKeys.MeasureLoadErrorMessageId();
                 this.commonLibrary.ShowMessage(messageInfo);
             }
             else
@@ -566,7 +566,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 // The count is followed by the Cc() resource text, so a count of 2 becomes "2"
                 // plus that text.
-                return this.WarningCount.ToString() + AppResources.ResourceKeys.Cc();
+                return this.WarningCount.ToString() + AppResources.ResourceKeys.WarningCountUnit();
             }
         }
 
@@ -582,10 +582,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // in that column.
                 if (this.DataType == 3)
                 {
-                    return this.WarningCountCalc.ToString() + AppResources.ResourceKeys.Cc();
+                    return this.WarningCountCalc.ToString() + AppResources.ResourceKeys.WarningCountUnit();
                 }
 
-                return AppResources.ResourceKeys.A();
+                return AppResources.ResourceKeys.EmptyText();
             }
         }
 
@@ -638,15 +638,15 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 this.bitmap1 = value;
                 // Change notification is raised before TextVisibility1 is updated, so bindings see
                 // the new picture first.
-                RaisePropertyChanged(AppResources.ResourceKeys.Bl());
+                RaisePropertyChanged(AppResources.ResourceKeys.Bitmap1PropertyName());
 
                 if (this.bitmap1 == null)
                 {
-                    this.TextVisibility1 = AppResources.ResourceKeys.BM();
+                    this.TextVisibility1 = AppResources.ResourceKeys.TextVisibilityWithoutPicture();
                 }
                 else
                 {
-                    this.TextVisibility1 = AppResources.ResourceKeys.Bm();
+                    this.TextVisibility1 = AppResources.ResourceKeys.TextVisibilityWithPicture();
                 }
             }
         }
@@ -664,15 +664,15 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 this.bitmap2 = value;
-                RaisePropertyChanged(AppResources.ResourceKeys.BN());
+                RaisePropertyChanged(AppResources.ResourceKeys.Bitmap2PropertyName());
 
                 if (this.bitmap2 == null)
                 {
-                    this.TextVisibility2 = AppResources.ResourceKeys.BM();
+                    this.TextVisibility2 = AppResources.ResourceKeys.TextVisibilityWithoutPicture();
                 }
                 else
                 {
-                    this.TextVisibility2 = AppResources.ResourceKeys.Bm();
+                    this.TextVisibility2 = AppResources.ResourceKeys.TextVisibilityWithPicture();
                 }
             }
         }
@@ -690,15 +690,15 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 this.bitmap3 = value;
-                RaisePropertyChanged(AppResources.ResourceKeys.Bn());
+                RaisePropertyChanged(AppResources.ResourceKeys.Bitmap3PropertyName());
 
                 if (this.bitmap3 == null)
                 {
-                    this.TextVisibility3 = AppResources.ResourceKeys.BM();
+                    this.TextVisibility3 = AppResources.ResourceKeys.TextVisibilityWithoutPicture();
                 }
                 else
                 {
-                    this.TextVisibility3 = AppResources.ResourceKeys.Bm();
+                    this.TextVisibility3 = AppResources.ResourceKeys.TextVisibilityWithPicture();
                 }
             }
         }
@@ -716,7 +716,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 this.textvisibility1 = value;
-                RaisePropertyChanged(AppResources.ResourceKeys.BO());
+                RaisePropertyChanged(AppResources.ResourceKeys.TextVisibility1PropertyName());
             }
         }
 
@@ -733,7 +733,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 this.textvisibility2 = value;
-                RaisePropertyChanged(AppResources.ResourceKeys.Bo());
+                RaisePropertyChanged(AppResources.ResourceKeys.TextVisibility2PropertyName());
             }
         }
 
@@ -750,7 +750,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 this.textvisibility3 = value;
-                RaisePropertyChanged(AppResources.ResourceKeys.BP());
+                RaisePropertyChanged(AppResources.ResourceKeys.TextVisibility3PropertyName());
             }
         }
         #endregion
@@ -784,7 +784,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // A missing record throws out of the constructor, and no view model is created.
             if (measureInfo == null)
             {
-                throw new Exception(AppResources.ResourceKeys.Bp());
+                throw new Exception(AppResources.ResourceKeys.MeasureInfoLoadErrorText());
             }
 
             // 測定情報を保存する
@@ -854,7 +854,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 // 読み込みに失敗しました
                 MessageDispInfo messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.ae();
+                messageInfo.MessageId = AppResources.ResourceKeys.MeasureLoadErrorMessageId();
                 this.commonLibrary.ShowMessage(messageInfo);
             }
 #pragma warning restore
@@ -889,31 +889,31 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             // ctlTitle1
             TextBlock ctlTitle1 = new TextBlock();
-            ctlTitle1.Text = AppResources.ResourceKeys.CD();
+            ctlTitle1.Text = AppResources.ResourceKeys.WarningCountLabel();
             // Widths in this row are 80 + 60 + 120 + 515 = 775.
             ctlTitle1.Width = 80;
-            ctlTitle1.Style = buttonResource[AppResources.ResourceKeys.Cd()] as Style;
+            ctlTitle1.Style = buttonResource[AppResources.ResourceKeys.FirstTitleStyleName()] as Style;
             spButtons.Children.Add(ctlTitle1);
 
             // txtWarningCount
             TextBox txtWarningCount = new TextBox();
             txtWarningCount.Text = this.StrWarningCount;
             txtWarningCount.Width = 60;
-            txtWarningCount.Style = buttonResource[AppResources.ResourceKeys.CE()] as Style;
+            txtWarningCount.Style = buttonResource[AppResources.ResourceKeys.ValueStyleName()] as Style;
             spButtons.Children.Add(txtWarningCount);
 
             // ctlTitle2
             TextBlock ctlTitle2 = new TextBlock();
-            ctlTitle2.Text = AppResources.ResourceKeys.Ce();
+            ctlTitle2.Text = AppResources.ResourceKeys.PeakLevelLabel();
             ctlTitle2.Width = 120;
-            ctlTitle2.Style = buttonResource[AppResources.ResourceKeys.CF()] as Style;
+            ctlTitle2.Style = buttonResource[AppResources.ResourceKeys.TitleStyleName()] as Style;
             spButtons.Children.Add(ctlTitle2);
 
             // txtStrPeekLevel
             TextBox txtStrPeekLevel = new TextBox();
             txtStrPeekLevel.Text = this.StrPeekLevel;
             txtStrPeekLevel.Width = 515;
-            txtStrPeekLevel.Style = buttonResource[AppResources.ResourceKeys.CE()] as Style;
+            txtStrPeekLevel.Style = buttonResource[AppResources.ResourceKeys.ValueStyleName()] as Style;
             spButtons.Children.Add(txtStrPeekLevel);
         }
 
@@ -953,24 +953,24 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             // ctlTitle1
             TextBlock ctlTitle1 = new TextBlock();
-            ctlTitle1.Text = AppResources.ResourceKeys.Cf();
+            ctlTitle1.Text = AppResources.ResourceKeys.GasKindLabel();
             // Widths in this row are 60 + 120 + 80 + 60 + 120 + 150 = 590.
             ctlTitle1.Width = 60;
-            ctlTitle1.Style = buttonResource[AppResources.ResourceKeys.Cd()] as Style;
+            ctlTitle1.Style = buttonResource[AppResources.ResourceKeys.FirstTitleStyleName()] as Style;
             spButtons.Children.Add(ctlTitle1);
 
             // txtStrGasKind
             TextBox txtStrGasKind = new TextBox();
             txtStrGasKind.Text = this.StrGasKind;
             txtStrGasKind.Width = 120;
-            txtStrGasKind.Style = buttonResource[AppResources.ResourceKeys.CE()] as Style;
+            txtStrGasKind.Style = buttonResource[AppResources.ResourceKeys.ValueStyleName()] as Style;
             spButtons.Children.Add(txtStrGasKind);
 
             // ctlTitle2
             TextBlock ctlTitle2 = new TextBlock();
-            ctlTitle2.Text = AppResources.ResourceKeys.CD();
+            ctlTitle2.Text = AppResources.ResourceKeys.WarningCountLabel();
             ctlTitle2.Width = 80;
-            ctlTitle2.Style = buttonResource[AppResources.ResourceKeys.CF()] as Style;
+            ctlTitle2.Style = buttonResource[AppResources.ResourceKeys.TitleStyleName()] as Style;
             spButtons.Children.Add(ctlTitle2);
 
             // txtWarningCount
@@ -978,21 +978,21 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // The 702 layout shows the recalculated count, not the stored WarningCount.
             txtWarningCount.Text = this.StrWarningCountCalc;
             txtWarningCount.Width = 60;
-            txtWarningCount.Style = buttonResource[AppResources.ResourceKeys.CE()] as Style;
+            txtWarningCount.Style = buttonResource[AppResources.ResourceKeys.ValueStyleName()] as Style;
             spButtons.Children.Add(txtWarningCount);
 
             // ctlTitle3
             TextBlock ctlTitle3 = new TextBlock();
-            ctlTitle3.Text = AppResources.ResourceKeys.Ce();
+            ctlTitle3.Text = AppResources.ResourceKeys.PeakLevelLabel();
             ctlTitle3.Width = 120;
-            ctlTitle3.Style = buttonResource[AppResources.ResourceKeys.CF()] as Style;
+            ctlTitle3.Style = buttonResource[AppResources.ResourceKeys.TitleStyleName()] as Style;
             spButtons.Children.Add(ctlTitle3);
 
             // txtStrPeekLevel
             TextBox txtStrPeekLevel = new TextBox();
             txtStrPeekLevel.Text = this.StrPeekLevel;
             txtStrPeekLevel.Width = 150;
-            txtStrPeekLevel.Style = buttonResource[AppResources.ResourceKeys.CE()] as Style;
+            txtStrPeekLevel.Style = buttonResource[AppResources.ResourceKeys.ValueStyleName()] as Style;
             spButtons.Children.Add(txtStrPeekLevel);
         }
 
@@ -1003,13 +1003,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private bool inputCheck()
         {
             // コメント : 制御文字は許可しない, 最大文字数400
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.BQ(), Comment, 400, false) == CommonEnum.CheckResults.Err)
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.CommentLabel(), Comment, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
 
             // コメント : 行数が10行以下であること, 各行の文字列数が40文字以下であること
-            if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.BQ(), this.frmMaster.NameTextBox, 10, 40) == CommonEnum.CheckResults.Err)
+            if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.CommentLabel(), this.frmMaster.NameTextBox, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return false;
             }
@@ -1056,7 +1056,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             bool wkSavePicture = false;
             if (hasChanged())
             {
-                messageInfo.MessageId = AppResources.ResourceKeys.Bq();
+                messageInfo.MessageId = AppResources.ResourceKeys.SaveBeforeCsvConfirmMessageId();
                 CommonEnum.FrmResults ret = this.commonLibrary.ShowMessage(messageInfo);
                 if (ret == CommonEnum.FrmResults.Ok)
                 {
@@ -1078,7 +1078,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             System.Windows.Forms.SaveFileDialog sdFileDlg = new System.Windows.Forms.SaveFileDialog();
             FileUtil.SetInitialDirectory(sdFileDlg, this.appInfo.PreviousInfo.CsvSaveFolder);
             sdFileDlg.FileName = targetFile;
-            sdFileDlg.Filter = AppResources.ResourceKeys.BR();
+            sdFileDlg.Filter = AppResources.ResourceKeys.CsvFileFilter();
 
             // Closing the dialog without OK ends the export. Any save made above stays saved.
             if (sdFileDlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
@@ -1095,7 +1095,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // A record deleted in the meantime ends the export with message ae().
                 if (measureInfo == null)
                 {
-                    messageInfo.MessageId = AppResources.ResourceKeys.ae();
+                    messageInfo.MessageId = AppResources.ResourceKeys.MeasureLoadErrorMessageId();
                     this.commonLibrary.ShowMessage(messageInfo);
                     return;
                 }
@@ -1114,7 +1114,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // The edited comment is put back before the error message, so the message
                     // appears over the user's own text.
                     this.Comment = wkComment;
-                    messageInfo.MessageId = AppResources.ResourceKeys.ae();
+                    messageInfo.MessageId = AppResources.ResourceKeys.MeasureLoadErrorMessageId();
                     this.commonLibrary.ShowMessage(messageInfo);
                     return;
                 }
@@ -1125,7 +1125,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 if (!wkSavePicture)
                 {
                     // CSVファイル出力に失敗しました。
-                    messageInfo.MessageId = AppResources.ResourceKeys.BL();
+                    messageInfo.MessageId = AppResources.ResourceKeys.CsvWriteErrorMessageId();
                     this.commonLibrary.ShowMessage(messageInfo);
                 }
 
@@ -1151,11 +1151,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (wkSavePicture)
             {
                 // 処理が完了しました
-                messageInfo.MessageId = AppResources.ResourceKeys.aG();
+                messageInfo.MessageId = AppResources.ResourceKeys.FileSavedMessageId();
                 // The completion message is built from BeforeString and AfterString around the
                 // aG() message.
-                messageInfo.BeforeString = AppResources.ResourceKeys.ag();
-                messageInfo.AfterString = AppResources.ResourceKeys.Br();
+                messageInfo.BeforeString = AppResources.ResourceKeys.CsvFileReplaceBefore();
+                messageInfo.AfterString = AppResources.ResourceKeys.CsvFileReplaceAfter();
                 this.commonLibrary.ShowMessage(messageInfo);
             }
         }
@@ -1171,7 +1171,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 編集したコメントを保存して、CSVを出力するかを確認
             if (hasChanged())
             {
-                messageInfo.MessageId = AppResources.ResourceKeys.BS();
+                messageInfo.MessageId = AppResources.ResourceKeys.SaveBeforeSendConfirmMessageId();
                 CommonEnum.FrmResults ret = this.commonLibrary.ShowMessage(messageInfo);
                 if (ret == CommonEnum.FrmResults.Ok)
                 {
@@ -1187,7 +1187,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             else
             {
                 // Even with nothing changed, the user must confirm before any mail is sent.
-                messageInfo.MessageId = AppResources.ResourceKeys.Bs();
+                messageInfo.MessageId = AppResources.ResourceKeys.SendMailConfirmMessageId();
                 if (this.commonLibrary.ShowMessage(messageInfo) != CommonEnum.FrmResults.Ok)
                 {
                     return;
@@ -1213,7 +1213,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 if (measureInfo == null)
                 {
                     messageInfo = new MessageDispInfo();
-                    messageInfo.MessageId = AppResources.ResourceKeys.ae();
+                    messageInfo.MessageId = AppResources.ResourceKeys.MeasureLoadErrorMessageId();
                     this.commonLibrary.ShowMessage(messageInfo);
                     return;
                 }
@@ -1229,7 +1229,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // The edit is restored before the error message, as in SaveCsv.
                     this.Comment = wkComment;
                     messageInfo = new MessageDispInfo();
-                    messageInfo.MessageId = AppResources.ResourceKeys.ae();
+                    messageInfo.MessageId = AppResources.ResourceKeys.MeasureLoadErrorMessageId();
                     this.commonLibrary.ShowMessage(messageInfo);
                     return;
                 }
@@ -1249,7 +1249,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 {
                     this.Comment = wkComment;
                     messageInfo = new MessageDispInfo();
-                    messageInfo.MessageId = AppResources.ResourceKeys.d();
+                    messageInfo.MessageId = AppResources.ResourceKeys.cannotSendMail();
                     this.commonLibrary.ShowMessage(messageInfo);
                     return;
                 }
@@ -1265,7 +1265,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             // メール送信完了メッセージ
             messageInfo = new MessageDispInfo();
-            messageInfo.MessageId = AppResources.ResourceKeys.BT();
+            messageInfo.MessageId = AppResources.ResourceKeys.SendMailCompletedMessageId();
             this.commonLibrary.ShowMessage(messageInfo);
         }
 
@@ -1276,7 +1276,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         public bool DeleteMeasure()
         {
             MessageDispInfo messageInfo = new MessageDispInfo();
-            messageInfo.MessageId = AppResources.ResourceKeys.Bt();
+            messageInfo.MessageId = AppResources.ResourceKeys.DeleteConfirmMessageId();
             // Files are removed first, then the key is dropped from the list and from the current
             // selection. After that the key is no longer reachable from AppKeyInfo.
             if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
@@ -1304,7 +1304,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 // 削除完了メッセージ
                 messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.BU();
+                messageInfo.MessageId = AppResources.ResourceKeys.DeleteCompletedMessageId();
                 this.commonLibrary.ShowMessage(messageInfo);
                 return true;
             }
@@ -1319,7 +1319,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         public bool GoToReportEdit()
         {
             MessageDispInfo messageInfo = new MessageDispInfo();
-            messageInfo.MessageId = AppResources.ResourceKeys.Bu();
+            messageInfo.MessageId = AppResources.ResourceKeys.ReportEditConfirmMessageId();
             // The first prompt confirms leaving the screen. Only then is the user asked about
             // unsaved edits.
             if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
@@ -1327,7 +1327,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // 編集したコメントを保存して、保存するかを確認
                 if (this.hasChanged())
                 {
-                    messageInfo.MessageId = AppResources.ResourceKeys.BV();
+                    messageInfo.MessageId = AppResources.ResourceKeys.SaveBeforeReportConfirmMessageId();
                     CommonEnum.FrmResults ret = this.commonLibrary.ShowMessage(messageInfo);
                     if (ret == CommonEnum.FrmResults.Ok)
                     {
@@ -1337,7 +1337,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                         }
                         else
                         {
-                            messageInfo.MessageId = AppResources.ResourceKeys.Bv();
+                            messageInfo.MessageId = AppResources.ResourceKeys.SaveCompletedMessageId();
                             this.commonLibrary.ShowMessage(messageInfo);
                         }
                     }
@@ -1364,7 +1364,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         public void SaveMeasure()
         {
             MessageDispInfo messageInfo = new MessageDispInfo();
-            messageInfo.MessageId = AppResources.ResourceKeys.BW();
+            messageInfo.MessageId = AppResources.ResourceKeys.SaveConfirmMessageId();
             // The completion message is shown only if validation passes and the save has run.
             if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
@@ -1375,7 +1375,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 // 更新完了メッセージ
                 messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.Bv();
+                messageInfo.MessageId = AppResources.ResourceKeys.SaveCompletedMessageId();
                 this.commonLibrary.ShowMessage(messageInfo);
             }
         }
@@ -1391,7 +1391,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (this.hasChanged())
             {
                 messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.Bw();
+                messageInfo.MessageId = AppResources.ResourceKeys.BackConfirmMessageId();
                 // OK here means leaving and discarding edits, so the temporaries are removed. Any
                 // other answer stays on the screen.
                 if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)

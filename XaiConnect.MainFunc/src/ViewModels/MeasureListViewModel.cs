@@ -1111,7 +1111,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 //選択レコードがない場合
                 MessageDispInfo mInfErr = new MessageDispInfo();
-                mInfErr.MessageId = AppResources.ResourceKeys.CN();
+                mInfErr.MessageId = AppResources.ResourceKeys.NoDeleteSelectionMessageId();
                 this.g_commonLibrary.ShowMessage(mInfErr);
                 return;
             }
@@ -1155,7 +1155,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 //選択レコードがない場合
                 MessageDispInfo mInfErr = new MessageDispInfo();
-                mInfErr.MessageId = AppResources.ResourceKeys.CN();
+                mInfErr.MessageId = AppResources.ResourceKeys.NoDeleteSelectionMessageId();
                 this.g_commonLibrary.ShowMessage(mInfErr);
                 return;
             }

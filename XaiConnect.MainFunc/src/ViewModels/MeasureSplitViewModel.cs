@@ -117,7 +117,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.fileOperatorLibrary = new FileOperatorLibrary(this.appInfo);
 
             // 共通ライブラリのインスタンスを作成
-            this.commonLibrary = new CommonLibrary(appInfo, owner, AppResources.ResourceKeys.ErrorLogDirName());
+            this.commonLibrary = new CommonLibrary(appInfo, owner, AppResources.ResourceKeys.MeasureSplitLogName());
 
             // BrowserControlを設定
             this.browserControl = page.mapBrowser;

@@ -74,14 +74,14 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // The bitmap change is raised first. TextVisibility then switches between two
                 // resource values depending on whether an image is present, so the placeholder
                 // text and the image always change together.
-                this.RaisePropertyChanged(AppResources.ResourceKeys.CQ());
+                this.RaisePropertyChanged(AppResources.ResourceKeys.BitmapPropertyName());
                 if (bitmap == null)
                 {
-                    this.TextVisibility = AppResources.ResourceKeys.BM();
+                    this.TextVisibility = AppResources.ResourceKeys.TextVisibilityWithoutPicture();
                 }
                 else
                 {
-                    this.TextVisibility = AppResources.ResourceKeys.Bm();
+                    this.TextVisibility = AppResources.ResourceKeys.TextVisibilityWithPicture();
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             set
             {
                 textVisibility = value;
-                this.RaisePropertyChanged(AppResources.ResourceKeys.Cq());
+                this.RaisePropertyChanged(AppResources.ResourceKeys.TextVisibilityPropertyName());
             }
         }
 
@@ -116,7 +116,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.xmlOperatorLibrary = new XmlOperatorLibrary(this.appInfo);
 
             // 共通処理ライブラリ
-            this.commonLibrary = new CommonLibrary(this.appInfo, owner, AppResources.ResourceKeys.A());
+            this.commonLibrary = new CommonLibrary(this.appInfo, owner, AppResources.ResourceKeys.EmptyText());
 
             // 工事番号
             this.kouji_no = this.appInfo.AppKeyInfo.ImageFileNumber.Value;
@@ -174,12 +174,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         public void SelectPicture()
         {
             OpenFileDialog openfileDialog = new OpenFileDialog();
-            openfileDialog.Title = AppResources.ResourceKeys.CR();
+            openfileDialog.Title = AppResources.ResourceKeys.PictureSelectDialogTitle();
 
             FileUtil.SetInitialDirectory(openfileDialog, this.appInfo.PreviousInfo.PicSaveFolder);
 
-            openfileDialog.DefaultExt = AppResources.ResourceKeys.Cr();
-            openfileDialog.Filter = AppResources.ResourceKeys.CS();
+            openfileDialog.DefaultExt = AppResources.ResourceKeys.PictureExtension();
+            openfileDialog.Filter = AppResources.ResourceKeys.PictureFileFilter();
             // With AddExtension off, the name is used exactly as typed. That is why the extension
             // is checked after the dialog closes rather than trusting the filter.
             openfileDialog.AddExtension = false;;
@@ -192,10 +192,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // two resource extensions are accepted, and anything else shows a message and
                 // leaves the current photo and status unchanged.
                 string strExtension = Path.GetExtension(openfileDialog.FileName).ToLower();
-                if (!strExtension.Equals(AppResources.ResourceKeys.Cr()) && !strExtension.Equals(AppResources.ResourceKeys.Cs()))
+                if (!strExtension.Equals(AppResources.ResourceKeys.PictureExtension()) && !strExtension.Equals(AppResources.ResourceKeys.PictureExtensionJpeg()))
                 {
                     MessageDispInfo messageDispInfo = new MessageDispInfo();
-                    messageDispInfo.MessageId = AppResources.ResourceKeys.CT();
+                    messageDispInfo.MessageId = AppResources.ResourceKeys.InvalidPictureExtensionMessageId();
                     this.commonLibrary.ShowMessage(messageDispInfo);
                     return;
                 }
@@ -237,13 +237,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (Bitmap == null)
             {
                 MessageDispInfo messageDispInfo1 = new MessageDispInfo();
-                messageDispInfo1.MessageId = AppResources.ResourceKeys.Ct();
+                messageDispInfo1.MessageId = AppResources.ResourceKeys.NoPictureToDeleteMessageId();
                 this.commonLibrary.ShowMessage(messageDispInfo1);
                 return;
             }
 
             MessageDispInfo messageDispInfo = new MessageDispInfo();
-            messageDispInfo.MessageId = AppResources.ResourceKeys.CU();
+            messageDispInfo.MessageId = AppResources.ResourceKeys.PictureDeleteConfirmMessageId();
             CommonEnum.FrmResults results = this.commonLibrary.ShowMessage(messageDispInfo);
             if (results == CommonEnum.FrmResults.Ok)
             {
@@ -266,7 +266,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 }
 
                 MessageDispInfo messageDispInfo2 = new MessageDispInfo();
-                messageDispInfo2.MessageId = AppResources.ResourceKeys.Cu();
+                messageDispInfo2.MessageId = AppResources.ResourceKeys.PictureDeletedMessageId();
                 this.commonLibrary.ShowMessage(messageDispInfo2);
             }
         }
@@ -279,13 +279,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (Bitmap == null)
             {
                 MessageDispInfo messageDispInfo = new MessageDispInfo();
-                messageDispInfo.MessageId = AppResources.ResourceKeys.CV();
+                messageDispInfo.MessageId = AppResources.ResourceKeys.NoPictureToExportMessageId();
                 this.commonLibrary.ShowMessage(messageDispInfo);
             }
             else
             {
                 SaveFileDialog savefileDialog = new SaveFileDialog();
-                savefileDialog.Title = AppResources.ResourceKeys.Cv();
+                savefileDialog.Title = AppResources.ResourceKeys.PictureExportDialogTitle();
 
                 // Export always starts in the application folder, not in the folder remembered for
                 // picking.
@@ -293,8 +293,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 // The default name is the job number plus the first extension, for example job
                 // 1234 gives "1234" followed by that extension.
-                savefileDialog.FileName = kouji_no + AppResources.ResourceKeys.Cr();
-                savefileDialog.Filter = AppResources.ResourceKeys.CS();
+                savefileDialog.FileName = kouji_no + AppResources.ResourceKeys.PictureExtension();
+                savefileDialog.Filter = AppResources.ResourceKeys.PictureFileFilter();
                 savefileDialog.AddExtension = true;
                 savefileDialog.CheckFileExists = false;
                 savefileDialog.OverwritePrompt = true;
@@ -306,10 +306,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // The user can still type another extension in the save dialog, so it is
                     // checked again with the same rule as when picking.
                     string strExtension = Path.GetExtension(savefileDialog.FileName).ToLower();
-                    if (!strExtension.Equals(AppResources.ResourceKeys.Cr()) && !strExtension.Equals(AppResources.ResourceKeys.Cs()))
+                    if (!strExtension.Equals(AppResources.ResourceKeys.PictureExtension()) && !strExtension.Equals(AppResources.ResourceKeys.PictureExtensionJpeg()))
                     {
                         MessageDispInfo messageDispInfo = new MessageDispInfo();
-                        messageDispInfo.MessageId = AppResources.ResourceKeys.CT();
+                        messageDispInfo.MessageId = AppResources.ResourceKeys.InvalidPictureExtensionMessageId();
                         this.commonLibrary.ShowMessage(messageDispInfo);
                         return;
                     }

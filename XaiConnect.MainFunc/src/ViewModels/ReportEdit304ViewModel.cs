@@ -447,7 +447,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
             FileUtil.SetInitialDirectory(dialog, appInfo.PreviousInfo.ReportSaveFolder);
             dialog.FileName = key + AppResources.ResourceKeys.ReportExtension();
-            dialog.Filter = AppResources.ResourceKeys.FilterLayout();
+            dialog.Filter = AppResources.ResourceKeys.PdfFileFilter();
 
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -550,7 +550,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (this.MeasureRecords.Count == 1)
             {
                 MessageDispInfo messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.CompleteReportMessageId();
+                messageInfo.MessageId = AppResources.ResourceKeys.ReleaseLastMeasureMessageId();
                 commonLibrary.ShowMessage(messageInfo);
 
                 return;

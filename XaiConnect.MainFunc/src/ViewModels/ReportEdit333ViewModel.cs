@@ -280,7 +280,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (isReEdit)
             {
                 MessageDispInfo outputMessage = new MessageDispInfo();
-                outputMessage.MessageId = AppResources.ResourceKeys.Get_0200();
+                outputMessage.MessageId = AppResources.ResourceKeys.DispReadMeasureMessageId();
                 this.commonLibrary.ShowMessage(outputMessage);
             }
         }
@@ -291,42 +291,42 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo getData(string ownerPath)
         {
             // 会社名チェック
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0208()
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionCompanyField()
                     , this.CompanyName, 30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 立案者チェック
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0212()
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionRapporteurField()
                     , this.RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 部署名チェック
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0214()
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionDivisionField()
                     , this.DivisionName, 60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 社員番号チェック
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0216()
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionEmployeeCodeField()
                     , this.EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // コメント①チェック
-            if (this.checkLib.CheckText(AppResources.ResourceKeys.Get_0218()
+            if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionComment1Field()
                     , this.Comment1, 400, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // コメント②チェック
-            if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.Get_0182()
+            if (this.checkLib.CheckTextLineCount(AppResources.ResourceKeys.AttentionComment2Field()
                     , this._txtComment2, 10, 40) == CommonEnum.CheckResults.Err)
             {
                 return null;
@@ -537,7 +537,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 // A new report has no key yet, so one is built from a resource prefix and the
                 // current time to the second; two saves within the same second would produce the
                 // same key.
-                ownerPath = AppResources.ResourceKeys.Get_3131() + DateTime.Now.ToString(AppResources.ResourceKeys.DFomat_YMDhms_2());
+                ownerPath = AppResources.ResourceKeys.ReportFileName() + DateTime.Now.ToString(AppResources.ResourceKeys.SubNameFormat());
             }
 
             // 保存
@@ -545,8 +545,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
             FileUtil.SetInitialDirectory(saveFileDialog1, this.appInfo.PreviousInfo.ReportSaveFolder);
 
-            saveFileDialog1.FileName = ownerPath + AppResources.ResourceKeys.Get_0220();
-            saveFileDialog1.Filter = AppResources.ResourceKeys.Get_0098_2();
+            saveFileDialog1.FileName = ownerPath + AppResources.ResourceKeys.ReportExtension();
+            saveFileDialog1.Filter = AppResources.ResourceKeys.PdfFileFilter();
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -569,7 +569,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                     if (!isMovePdf)
                     {
-                        outputMessage.MessageId = AppResources.ResourceKeys.Get_0174();
+                        outputMessage.MessageId = AppResources.ResourceKeys.OutputAttentionMessageId();
                         this.commonLibrary.ShowMessage(outputMessage);
                     }
                 }
@@ -589,7 +589,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 if (isMovePdf)
                 {
-                    outputMessage.MessageId = AppResources.ResourceKeys.Get_0202();
+                    outputMessage.MessageId = AppResources.ResourceKeys.OutputMessageId();
                     this.commonLibrary.ShowMessage(outputMessage);
                 }
             }
@@ -607,11 +607,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // 新規時の処理
             if (string.IsNullOrEmpty(this.reportFilePath))
             {
-                ownerPath = AppResources.ResourceKeys.Get_3131() + DateTime.Now.ToString(AppResources.ResourceKeys.DFomat_YMDhms_2());
+                ownerPath = AppResources.ResourceKeys.ReportFileName() + DateTime.Now.ToString(AppResources.ResourceKeys.SubNameFormat());
             }
 
             MessageDispInfo outputMessage = new MessageDispInfo();
-            outputMessage.MessageId = AppResources.ResourceKeys.Get_0176();
+            outputMessage.MessageId = AppResources.ResourceKeys.SaveReportMessageId();
 
             // 確認メッセージ
             if (this.commonLibrary.ShowMessage(outputMessage) == CommonEnum.FrmResults.Ok)
@@ -633,7 +633,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 }
 
                 outputMessage = new MessageDispInfo();
-                outputMessage.MessageId = AppResources.ResourceKeys.Get_0178();
+                outputMessage.MessageId = AppResources.ResourceKeys.SaveCompleteMessageId();
                 this.commonLibrary.ShowMessage(outputMessage);
             }
         }
@@ -652,7 +652,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (this.isDataChanged())
             {
                 MessageDispInfo messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.Get_0092();
+                messageInfo.MessageId = AppResources.ResourceKeys.NoSaveMessageId();
 
                 if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
                 {
@@ -678,13 +678,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (this.MeasureRecords.Count == 1)
             {
                 messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.Get_0166();
+                messageInfo.MessageId = AppResources.ResourceKeys.ReleaseLastMeasureMessageId();
                 this.commonLibrary.ShowMessage(messageInfo);
                 return;
             }
 
             messageInfo = new MessageDispInfo();
-            messageInfo.MessageId = AppResources.ResourceKeys.Get_0158();
+            messageInfo.MessageId = AppResources.ResourceKeys.ReleaseMeasureDataMessageId();
 
             if (this.commonLibrary.ShowMessage(messageInfo) == CommonEnum.FrmResults.Ok)
             {
@@ -706,7 +706,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 this.MeasureDate = this.GetEarliestMeasureStartDate();
 
                 messageInfo = new MessageDispInfo();
-                messageInfo.MessageId = AppResources.ResourceKeys.Get_0168();
+                messageInfo.MessageId = AppResources.ResourceKeys.ReleaseCompleteMessageId();
                 this.commonLibrary.ShowMessage(messageInfo);
             }
         }

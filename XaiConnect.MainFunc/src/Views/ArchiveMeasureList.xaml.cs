@@ -51,8 +51,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             {
                 // A local CommonLibrary is built here because the page's field may not be usable
                 // when construction fails; Window.GetWindow can still be null at this point.
-                CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), ResourceKeys.A());
-                commonLibrary.ExecException(ex, ResourceKeys.A());
+                CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), ResourceKeys.EmptyText());
+                commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
         #endregion
@@ -85,7 +85,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
             finally
             {
@@ -109,7 +109,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -128,7 +128,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -145,7 +145,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -162,7 +162,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -186,14 +186,14 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 }
                 else
                 {
-                    throw new Exception(ResourceKeys.a());
+                    throw new Exception(ResourceKeys.cannotGoBack());
                 }
             }
             catch (Exception ex)
             {
                 // Failing to go back leaves no page to show, so the error is reported and the
                 // application shuts down.
-                this.commonLibrary.ExecException(ex, ResourceKeys.B());
+                this.commonLibrary.ExecException(ex, ResourceKeys.cannotShutdown());
                 base.Shutdown();
             }
         }
@@ -211,7 +211,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -230,7 +230,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 

@@ -36,8 +36,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // A new CommonLibrary is built here so the failure can still be reported even if
                 // the page fails during construction.
                 CommonXaiConnect.Class.CommonLibrary commonLibrary =
-                new CommonXaiConnect.Class.CommonLibrary(pAppInfo, Window.GetWindow(this), AppResources.ResourceKeys.className());
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                new CommonXaiConnect.Class.CommonLibrary(pAppInfo, Window.GetWindow(this), AppResources.ResourceKeys.MeasureEditExceptionMessageId());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -103,7 +103,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -126,7 +126,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -175,7 +175,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -192,7 +192,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -208,7 +208,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -225,7 +225,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
     }

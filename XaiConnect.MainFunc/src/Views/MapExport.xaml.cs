@@ -47,8 +47,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), ResourceKeys.A());
-                commonLibrary.ExecException(ex, ResourceKeys.A());
+                CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), ResourceKeys.EmptyText());
+                commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -81,7 +81,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     }
                     else
                     {
-                        throw new Exception(ResourceKeys.a());
+                        throw new Exception(ResourceKeys.cannotGoBack());
                     }
                 }
                 else if (appInfo.AppKeyInfo.IsBack)
@@ -113,7 +113,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
         
@@ -138,7 +138,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -162,12 +162,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 }
                 else
                 {
-                    throw new Exception(ResourceKeys.a());
+                    throw new Exception(ResourceKeys.cannotGoBack());
                 }
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.B());
+                this.commonLibrary.ExecException(ex, ResourceKeys.cannotShutdown());
                 base.Shutdown();
             }
         }
@@ -183,11 +183,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             {
                 // Zooming is done by a script inside the map page, so it fails until the browser
                 // has loaded a document that defines that function.
-                this.mapBrowser.InvokeScript(ResourceKeys.C());
+                this.mapBrowser.InvokeScript(ResourceKeys.ZoomInScript());
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -200,11 +200,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
         {
             try
             {
-                this.mapBrowser.InvokeScript(ResourceKeys.c());
+                this.mapBrowser.InvokeScript(ResourceKeys.ZoomOutScript());
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 

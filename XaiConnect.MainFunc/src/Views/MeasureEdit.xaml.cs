@@ -38,8 +38,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // A local CommonLibrary is built so a failure during construction can still be
                 // reported.
                 CommonXaiConnect.Class.CommonLibrary commonLibrary =
-                    new CommonXaiConnect.Class.CommonLibrary(pAppInfo, Window.GetWindow(this), AppResources.ResourceKeys.className());
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                    new CommonXaiConnect.Class.CommonLibrary(pAppInfo, Window.GetWindow(this), AppResources.ResourceKeys.MeasureEditExceptionMessageId());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
         #endregion
@@ -116,7 +116,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
         #endregion
@@ -134,7 +134,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -155,7 +155,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -188,7 +188,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -203,7 +203,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -236,7 +236,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -288,7 +288,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -303,7 +303,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
 
@@ -318,7 +318,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                commonLibrary.ExecException(ex, AppResources.ResourceKeys.className());
+                commonLibrary.ExecException(ex, AppResources.ResourceKeys.MeasureEditExceptionMessageId());
             }
         }
         #endregion

@@ -47,8 +47,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), ResourceKeys.A());
-                commonLibrary.ExecException(ex, ResourceKeys.A());
+                CommonLibrary commonLibrary = new CommonLibrary(pAppInfo, Window.GetWindow(this), ResourceKeys.EmptyText());
+                commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -80,7 +80,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     }
                     else
                     {
-                        throw new Exception(ResourceKeys.a());
+                        throw new Exception(ResourceKeys.cannotGoBack());
                     }
                 }
 
@@ -106,7 +106,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -123,7 +123,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -140,11 +140,11 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (SmtpException se)
             {
-                this.commonLibrary.ExecException(se, ResourceKeys.d());
+                this.commonLibrary.ExecException(se, ResourceKeys.cannotSendMail());
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
         
@@ -169,7 +169,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -186,7 +186,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -214,13 +214,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     }
                     else
                     {
-                        throw new Exception(ResourceKeys.a());
+                        throw new Exception(ResourceKeys.cannotGoBack());
                     }
                 }
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -248,7 +248,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     }
                     else
                     {
-                        throw new Exception(ResourceKeys.a());
+                        throw new Exception(ResourceKeys.cannotGoBack());
                     }
                 }
             }
@@ -256,7 +256,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             {
                 // Failing to go back leaves no page to show, so the error is reported and the
                 // application shuts down.
-                this.commonLibrary.ExecException(ex, ResourceKeys.B());
+                this.commonLibrary.ExecException(ex, ResourceKeys.cannotShutdown());
                 base.Shutdown();
             }
         }
@@ -277,7 +277,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -295,7 +295,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -313,7 +313,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 
@@ -331,7 +331,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
             catch (Exception ex)
             {
-                this.commonLibrary.ExecException(ex, ResourceKeys.A());
+                this.commonLibrary.ExecException(ex, ResourceKeys.EmptyText());
             }
         }
 

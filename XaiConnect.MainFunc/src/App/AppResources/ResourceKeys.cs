@@ -9,14 +9,14 @@ namespace AppResources {
         /// <summary>
         /// 空文字（生成元名・該当なしの表示）
         /// </summary>
-        public static string A() {
+        public static string EmptyText() {
             return string.Empty;
         }
 
         /// <summary>
         /// 計測編集の例外エラー
         /// </summary>
-        public static string className() {
+        public static string MeasureEditExceptionMessageId() {
             return "MEASUREEDIT_EXCEPTION_E01_1";
         }
 
@@ -42,548 +42,527 @@ namespace AppResources {
         }
 
         /// <summary>
-        /// 戻り先の画面がない
-        /// </summary>
-        public static string a() {
-            return "戻り先の画面がありません。";
-        }
-
-        /// <summary>
-        /// 画面を閉じる処理のエラー（アプリケーション終了）
-        /// </summary>
-        public static string B() {
-            return "COMMON_CLOSE_E01_1";
-        }
-
-        /// <summary>
-        /// メール送信エラー
-        /// </summary>
-        public static string d() {
-            return "MEASUREEDIT_SENDMAIL_E01_1";
-        }
-
-        /// <summary>
         /// 測定データ読込エラー
         /// </summary>
-        public static string ae() {
+        public static string MeasureLoadErrorMessageId() {
             return "MEASUREEDIT_LOADERROR_E01_1";
         }
 
         /// <summary>
         /// 警報回数の単位
         /// </summary>
-        public static string Cc() {
+        public static string WarningCountUnit() {
             return "回";
         }
 
         /// <summary>
         /// プロパティ名：画像1
         /// </summary>
-        public static string Bl() {
+        public static string Bitmap1PropertyName() {
             return "Bitmap1";
         }
 
         /// <summary>
         /// プロパティ名：画像2
         /// </summary>
-        public static string BN() {
+        public static string Bitmap2PropertyName() {
             return "Bitmap2";
         }
 
         /// <summary>
         /// プロパティ名：画像3
         /// </summary>
-        public static string Bn() {
+        public static string Bitmap3PropertyName() {
             return "Bitmap3";
         }
 
         /// <summary>
         /// プロパティ名：画像説明1
         /// </summary>
-        public static string BO() {
+        public static string TextVisibility1PropertyName() {
             return "TextVisibility1";
         }
 
         /// <summary>
         /// プロパティ名：画像説明2
         /// </summary>
-        public static string Bo() {
+        public static string TextVisibility2PropertyName() {
             return "TextVisibility2";
         }
 
         /// <summary>
         /// プロパティ名：画像説明3
         /// </summary>
-        public static string BP() {
+        public static string TextVisibility3PropertyName() {
             return "TextVisibility3";
         }
 
         /// <summary>
         /// 画像なしの時のテキスト表示
         /// </summary>
-        public static string BM() {
+        public static string TextVisibilityWithoutPicture() {
             return "Hidden";
         }
 
         /// <summary>
         /// 画像ありの時のテキスト表示
         /// </summary>
-        public static string Bm() {
+        public static string TextVisibilityWithPicture() {
             return "Visible";
         }
 
         /// <summary>
         /// 測定情報読込エラー
         /// </summary>
-        public static string Bp() {
+        public static string MeasureInfoLoadErrorText() {
             return "測定情報を読み込めませんでした。";
         }
 
         /// <summary>
         /// 項目名：警報回数
         /// </summary>
-        public static string CD() {
+        public static string WarningCountLabel() {
             return "警報回数";
         }
 
         /// <summary>
         /// 項目名：ピーク鳴動レベル
         /// </summary>
-        public static string Ce() {
+        public static string PeakLevelLabel() {
             return "ピーク鳴動レベル";
         }
 
         /// <summary>
         /// 項目名：ガス種
         /// </summary>
-        public static string Cf() {
+        public static string GasKindLabel() {
             return "ガス種";
         }
 
         /// <summary>
         /// スタイル名：先頭の項目名
         /// </summary>
-        public static string Cd() {
+        public static string FirstTitleStyleName() {
             return "TitleTextFirstStyle";
         }
 
         /// <summary>
         /// スタイル名：項目名
         /// </summary>
-        public static string CF() {
+        public static string TitleStyleName() {
             return "TitleTextStyle";
         }
 
         /// <summary>
         /// スタイル名：値
         /// </summary>
-        public static string CE() {
+        public static string ValueStyleName() {
             return "ValueTextBoxStyle";
         }
 
         /// <summary>
         /// 項目名：コメント
         /// </summary>
-        public static string BQ() {
+        public static string CommentLabel() {
             return "コメント";
         }
 
         /// <summary>
         /// 保存してCSV保存するか確認（はい：保存、キャンセル：保存せず続行）
         /// </summary>
-        public static string Bq() {
+        public static string SaveBeforeCsvConfirmMessageId() {
             return "MEASUREEDIT702_SAVECSVCONFIRM_Q01_3";
         }
 
         /// <summary>
         /// CSVファイルのフィルター
         /// </summary>
-        public static string BR() {
+        public static string CsvFileFilter() {
             return "CSVファイル (*.csv)|*.csv";
         }
 
         /// <summary>
         /// CSV出力失敗
         /// </summary>
-        public static string BL() {
+        public static string CsvWriteErrorMessageId() {
             return "MEASUREEDIT_CSVWRITE_E01_1";
         }
 
         /// <summary>
         /// ファイル保存完了
         /// </summary>
-        public static string aG() {
+        public static string FileSavedMessageId() {
             return "MEASUREEDIT_FILESAVED_I01_1";
         }
 
         /// <summary>
         /// 置換語：CSVファイル
         /// </summary>
-        public static string ag() {
+        public static string CsvFileReplaceBefore() {
             return "CSVファイル";
         }
 
         /// <summary>
         /// 置換後：指定したフォルダのCSVファイル
         /// </summary>
-        public static string Br() {
+        public static string CsvFileReplaceAfter() {
             return "指定したフォルダにCSVファイル";
         }
 
         /// <summary>
         /// 保存してメール送信するか確認（はい：保存、キャンセル：保存せず続行）
         /// </summary>
-        public static string BS() {
+        public static string SaveBeforeSendConfirmMessageId() {
             return "MEASUREEDIT702_SAVESENDCONFIRM_Q01_3";
         }
 
         /// <summary>
         /// メール送信確認
         /// </summary>
-        public static string Bs() {
+        public static string SendMailConfirmMessageId() {
             return "MEASUREEDIT_SENDCONFIRM_Q01_4";
         }
 
         /// <summary>
         /// メール送信完了
         /// </summary>
-        public static string BT() {
+        public static string SendMailCompletedMessageId() {
             return "MEASUREEDIT_SENDMAIL_I01_1";
         }
 
         /// <summary>
         /// 削除確認
         /// </summary>
-        public static string Bt() {
+        public static string DeleteConfirmMessageId() {
             return "MEASUREEDIT_DELETECONFIRM_Q01_4";
         }
 
         /// <summary>
         /// 削除完了
         /// </summary>
-        public static string BU() {
+        public static string DeleteCompletedMessageId() {
             return "MEASUREEDIT_DELETE_I01_1";
         }
 
         /// <summary>
         /// 報告書編集へ遷移確認
         /// </summary>
-        public static string Bu() {
+        public static string ReportEditConfirmMessageId() {
             return "MEASUREEDIT_REPORTCONFIRM_Q01_4";
         }
 
         /// <summary>
         /// 保存して報告書編集へ遷移するか確認（はい：保存、キャンセル：破棄して遷移）
         /// </summary>
-        public static string BV() {
+        public static string SaveBeforeReportConfirmMessageId() {
             return "MEASUREEDIT702_SAVEREPORTCONFIRM_Q01_3";
         }
 
         /// <summary>
         /// 保存完了
         /// </summary>
-        public static string Bv() {
+        public static string SaveCompletedMessageId() {
             return "MEASUREEDIT_SAVE_I01_1";
         }
 
         /// <summary>
         /// 保存確認
         /// </summary>
-        public static string BW() {
+        public static string SaveConfirmMessageId() {
             return "MEASUREEDIT_SAVECONFIRM_Q01_4";
         }
 
         /// <summary>
         /// 編集破棄確認
         /// </summary>
-        public static string Bw() {
+        public static string BackConfirmMessageId() {
             return "MEASUREEDIT_BACKCONFIRM_Q01_4";
         }
 
         /// <summary>
         /// 削除する計測データ未選択
         /// </summary>
-        public static string CN() {
+        public static string NoDeleteSelectionMessageId() {
             return "MEASURELIST_NODELETE_W01_1";
         }
 
         /// <summary>
         /// プロパティ名：画像
         /// </summary>
-        public static string CQ() {
+        public static string BitmapPropertyName() {
             return "Bitmap";
         }
 
         /// <summary>
         /// プロパティ名：テキスト表示
         /// </summary>
-        public static string Cq() {
+        public static string TextVisibilityPropertyName() {
             return "TextVisibility";
         }
 
         /// <summary>
         /// 写真選択ダイアログのタイトル
         /// </summary>
-        public static string CR() {
+        public static string PictureSelectDialogTitle() {
             return "写真の選択";
         }
 
         /// <summary>
         /// 写真の拡張子
         /// </summary>
-        public static string Cr() {
+        public static string PictureExtension() {
             return ".jpg";
         }
 
         /// <summary>
         /// 写真の拡張子（別表記）
         /// </summary>
-        public static string Cs() {
+        public static string PictureExtensionJpeg() {
             return ".jpeg";
         }
 
         /// <summary>
         /// 写真ファイルのフィルター
         /// </summary>
-        public static string CS() {
+        public static string PictureFileFilter() {
             return "JPEGファイル (*.jpg;*.jpeg)|*.jpg;*.jpeg";
         }
 
         /// <summary>
         /// 写真の拡張子不正
         /// </summary>
-        public static string CT() {
+        public static string InvalidPictureExtensionMessageId() {
             return "PICTUREEDIT_EXTENSION_W01_1";
         }
 
         /// <summary>
         /// 削除する写真なし
         /// </summary>
-        public static string Ct() {
+        public static string NoPictureToDeleteMessageId() {
             return "PICTUREEDIT_NODELETE_W01_1";
         }
 
         /// <summary>
         /// 写真削除確認
         /// </summary>
-        public static string CU() {
+        public static string PictureDeleteConfirmMessageId() {
             return "PICTUREEDIT_DELETECONFIRM_Q01_4";
         }
 
         /// <summary>
         /// 写真削除完了
         /// </summary>
-        public static string Cu() {
+        public static string PictureDeletedMessageId() {
             return "PICTUREEDIT_DELETE_I01_1";
         }
 
         /// <summary>
         /// 出力する写真なし
         /// </summary>
-        public static string CV() {
+        public static string NoPictureToExportMessageId() {
             return "PICTUREEDIT_NOEXPORT_W01_1";
         }
 
         /// <summary>
         /// 写真出力ダイアログのタイトル
         /// </summary>
-        public static string Cv() {
+        public static string PictureExportDialogTitle() {
             return "写真の出力";
         }
 
         /// <summary>
         /// グラフ(304)：横軸
         /// </summary>
-        public static string cI() {
+        public static string TimeAxisTitle() {
             return "時刻";
         }
 
         /// <summary>
         /// グラフ(304)：縦軸（%LEL）
         /// </summary>
-        public static string ci() {
+        public static string LelConcentrationAxisTitle() {
             return "濃度(%LEL)";
         }
 
         /// <summary>
         /// グラフ：縦軸
         /// </summary>
-        public static string cJ() {
+        public static string ConcentrationAxisTitle() {
             return "濃度";
         }
 
         /// <summary>
         /// グラフ(304)：縦軸（vol%）
         /// </summary>
-        public static string cj() {
+        public static string VolConcentrationAxisTitle() {
             return "濃度(vol%)";
         }
 
         /// <summary>
         /// グラフ画像ファイル名の前置き（報告書PDFが読むファイル名）
         /// </summary>
-        public static string cK() {
+        public static string ChartImageFilePrefix() {
             return PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_FILENAME_MONITOR;
         }
 
         /// <summary>
         /// グラフ画像ファイル名の末尾と拡張子（報告書PDFが読むファイル名）
         /// </summary>
-        public static string ck() {
+        public static string ChartImageFileSuffix() {
             return PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_CHART_SUM + PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_IMAGE_EXTENSION;
         }
 
         /// <summary>
         /// グラフ(304)：識別結果0
         /// </summary>
-        public static string cN() {
+        public static string UnidentifiedSeriesName() {
             return "識別不能";
         }
 
         /// <summary>
         /// グラフ(304)：識別結果1
         /// </summary>
-        public static string cM() {
+        public static string MethaneSeriesName() {
             return "メタン";
         }
 
         /// <summary>
         /// グラフ(304)：識別結果2
         /// </summary>
-        public static string cL() {
+        public static string Gas13ASeriesName() {
             return "13A";
         }
 
         /// <summary>
         /// グラフ(304)：識別結果3
         /// </summary>
-        public static string cl() {
+        public static string Gas13AOrOtherSeriesName() {
             return "13A又はその他";
         }
 
         /// <summary>
         /// グラフ(304)：識別結果4
         /// </summary>
-        public static string cm() {
+        public static string LpgOrOtherSeriesName() {
             return "LPG又はその他";
         }
 
         /// <summary>
         /// グラフ(304)：エラー画面表示
         /// </summary>
-        public static string cn() {
+        public static string ErrorScreenSeriesName() {
             return "エラー画面";
         }
 
         /// <summary>
         /// グラフ(304)：棒の幅の設定名
         /// </summary>
-        public static string cO() {
+        public static string PointWidthPropertyName() {
             return "PointWidth";
         }
 
         /// <summary>
         /// グラフ(304)：棒の幅
         /// </summary>
-        public static string co() {
+        public static string PointWidthValue() {
             return "1";
         }
 
         /// <summary>
         /// グラフ(333)：横軸
         /// </summary>
-        public static string cP() {
+        public static string ElapsedSecondsAxisTitle() {
             return "経過時間(秒)";
         }
 
         /// <summary>
         /// グラフ(333)：目盛0
         /// </summary>
-        public static string cp() {
+        public static string ZeroLabel() {
             return "0";
         }
 
         /// <summary>
         /// グラフ(333)：目盛1000
         /// </summary>
-        public static string cQ() {
+        public static string Tick1000Label() {
             return "1000";
         }
 
         /// <summary>
         /// グラフ(333)：目盛2000
         /// </summary>
-        public static string cq() {
+        public static string Tick2000Label() {
             return "2000";
         }
 
         /// <summary>
         /// グラフ(333)：目盛3000
         /// </summary>
-        public static string cR() {
+        public static string Tick3000Label() {
             return "3000";
         }
 
         /// <summary>
         /// グラフ(333)：目盛4000
         /// </summary>
-        public static string cr() {
+        public static string Tick4000Label() {
             return "4000";
         }
 
         /// <summary>
         /// グラフ(333)：目盛5000
         /// </summary>
-        public static string cS() {
+        public static string Tick5000Label() {
             return "5000";
         }
 
         /// <summary>
         /// グラフ(333)：判定レベル1
         /// </summary>
-        public static string cs() {
+        public static string Level1Label() {
             return "1";
         }
 
         /// <summary>
         /// グラフ(333)：判定レベル2
         /// </summary>
-        public static string al() {
+        public static string Level2Label() {
             return "2";
         }
 
         /// <summary>
         /// グラフ(333)：判定レベル3
         /// </summary>
-        public static string aM() {
+        public static string Level3Label() {
             return "3";
         }
 
         /// <summary>
         /// グラフ(333)：判定レベル4
         /// </summary>
-        public static string cT() {
+        public static string Level4Label() {
             return "4";
         }
 
         /// <summary>
         /// グラフ(333)：AL1未満の系列
         /// </summary>
-        public static string ct() {
+        public static string BelowAl1SeriesName() {
             return "AL1未満";
         }
 
         /// <summary>
         /// グラフ(333)：AL1以上の系列
         /// </summary>
-        public static string cU() {
+        public static string Al1OrAboveSeriesName() {
             return "AL1以上";
         }
 
         /// <summary>
         /// グラフ(333)：AL2以上の系列
         /// </summary>
-        public static string cu() {
+        public static string Al2OrAboveSeriesName() {
             return "AL2以上";
         }
 
@@ -592,125 +571,68 @@ namespace AppResources {
 
         #region 報告書・アーカイブ
 
-        /// <summary>報告書編集（304）：読み込めない測定データがありました</summary>
+        /// <summary>報告書編集（304・333）：読み込めない測定データがありました</summary>
         public static string DispReadMeasureMessageId() { return "REPORTEDIT_MEASUREMISSING_W01_1"; }
 
-        /// <summary>報告書編集（304）：項目名</summary>
+        /// <summary>報告書編集（304・333）：項目名</summary>
         public static string AttentionCompanyField() { return "会社名"; }
 
-        /// <summary>報告書編集（304）：項目名</summary>
+        /// <summary>報告書編集（304・333）：項目名</summary>
         public static string AttentionRapporteurField() { return "報告者名"; }
 
-        /// <summary>報告書編集（304）：項目名</summary>
+        /// <summary>報告書編集（304・333）：項目名</summary>
         public static string AttentionDivisionField() { return "部署名"; }
 
-        /// <summary>報告書編集（304）：項目名</summary>
+        /// <summary>報告書編集（304・333）：項目名</summary>
         public static string AttentionEmployeeCodeField() { return "社員番号"; }
 
-        /// <summary>報告書編集（304）：項目名</summary>
+        /// <summary>報告書編集（304・333）：項目名</summary>
         public static string AttentionComment1Field() { return "コメント1"; }
 
-        /// <summary>報告書編集（304）：項目名</summary>
+        /// <summary>報告書編集（304・333）：項目名</summary>
         public static string AttentionComment2Field() { return "コメント2"; }
 
         /// <summary>報告書編集（304）：報告日・測定日時の書式</summary>
         public static string FormatDate() { return "yyyy/MM/dd HH:mm:ss"; }
 
-        /// <summary>報告書編集（304）：報告書キーの接頭辞</summary>
+        /// <summary>報告書編集（304・333）：報告書キーの接頭辞</summary>
         public static string ReportFileName() { return "Report_"; }
 
-        /// <summary>報告書編集（304）：報告書キーの日時部の書式</summary>
+        /// <summary>報告書編集（304・333）：報告書キーの日時部の書式</summary>
         public static string SubNameFormat() { return "yyyyMMddHHmmss"; }
 
-        /// <summary>報告書編集（304）：PDFの拡張子</summary>
+        /// <summary>報告書編集（304・333）：PDFの拡張子</summary>
         public static string ReportExtension() { return ".pdf"; }
 
-        /// <summary>報告書編集（304）：PDF保存ダイアログのフィルタ</summary>
-        public static string FilterLayout() { return "PDFファイル (*.pdf)|*.pdf"; }
+        /// <summary>報告書編集（304・333）：PDF保存ダイアログのフィルタ</summary>
+        public static string PdfFileFilter() { return "PDFファイル (*.pdf)|*.pdf"; }
 
-        /// <summary>報告書編集（304）：PDFファイルの保存に失敗しました</summary>
+        /// <summary>報告書編集（304・333）：PDFファイルの保存に失敗しました</summary>
         public static string OutputAttentionMessageId() { return "REPORTEDIT_PDFCOPY_E01_1"; }
 
-        /// <summary>報告書編集（304）：PDFファイルを保存しました</summary>
+        /// <summary>報告書編集（304・333）：PDFファイルを保存しました</summary>
         public static string OutputMessageId() { return "REPORTEDIT_PDFSAVED_I01_1"; }
 
-        /// <summary>報告書編集（304）：報告書を保存してよろしいですか</summary>
+        /// <summary>報告書編集（304・333）：報告書を保存してよろしいですか</summary>
         public static string SaveReportMessageId() { return "REPORTEDIT_SAVECONFIRM_Q01_4"; }
 
-        /// <summary>報告書編集（304）：報告書を保存しました</summary>
+        /// <summary>報告書編集（304・333）：報告書を保存しました</summary>
         public static string SaveCompleteMessageId() { return "REPORTEDIT_SAVED_I01_1"; }
 
-        /// <summary>報告書編集（304）：編集内容を破棄して戻りますか</summary>
+        /// <summary>報告書編集（304・333）：編集内容を破棄して戻りますか</summary>
         public static string NoSaveMessageId() { return "REPORTEDIT_BACKCONFIRM_Q01_4"; }
 
-        /// <summary>報告書編集（304）：最後の測定データは解除できません</summary>
-        public static string CompleteReportMessageId() { return "REPORTEDIT_RELEASELAST_W01_1"; }
+        /// <summary>報告書編集（304・333）：最後の測定データは解除できません</summary>
+        public static string ReleaseLastMeasureMessageId() { return "REPORTEDIT_RELEASELAST_W01_1"; }
 
-        /// <summary>報告書編集（304）：測定データを解除してよろしいですか</summary>
+        /// <summary>報告書編集（304・333）：測定データを解除してよろしいですか</summary>
         public static string ReleaseMeasureDataMessageId() { return "REPORTEDIT_RELEASECONFIRM_Q01_4"; }
 
-        /// <summary>報告書編集（304）：測定データを解除しました</summary>
+        /// <summary>報告書編集（304・333）：測定データを解除しました</summary>
         public static string ReleaseCompleteMessageId() { return "REPORTEDIT_RELEASED_I01_1"; }
-
-        /// <summary>報告書編集（333）：読み込めない測定データがありました</summary>
-        public static string Get_0200() { return "REPORTEDIT_MEASUREMISSING_W01_1"; }
-
-        /// <summary>報告書編集（333）：項目名</summary>
-        public static string Get_0208() { return "会社名"; }
-
-        /// <summary>報告書編集（333）：項目名</summary>
-        public static string Get_0212() { return "報告者名"; }
-
-        /// <summary>報告書編集（333）：項目名</summary>
-        public static string Get_0214() { return "部署名"; }
-
-        /// <summary>報告書編集（333）：項目名</summary>
-        public static string Get_0216() { return "社員番号"; }
-
-        /// <summary>報告書編集（333）：項目名</summary>
-        public static string Get_0218() { return "コメント1"; }
-
-        /// <summary>報告書編集（333）：項目名</summary>
-        public static string Get_0182() { return "コメント2"; }
 
         /// <summary>報告書編集（333）：報告日・測定日時の書式</summary>
         public static string DFomat_YMDhms() { return "yyyy/MM/dd HH:mm:ss"; }
-
-        /// <summary>報告書編集（333）：報告書キーの接頭辞</summary>
-        public static string Get_3131() { return "Report_"; }
-
-        /// <summary>報告書編集（333）：報告書キーの日時部の書式</summary>
-        public static string DFomat_YMDhms_2() { return "yyyyMMddHHmmss"; }
-
-        /// <summary>報告書編集（333）：PDFの拡張子</summary>
-        public static string Get_0220() { return ".pdf"; }
-
-        /// <summary>報告書編集（333）：PDF保存ダイアログのフィルタ</summary>
-        public static string Get_0098_2() { return "PDFファイル (*.pdf)|*.pdf"; }
-
-        /// <summary>報告書編集（333）：PDFファイルの保存に失敗しました</summary>
-        public static string Get_0174() { return "REPORTEDIT_PDFCOPY_E01_1"; }
-
-        /// <summary>報告書編集（333）：PDFファイルを保存しました</summary>
-        public static string Get_0202() { return "REPORTEDIT_PDFSAVED_I01_1"; }
-
-        /// <summary>報告書編集（333）：報告書を保存してよろしいですか</summary>
-        public static string Get_0176() { return "REPORTEDIT_SAVECONFIRM_Q01_4"; }
-
-        /// <summary>報告書編集（333）：報告書を保存しました</summary>
-        public static string Get_0178() { return "REPORTEDIT_SAVED_I01_1"; }
-
-        /// <summary>報告書編集（333）：編集内容を破棄して戻りますか</summary>
-        public static string Get_0092() { return "REPORTEDIT_BACKCONFIRM_Q01_4"; }
-
-        /// <summary>報告書編集（333）：最後の測定データは解除できません</summary>
-        public static string Get_0166() { return "REPORTEDIT_RELEASELAST_W01_1"; }
-
-        /// <summary>報告書編集（333）：測定データを解除してよろしいですか</summary>
-        public static string Get_0158() { return "REPORTEDIT_RELEASECONFIRM_Q01_4"; }
-
-        /// <summary>報告書編集（333）：測定データを解除しました</summary>
-        public static string Get_0168() { return "REPORTEDIT_RELEASED_I01_1"; }
 
         #endregion
 
@@ -729,13 +651,13 @@ namespace AppResources {
         public static string addCsvAfter() { return "clearCsv"; }
 
         /// <summary>地図エクスポート：地図を拡大するスクリプト関数名</summary>
-        public static string C() { return "zoomIn"; }
+        public static string ZoomInScript() { return "zoomIn"; }
 
         /// <summary>地図エクスポート：地図を縮小するスクリプト関数名</summary>
-        public static string c() { return "zoomOut"; }
+        public static string ZoomOutScript() { return "zoomOut"; }
 
         /// <summary>計測データ分割：ログに書く機能名</summary>
-        public static string ErrorLogDirName() { return "MeasureSplit"; }
+        public static string MeasureSplitLogName() { return "MeasureSplit"; }
 
         /// <summary>計測データ分割：地図ページ（MappingDef.LINEINFOHTML）</summary>
         public static string MapReferenceHtmlFileName() { return "lineinfo.html"; }

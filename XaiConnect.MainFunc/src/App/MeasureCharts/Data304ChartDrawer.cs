@@ -53,18 +53,18 @@ namespace App.MeasureCharts
 			chart.ChartAreas.Clear();
 			chart.ChartAreas.Add("GRAPH");
 			ChartArea chartArea = chart.ChartAreas["GRAPH"];
-			chartArea.AxisX.Title = AppResources.ResourceKeys.cI();
+			chartArea.AxisX.Title = AppResources.ResourceKeys.TimeAxisTitle();
 			if (chartKind == 0)
 			{
-				chartArea.AxisY.Title = AppResources.ResourceKeys.ci();
+				chartArea.AxisY.Title = AppResources.ResourceKeys.LelConcentrationAxisTitle();
 			}
 			else if (chartKind == 1)
 			{
-				chartArea.AxisY.Title = AppResources.ResourceKeys.cJ();
+				chartArea.AxisY.Title = AppResources.ResourceKeys.ConcentrationAxisTitle();
 			}
 			else
 			{
-				chartArea.AxisY.Title = AppResources.ResourceKeys.cj();
+				chartArea.AxisY.Title = AppResources.ResourceKeys.VolConcentrationAxisTitle();
 			}
 			// Number of columns after sampling, e.g. 1200 records give a step of 3 and 400
 			// columns.
@@ -126,7 +126,7 @@ namespace App.MeasureCharts
 			chart.Legends.Add(legend);
 			if (blnOutPutImage)
 			{
-				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.cK() + mi.MeasureKey + AppResources.ResourceKeys.ck();
+				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.ChartImageFilePrefix() + mi.MeasureKey + AppResources.ResourceKeys.ChartImageFileSuffix();
 				chart.SaveImage(filename, ChartImageFormat.Png);
 			}
 		}
@@ -138,12 +138,12 @@ namespace App.MeasureCharts
 		private Dictionary<int, Series> getSeries()
 		{
 			Dictionary<int, Series> dictionary = new Dictionary<int, Series>();
-			dictionary.Add(2, this.getNewSeries(AppResources.ResourceKeys.cL(), 255, 0, 0, ChartHatchStyle.DarkDownwardDiagonal));
-			dictionary.Add(3, this.getNewSeries(AppResources.ResourceKeys.cl(), 255, 200, 0, ChartHatchStyle.LightHorizontal));
-			dictionary.Add(1, this.getNewSeries(AppResources.ResourceKeys.cM(), 0, 0, 255, ChartHatchStyle.DarkUpwardDiagonal));
-			dictionary.Add(4, this.getNewSeries(AppResources.ResourceKeys.cm(), 0, 255, 0, ChartHatchStyle.DottedDiamond));
-			dictionary.Add(0, this.getNewSeries(AppResources.ResourceKeys.cN(), 200, 200, 200, ChartHatchStyle.OutlinedDiamond));
-			dictionary.Add(5, this.getNewSeries(AppResources.ResourceKeys.cn(), 128, 128, 128, ChartHatchStyle.None));
+			dictionary.Add(2, this.getNewSeries(AppResources.ResourceKeys.Gas13ASeriesName(), 255, 0, 0, ChartHatchStyle.DarkDownwardDiagonal));
+			dictionary.Add(3, this.getNewSeries(AppResources.ResourceKeys.Gas13AOrOtherSeriesName(), 255, 200, 0, ChartHatchStyle.LightHorizontal));
+			dictionary.Add(1, this.getNewSeries(AppResources.ResourceKeys.MethaneSeriesName(), 0, 0, 255, ChartHatchStyle.DarkUpwardDiagonal));
+			dictionary.Add(4, this.getNewSeries(AppResources.ResourceKeys.LpgOrOtherSeriesName(), 0, 255, 0, ChartHatchStyle.DottedDiamond));
+			dictionary.Add(0, this.getNewSeries(AppResources.ResourceKeys.UnidentifiedSeriesName(), 200, 200, 200, ChartHatchStyle.OutlinedDiamond));
+			dictionary.Add(5, this.getNewSeries(AppResources.ResourceKeys.ErrorScreenSeriesName(), 128, 128, 128, ChartHatchStyle.None));
 			return dictionary;
 		}
 
@@ -158,7 +158,7 @@ namespace App.MeasureCharts
 				Color = Color.FromArgb(255, alpha, r, g),
 				BackHatchStyle = chartHatchStyle
 			};
-			series.SetCustomProperty(AppResources.ResourceKeys.cO(), AppResources.ResourceKeys.co());
+			series.SetCustomProperty(AppResources.ResourceKeys.PointWidthPropertyName(), AppResources.ResourceKeys.PointWidthValue());
 			return series;
 		}
 
@@ -294,7 +294,7 @@ namespace App.MeasureCharts
 			{
 				return dataRecords[dataRecords.Count - 1].AlertTime;
 			}
-			return AppResources.ResourceKeys.A();
+			return AppResources.ResourceKeys.EmptyText();
 		}
 
 		/// <summary>

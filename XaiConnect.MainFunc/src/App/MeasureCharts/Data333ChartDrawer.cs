@@ -54,8 +54,8 @@ namespace App.MeasureCharts
 			chart.ChartAreas.Clear();
 			chart.ChartAreas.Add("GRAPH");
 			ChartArea chartArea = chart.ChartAreas["GRAPH"];
-			chartArea.AxisX.Title = AppResources.ResourceKeys.cP();
-			chartArea.AxisY.Title = AppResources.ResourceKeys.cJ();
+			chartArea.AxisX.Title = AppResources.ResourceKeys.ElapsedSecondsAxisTitle();
+			chartArea.AxisY.Title = AppResources.ResourceKeys.ConcentrationAxisTitle();
 			// Total logged time: interval times gaps between records, e.g. 10 s and 31 records
 			// give 300. With no records this is negative.
 			int originalRange = this.getOriginalRange(mi, dataRecords);
@@ -69,17 +69,17 @@ namespace App.MeasureCharts
 			chartArea.AxisY.Maximum = 5500.0;
 			chartArea.AxisY.Interval = 1000.0;
 			// Labels are centred on 0, 1000 and so on up to 5000, each spanning plus or minus 500.
-			CustomLabel item = new CustomLabel(-500.0, 500.0, AppResources.ResourceKeys.cp(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			CustomLabel item = new CustomLabel(-500.0, 500.0, AppResources.ResourceKeys.ZeroLabel(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(500.0, 1500.0, AppResources.ResourceKeys.cQ(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(500.0, 1500.0, AppResources.ResourceKeys.Tick1000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(1500.0, 2500.0, AppResources.ResourceKeys.cq(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(1500.0, 2500.0, AppResources.ResourceKeys.Tick2000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(2500.0, 3500.0, AppResources.ResourceKeys.cR(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(2500.0, 3500.0, AppResources.ResourceKeys.Tick3000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(3500.0, 4500.0, AppResources.ResourceKeys.cr(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(3500.0, 4500.0, AppResources.ResourceKeys.Tick4000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(4500.0, 5500.0, AppResources.ResourceKeys.cS(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(4500.0, 5500.0, AppResources.ResourceKeys.Tick5000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
 			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
@@ -103,7 +103,7 @@ namespace App.MeasureCharts
 			chart.Legends.Clear();
 			if (blnOutPutImage)
 			{
-				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.cK() + mi.MeasureKey + AppResources.ResourceKeys.ck();
+				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.ChartImageFilePrefix() + mi.MeasureKey + AppResources.ResourceKeys.ChartImageFileSuffix();
 				chart.SaveImage(filename, ChartImageFormat.Png);
 			}
 		}
@@ -127,8 +127,8 @@ namespace App.MeasureCharts
 			chart.ChartAreas.Clear();
 			chart.ChartAreas.Add("GRAPH");
 			ChartArea chartArea = chart.ChartAreas["GRAPH"];
-			chartArea.AxisX.Title = AppResources.ResourceKeys.cP();
-			chartArea.AxisY.Title = AppResources.ResourceKeys.cJ();
+			chartArea.AxisX.Title = AppResources.ResourceKeys.ElapsedSecondsAxisTitle();
+			chartArea.AxisY.Title = AppResources.ResourceKeys.ConcentrationAxisTitle();
 			int num = this.getTimeOnChart(mi);
 			int num2 = this.getOriginalRange(mi, dataRecords);
 			chartArea.AxisX.Minimum = 0.0;
@@ -138,15 +138,15 @@ namespace App.MeasureCharts
 			chartArea.AxisY.Minimum = 1.0;
 			chartArea.AxisY.Maximum = 5.9;
 			chartArea.AxisY.Interval = 1.0;
-			CustomLabel item = new CustomLabel(0.5, 1.5, AppResources.ResourceKeys.cp(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			CustomLabel item = new CustomLabel(0.5, 1.5, AppResources.ResourceKeys.ZeroLabel(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(1.5, 2.5, AppResources.ResourceKeys.cs(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(1.5, 2.5, AppResources.ResourceKeys.Level1Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(2.5, 3.5, AppResources.ResourceKeys.al(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(2.5, 3.5, AppResources.ResourceKeys.Level2Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(3.5, 4.5, AppResources.ResourceKeys.aM(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(3.5, 4.5, AppResources.ResourceKeys.Level3Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(4.5, 5.5, AppResources.ResourceKeys.cT(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			item = new CustomLabel(4.5, 5.5, AppResources.ResourceKeys.Level4Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
 			chartArea.AxisY.CustomLabels.Add(item);
 			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
@@ -221,16 +221,16 @@ namespace App.MeasureCharts
 			chart.Series.Add(series3);
 			chart.Legends.Clear();
 			// Names are set after the series are added; the legend shows them once drawn.
-			series.Name = AppResources.ResourceKeys.ct();
-			series2.Name = AppResources.ResourceKeys.cU();
-			series3.Name = AppResources.ResourceKeys.cu();
+			series.Name = AppResources.ResourceKeys.BelowAl1SeriesName();
+			series2.Name = AppResources.ResourceKeys.Al1OrAboveSeriesName();
+			series3.Name = AppResources.ResourceKeys.Al2OrAboveSeriesName();
 			Legend legend = new Legend();
 			legend.DockedToChartArea = "GRAPH";
 			legend.Alignment = System.Drawing.StringAlignment.Near;
 			chart.Legends.Add(legend);
 			if (blnOutPutImage)
 			{
-				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.cK() + mi.MeasureKey + AppResources.ResourceKeys.ck();
+				string filename = this.appInfo.TerminalConfigInfo.TempFolderPath + AppResources.ResourceKeys.ChartImageFilePrefix() + mi.MeasureKey + AppResources.ResourceKeys.ChartImageFileSuffix();
 				chart.SaveImage(filename, ChartImageFormat.Png);
 			}
 		}
