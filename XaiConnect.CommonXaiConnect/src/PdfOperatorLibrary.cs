@@ -695,7 +695,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                     // truncated to 90.
                     pptt.Bottom = (int)(imageBottom + stampInterval + stampFrameOffsetBottom);
                     //センタリングしている為
-                    pptt.alignment = (int)PdfContentByte.ALIGN_CENTER;
+                    pptt.alignment = PdfContentByte.ALIGN_CENTER;
                     // An empty StampNN value is skipped by printAlignedString, so its cell stays
                     // blank.
                     printAlignedString(ref writer, pptt, str[i]);
