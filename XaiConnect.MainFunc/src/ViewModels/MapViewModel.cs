@@ -301,8 +301,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <returns></returns>
         private bool validateSelection(MeasureRecord record)
         {
-            bool ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>

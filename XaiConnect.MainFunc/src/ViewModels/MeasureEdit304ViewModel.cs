@@ -288,8 +288,8 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // The values are the AutoRanges numbers as strings, so SelectedRange can be passed to
             // int.Parse when drawing and saving.
             RangeItems = new List<ComboItemInfo>();
-            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.LEL).ToString(), ((CommonEnum.AutoRanges)CommonEnum.AutoRanges.LEL).ToText()));
-            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.vol).ToString(), ((CommonEnum.AutoRanges)CommonEnum.AutoRanges.vol).ToText()));
+            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.LEL).ToString(), CommonEnum.AutoRanges.LEL.ToText()));
+            RangeItems.Add(new ComboItemInfo(((int)CommonEnum.AutoRanges.vol).ToString(), CommonEnum.AutoRanges.vol.ToText()));
 
             // Default range until Execute replaces it with the range stored in the record.
             SelectedRange = ((int)CommonEnum.AutoRanges.LEL).ToString();

@@ -75,7 +75,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 				this.RaisePropertyChanged("StrSelectKeyList");
 				// A null value throws here after listeners have already been notified; an empty
 				// string yields one empty key and clears every selection.
-				string[] array = this.strSelectKeyList.Split(new char[]
+				string[] selectedKeys = this.strSelectKeyList.Split(new char[]
 				{
 					','
 				});
@@ -87,7 +87,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 					// that have at least one marker are changed.
 					if (measureRecord.markerList.Count<MeasureMarkerInfo>() != 0)
 					{
-						if (array.Contains(measureRecord.MeasureKey))
+						if (selectedKeys.Contains(measureRecord.MeasureKey))
 						{
 							measureRecord.IsSelect = true;
 						}

@@ -584,7 +584,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         /// <returns>変更ありor変更なし</returns>
         private bool isChange()
         {
-            bool flag = false;
+            bool changed = false;
             if (Report != null)
             {
                 // Counts records added since the last load or save and keys removed since then;
@@ -606,10 +606,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     || EditStatus2 != CommonEnum.EditStatus.None
                     || EditStatus3 != CommonEnum.EditStatus.None)
                 {
-                    flag = true;
+                    changed = true;
                 }
             }
-            return flag;
+            return changed;
         }
 
         /// <summary>

@@ -43,12 +43,12 @@ namespace App.MeasureCharts
 			else
 			{
 				System.Windows.Media.Matrix transformToDevice = PresentationSource.FromVisual(Application.Current.MainWindow).CompositionTarget.TransformToDevice;
-				double m = transformToDevice.M11;
-				double m2 = transformToDevice.M22;
+				double scaleX = transformToDevice.M11;
+				double scaleY = transformToDevice.M22;
 				// Scales the logical size by the display transform so the chart keeps its size on
 				// high DPI screens; saved images use a fixed pixel size instead.
-				chart.Width = (int)(400.0 * m);
-				chart.Height = (int)(340.0 * m2);
+				chart.Width = (int)(400.0 * scaleX);
+				chart.Height = (int)(340.0 * scaleY);
 			}
 			chart.ChartAreas.Clear();
 			chart.ChartAreas.Add("GRAPH");
@@ -68,52 +68,52 @@ namespace App.MeasureCharts
 			}
 			// Number of columns after sampling, e.g. 1200 records give a step of 3 and 400
 			// columns.
-			int num = this.MakeChartRangeReal(dataRecords);
+			int columnCount = this.MakeChartRangeReal(dataRecords);
 			// Half-width of the start and end time labels, 10% of the column count but at least 5
 			// so short charts still show them.
-			int num2 = (int)((double)num * 0.1);
-			if (num2 < 5)
+			int labelHalfWidth = (int)(columnCount * 0.1);
+			if (labelHalfWidth < 5)
 			{
-				num2 = 5;
+				labelHalfWidth = 5;
 			}
-			List<Data304Detail> list = this.Sample(chartKind, dataRecords);
+			List<Data304Detail> sampledRecords = this.Sample(chartKind, dataRecords);
 			chartArea.AxisY.Minimum = 0.0;
 			chartArea.AxisY.Maximum = 100.0;
 			chartArea.AxisY.Interval = 10.0;
 			chartArea.AxisX.Minimum = 0.0;
 			// The extra 10% leaves room after the last column for the end time label.
-			chartArea.AxisX.Maximum = (double)num * 1.1;
-			chartArea.AxisX.Interval = ((double)this.getLabelInterval(num));
+			chartArea.AxisX.Maximum = columnCount * 1.1;
+			chartArea.AxisX.Interval = this.getLabelInterval(columnCount);
 			// Custom labels every 10 on the 0 to 100 axis, each spanning plus or minus 5 around
 			// its value.
 			for (int i = 0; i <= 10; i++)
 			{
-				int num3 = i * 10;
-				CustomLabel item = new CustomLabel((double)(num3 - 5), (double)(num3 + 5), num3.ToString(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-				chartArea.AxisY.CustomLabels.Add(item);
+				int tickValue = i * 10;
+				CustomLabel tickLabel = new CustomLabel(tickValue - 5, tickValue + 5, tickValue.ToString(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+				chartArea.AxisY.CustomLabels.Add(tickLabel);
 			}
 			// Assumes StartDateTime has a time part from position 11, which is shown alone.
-			CustomLabel item2 = new CustomLabel((double)(-(double)num2), (double)num2, mi.MData304.StartDateTime.Substring(11), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisX.CustomLabels.Add(item2);
-			item2 = new CustomLabel((double)(num - num2), (double)(num + num2), this.getEndTime(dataRecords), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisX.CustomLabels.Add(item2);
+			CustomLabel timeLabel = new CustomLabel(-(double)labelHalfWidth, labelHalfWidth, mi.MData304.StartDateTime.Substring(11), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisX.CustomLabels.Add(timeLabel);
+			timeLabel = new CustomLabel(columnCount - labelHalfWidth, columnCount + labelHalfWidth, this.getEndTime(dataRecords), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisX.CustomLabels.Add(timeLabel);
 			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisX.MajorGrid.Enabled = true;
 			chartArea.AxisY.MajorGrid.Enabled = true;
 			Dictionary<int, Series> series = this.getSeries();
 			int seqNo = 0;
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < sampledRecords.Count; i++)
 			{
-				this.setAddPoints304(chartKind, list[i], series, seqNo);
+				this.setAddPoints304(chartKind, sampledRecords[i], series, seqNo);
 				seqNo++;
 			}
 			// Series are added in the dictionary's insertion order (2, 3, 1, 4, 0, 5), which sets
 			// stacking order; the legend lists them reversed.
 			chart.Series.Clear();
-			foreach (Series item3 in series.Values)
+			foreach (Series chartSeries in series.Values)
 			{
-				chart.Series.Add(item3);
+				chart.Series.Add(chartSeries);
 			}
 			chart.Legends.Clear();
 			Legend legend = new Legend();
@@ -176,17 +176,17 @@ namespace App.MeasureCharts
 			{
 				return;
 			}
-			int num = dt304Detail.IdentificationResult;
+			int seriesIndex = dt304Detail.IdentificationResult;
 			// Results outside 0 to 4 are drawn with result 0.
-			if (num < 0 || num >= 5)
+			if (seriesIndex < 0 || seriesIndex >= 5)
 			{
-				num = 0;
+				seriesIndex = 0;
 			}
 			// Display screen 4 always fills the whole column in the last series, whatever the
 			// reading.
 			if (dt304Detail.DisplayScreen == 4)
 			{
-				num = 5;
+				seriesIndex = 5;
 				val304 = 100;
 			}
 			// Every series gets a point at each position, zero except the matching one, so the
@@ -194,7 +194,7 @@ namespace App.MeasureCharts
 			// present.
 			for (int i = 0; i < dt304Series.Count; i++)
 			{
-				if (i == num)
+				if (i == seriesIndex)
 				{
 					dt304Series[i].Points.AddXY((double)seqNo, (double)val304);
 				}
@@ -232,60 +232,60 @@ namespace App.MeasureCharts
 		/// </summary>
 		private List<Data304Detail> Sample(int chartKind, List<Data304Detail> dataRecords)
 		{
-			List<Data304Detail> list = new List<Data304Detail>();
-			int num = this.getForMat(dataRecords);
-			int num2 = -1;
-			Data304Detail data304Detail = null;
+			List<Data304Detail> sampled = new List<Data304Detail>();
+			int step = this.getForMat(dataRecords);
+			int peakConcentration = -1;
+			Data304Detail peakRecord = null;
 			for (int i = 0; i < dataRecords.Count; i++)
 			{
-				Data304Detail data304Detail2 = dataRecords[i];
-				if (data304Detail == null)
+				Data304Detail record = dataRecords[i];
+				if (peakRecord == null)
 				{
-					data304Detail = data304Detail2;
-					num2 = this.getConcentration(chartKind, data304Detail2);
+					peakRecord = record;
+					peakConcentration = this.getConcentration(chartKind, record);
 				}
 				else
 				{
-					int concentration = this.getConcentration(chartKind, data304Detail2);
-					if (num2 <= concentration)
+					int concentration = this.getConcentration(chartKind, record);
+					if (peakConcentration <= concentration)
 					{
-						data304Detail = data304Detail2;
-						num2 = concentration;
+						peakRecord = record;
+						peakConcentration = concentration;
 					}
 				}
 				// A trailing partial group is dropped, e.g. 1001 records with step 3 give 333
 				// columns and the last two records are not shown.
-				if ((i + 1) % num == 0)
+				if ((i + 1) % step == 0)
 				{
-					list.Add(data304Detail);
-					data304Detail = null;
-					num2 = -1;
+					sampled.Add(peakRecord);
+					peakRecord = null;
+					peakConcentration = -1;
 				}
 			}
-			return list;
+			return sampled;
 		}
 
 		private int getConcentration(int chartKind, Data304Detail dt304Detail)
 		{
-			int num = 0;
+			int concentration = 0;
 			if (chartKind == 0)
 			{
-				num = dt304Detail.ConcentrationValueSensorML;
+				concentration = dt304Detail.ConcentrationValueSensorML;
 				// Readings at or above 12 on the other sensor are shown as a full column of 100.
 				if (dt304Detail.ConcentrationValueSensorMV >= 12)
 				{
-					num = 100;
+					concentration = 100;
 				}
 			}
 			else if (chartKind == 1)
 			{
-				num = dt304Detail.ConcentrationValueSensorMV;
+				concentration = dt304Detail.ConcentrationValueSensorMV;
 			}
 			else
 			{
-				num = -9;
+				concentration = -9;
 			}
-			return num;
+			return concentration;
 		}
 
 		private string getEndTime(List<Data304Detail> dataRecords)

@@ -46,10 +46,10 @@ namespace App.MeasureCharts
 			else
 			{
 				System.Windows.Media.Matrix transformToDevice = PresentationSource.FromVisual(Application.Current.MainWindow).CompositionTarget.TransformToDevice;
-				double m = transformToDevice.M11;
-				double m2 = transformToDevice.M22;
-				chart.Width = (int)(400.0 * m);
-				chart.Height = (int)(340.0 * m2);
+				double scaleX = transformToDevice.M11;
+				double scaleY = transformToDevice.M22;
+				chart.Width = (int)(400.0 * scaleX);
+				chart.Height = (int)(340.0 * scaleY);
 			}
 			chart.ChartAreas.Clear();
 			chart.ChartAreas.Add("GRAPH");
@@ -62,25 +62,25 @@ namespace App.MeasureCharts
 			chartArea.AxisX.Minimum = 0.0;
 			if (originalRange > 0)
 			{
-				chartArea.AxisX.Maximum = (double)originalRange * 1.1;
-				chartArea.AxisX.Interval = ((double)this.getLabelInterval(originalRange));
+				chartArea.AxisX.Maximum = originalRange * 1.1;
+				chartArea.AxisX.Interval = this.getLabelInterval(originalRange);
 			}
 			chartArea.AxisY.Minimum = 0.0;
 			chartArea.AxisY.Maximum = 5500.0;
 			chartArea.AxisY.Interval = 1000.0;
 			// Labels are centred on 0, 1000 and so on up to 5000, each spanning plus or minus 500.
-			CustomLabel item = new CustomLabel(-500.0, 500.0, AppResources.ResourceKeys.ZeroLabel(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(500.0, 1500.0, AppResources.ResourceKeys.Tick1000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(1500.0, 2500.0, AppResources.ResourceKeys.Tick2000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(2500.0, 3500.0, AppResources.ResourceKeys.Tick3000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(3500.0, 4500.0, AppResources.ResourceKeys.Tick4000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(4500.0, 5500.0, AppResources.ResourceKeys.Tick5000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
+			CustomLabel label = new CustomLabel(-500.0, 500.0, AppResources.ResourceKeys.ZeroLabel(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(500.0, 1500.0, AppResources.ResourceKeys.Tick1000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(1500.0, 2500.0, AppResources.ResourceKeys.Tick2000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(2500.0, 3500.0, AppResources.ResourceKeys.Tick3000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(3500.0, 4500.0, AppResources.ResourceKeys.Tick4000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(4500.0, 5500.0, AppResources.ResourceKeys.Tick5000Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
 			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisX.MajorGrid.Enabled = true;
@@ -91,12 +91,12 @@ namespace App.MeasureCharts
 			series.MarkerColor = Color.FromArgb(255, 0, 0, 0);
 			series.MarkerSize = 5;
 			series.Color = Color.FromArgb(255, 0, 0, 0);
-			int num2 = 0;
+			int elapsed = 0;
 			for (int i = 0; i < dataRecords.Count; i++)
 			{
 				// X is elapsed time, advancing by the logging interval per record, starting at 0.
-				series.Points.AddXY((double)num2, (double)dataRecords[i].MeasuredValue);
-				num2 += mi.MData333.LoggingInterval1;
+				series.Points.AddXY((double)elapsed, (double)dataRecords[i].MeasuredValue);
+				elapsed += mi.MData333.LoggingInterval1;
 			}
 			chart.Series.Clear();
 			chart.Series.Add(series);
@@ -129,49 +129,49 @@ namespace App.MeasureCharts
 			ChartArea chartArea = chart.ChartAreas["GRAPH"];
 			chartArea.AxisX.Title = AppResources.ResourceKeys.ElapsedSecondsAxisTitle();
 			chartArea.AxisY.Title = AppResources.ResourceKeys.ConcentrationAxisTitle();
-			int num = this.getTimeOnChart(mi);
-			int num2 = this.getOriginalRange(mi, dataRecords);
+			int timeOnChart = this.getTimeOnChart(mi);
+			int originalRange = this.getOriginalRange(mi, dataRecords);
 			chartArea.AxisX.Minimum = 0.0;
-			chartArea.AxisX.Maximum = (double)num * 1.1;
-			chartArea.AxisX.Interval = ((double)this.getLabelInterval(num));
+			chartArea.AxisX.Maximum = timeOnChart * 1.1;
+			chartArea.AxisX.Interval = this.getLabelInterval(timeOnChart);
 			// Y runs from 1 to 5.9 with five labelled bands centred on 1 to 5.
 			chartArea.AxisY.Minimum = 1.0;
 			chartArea.AxisY.Maximum = 5.9;
 			chartArea.AxisY.Interval = 1.0;
-			CustomLabel item = new CustomLabel(0.5, 1.5, AppResources.ResourceKeys.ZeroLabel(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(1.5, 2.5, AppResources.ResourceKeys.Level1Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(2.5, 3.5, AppResources.ResourceKeys.Level2Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(3.5, 4.5, AppResources.ResourceKeys.Level3Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
-			item = new CustomLabel(4.5, 5.5, AppResources.ResourceKeys.Level4Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
-			chartArea.AxisY.CustomLabels.Add(item);
+			CustomLabel label = new CustomLabel(0.5, 1.5, AppResources.ResourceKeys.ZeroLabel(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(1.5, 2.5, AppResources.ResourceKeys.Level1Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(2.5, 3.5, AppResources.ResourceKeys.Level2Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(3.5, 4.5, AppResources.ResourceKeys.Level3Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
+			label = new CustomLabel(4.5, 5.5, AppResources.ResourceKeys.Level4Label(), 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+			chartArea.AxisY.CustomLabels.Add(label);
 			chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
 			chartArea.AxisX.MajorGrid.Enabled = true;
 			chartArea.AxisY.MajorGrid.Enabled = true;
-			Series series = new Series();
-			series.ChartType = SeriesChartType.Point;
-			series.MarkerStyle = MarkerStyle.Circle;
-			series.MarkerColor = Color.FromArgb(255, 0, 255, 0);
-			series.MarkerSize = 5;
-			Series series2 = new Series();
-			series2.ChartType = SeriesChartType.Point;
-			series2.MarkerStyle = MarkerStyle.Circle;
-			series2.MarkerColor = Color.FromArgb(255, 255, 255, 0);
-			series2.MarkerSize = 5;
-			Series series3 = new Series();
-			series3.ChartType = SeriesChartType.Point;
-			series3.MarkerStyle = MarkerStyle.Circle;
-			series3.MarkerColor = Color.FromArgb(255, 255, 0, 0);
-			series3.MarkerSize = 5;
-			int num3 = 0;
+			Series belowAl1Series = new Series();
+			belowAl1Series.ChartType = SeriesChartType.Point;
+			belowAl1Series.MarkerStyle = MarkerStyle.Circle;
+			belowAl1Series.MarkerColor = Color.FromArgb(255, 0, 255, 0);
+			belowAl1Series.MarkerSize = 5;
+			Series al1Series = new Series();
+			al1Series.ChartType = SeriesChartType.Point;
+			al1Series.MarkerStyle = MarkerStyle.Circle;
+			al1Series.MarkerColor = Color.FromArgb(255, 255, 255, 0);
+			al1Series.MarkerSize = 5;
+			Series al2Series = new Series();
+			al2Series.ChartType = SeriesChartType.Point;
+			al2Series.MarkerStyle = MarkerStyle.Circle;
+			al2Series.MarkerColor = Color.FromArgb(255, 255, 0, 0);
+			al2Series.MarkerSize = 5;
+			int elapsed = 0;
 			// Stretches logged time onto the measurement time axis, e.g. a measurement time of 60
 			// over an original range of 300 gives 0.2. A range of 0, from one record or a zero
 			// interval, places every point at time 0.
-			double num4 = (num2 > 0) ? ((double)num / (double)num2) : 0.0;
+			double scale = (originalRange > 0) ? ((double)timeOnChart / (double)originalRange) : 0.0;
 			for (int i = 0; i < dataRecords.Count; i++)
 			{
 				// With AL1 at 0 only one threshold applies: below AL2 is green and at or above is
@@ -180,50 +180,50 @@ namespace App.MeasureCharts
 				{
 					if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL2)
 					{
-						series.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						belowAl1Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 					else
 					{
-						series3.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						al2Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 				}
 				else if (dataRecordDecision.DeterminationThresholdAL1 == dataRecordDecision.DeterminationThresholdAL2 && dataRecordDecision.DeterminationThresholdAL2 >= 1)
 				{
 					if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL2)
 					{
-						series2.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						al1Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 					else
 					{
-						series3.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						al2Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 				}
 				else if (dataRecordDecision.DeterminationThresholdAL1 >= 1 && dataRecordDecision.DeterminationThresholdAL2 > dataRecordDecision.DeterminationThresholdAL1)
 				{
 					if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL1)
 					{
-						series.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						belowAl1Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 					else if (dataRecords[i].MeasuredValue < dataRecordDecision.DeterminationThresholdAL2)
 					{
-						series2.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						al1Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 					else
 					{
-						series3.Points.AddXY((double)num3 * num4, (double)dataRecords[i].MeasuredValue);
+						al2Series.Points.AddXY(elapsed * scale, (double)dataRecords[i].MeasuredValue);
 					}
 				}
-				num3 += mi.MData333.LoggingInterval1;
+				elapsed += mi.MData333.LoggingInterval1;
 			}
 			chart.Series.Clear();
-			chart.Series.Add(series);
-			chart.Series.Add(series2);
-			chart.Series.Add(series3);
+			chart.Series.Add(belowAl1Series);
+			chart.Series.Add(al1Series);
+			chart.Series.Add(al2Series);
 			chart.Legends.Clear();
 			// Names are set after the series are added; the legend shows them once drawn.
-			series.Name = AppResources.ResourceKeys.BelowAl1SeriesName();
-			series2.Name = AppResources.ResourceKeys.Al1OrAboveSeriesName();
-			series3.Name = AppResources.ResourceKeys.Al2OrAboveSeriesName();
+			belowAl1Series.Name = AppResources.ResourceKeys.BelowAl1SeriesName();
+			al1Series.Name = AppResources.ResourceKeys.Al1OrAboveSeriesName();
+			al2Series.Name = AppResources.ResourceKeys.Al2OrAboveSeriesName();
 			Legend legend = new Legend();
 			legend.DockedToChartArea = "GRAPH";
 			legend.Alignment = System.Drawing.StringAlignment.Near;

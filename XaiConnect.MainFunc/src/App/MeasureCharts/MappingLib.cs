@@ -136,19 +136,19 @@ namespace App.MeasureCharts
             chartArea.AxisX.MajorGrid.Enabled = true;
             chartArea.AxisY.MajorGrid.Enabled = true;
 
-            System.Windows.Forms.DataVisualization.Charting.Series series1 = new System.Windows.Forms.DataVisualization.Charting.Series();
-            series1.ChartType = SeriesChartType.Point;
-            series1.MarkerStyle = MarkerStyle.Circle;
-            series1.MarkerColor = System.Drawing.Color.FromArgb(0xff, 0xff, 0, 0);
+            System.Windows.Forms.DataVisualization.Charting.Series alarmSeries = new System.Windows.Forms.DataVisualization.Charting.Series();
+            alarmSeries.ChartType = SeriesChartType.Point;
+            alarmSeries.MarkerStyle = MarkerStyle.Circle;
+            alarmSeries.MarkerColor = System.Drawing.Color.FromArgb(0xff, 0xff, 0, 0);
             // The alarm marker shrinks as the span grows so dense histories stay readable.
             // Monitoring markers keep a fixed size of 5.
-            series1.MarkerSize = this.getMarkerSize(interval, chartshot);
+            alarmSeries.MarkerSize = this.getMarkerSize(interval, chartshot);
 
-            System.Windows.Forms.DataVisualization.Charting.Series series2 = new System.Windows.Forms.DataVisualization.Charting.Series();
-            series2.ChartType = SeriesChartType.Point;
-            series2.MarkerStyle = MarkerStyle.Circle;
-            series2.MarkerColor = System.Drawing.Color.FromArgb(0xff, 0, 0, 0xff);
-            series2.MarkerSize = 5;
+            System.Windows.Forms.DataVisualization.Charting.Series monitorSeries = new System.Windows.Forms.DataVisualization.Charting.Series();
+            monitorSeries.ChartType = SeriesChartType.Point;
+            monitorSeries.MarkerStyle = MarkerStyle.Circle;
+            monitorSeries.MarkerColor = System.Drawing.Color.FromArgb(0xff, 0, 0, 0xff);
+            monitorSeries.MarkerSize = 5;
 
             int checkPoint = 0;
             // With records present and equal totals, this is 1.0 and X is plain seconds. When the
@@ -165,7 +165,7 @@ namespace App.MeasureCharts
                 {
                     // Each point is plotted at its start time and the clock advances afterwards,
                     // so the first record is always at X = 0.
-                    series1.Points.AddXY(checkPoint * divideDouble, records[cntRecord].SensitivityLevel);
+                    alarmSeries.Points.AddXY(checkPoint * divideDouble, records[cntRecord].SensitivityLevel);
                     // Alarm records advance by the alarm logging interval and monitoring records
                     // by the monitoring interval. With an alarm interval of 1 and a monitoring
                     // interval of 10, points land at 0, 1, 11 for alarm, monitor, monitor.
@@ -173,7 +173,7 @@ namespace App.MeasureCharts
                 }
                 else
                 {
-                    series2.Points.AddXY(checkPoint * divideDouble, records[cntRecord].SensitivityLevel);
+                    monitorSeries.Points.AddXY(checkPoint * divideDouble, records[cntRecord].SensitivityLevel);
                     checkPoint += measData.MData702.LoggingIntervalMonitoring;
                 }
             }
@@ -181,14 +181,14 @@ namespace App.MeasureCharts
             // Old series and legends are cleared because the same hosted chart is reused on every
             // render.
             chart.Series.Clear();
-            chart.Series.Add(series1);
-            chart.Series.Add(series2);
+            chart.Series.Add(alarmSeries);
+            chart.Series.Add(monitorSeries);
 
             chart.Legends.Clear();
 
             // 凡例更新
-            series1.Name = MappingDef.CHART_090;
-            series2.Name = MappingDef.CHART_100;
+            alarmSeries.Name = MappingDef.CHART_090;
+            monitorSeries.Name = MappingDef.CHART_100;
             Legend legend = new Legend();
 
             legend.DockedToChartArea = MappingDef.CHART_010;
@@ -591,10 +591,10 @@ namespace App.MeasureCharts
                         int cntTime = 30 * 2 * 24 * 60; //初回は表示
                         for (int cntFlag = 0; cntFlag < measData.flagList.Count; cntFlag++)
                         {
-                            List<MeasureMarkerInfo> flag = measData.flagList[cntFlag];
-                            for (int cnt = 0; cnt < flag.Count; cnt++)
+                            List<MeasureMarkerInfo> flagMarkers = measData.flagList[cntFlag];
+                            for (int cnt = 0; cnt < flagMarkers.Count; cnt++)
                             {
-                                MeasureMarkerInfo item = flag[cnt];
+                                MeasureMarkerInfo item = flagMarkers[cnt];
 
                                 if (item.Lon != 0 && item.Lat != 0)
                                 {
@@ -690,7 +690,7 @@ namespace App.MeasureCharts
                     else
                     {
                         // ピークレベルに0以外がある場合、ピークレベルとして登録
-                        dest.markerList.Add(new MeasureMarkerInfo(1, src.MData702.StartDateTime, src.MData702.Longitude, src.MData702.Latitude, ((CommonEnum.ConcLevels702)src.MData702.PeekLevel).ToText(), (double)src.MData702.PeekLevel));
+                        dest.markerList.Add(new MeasureMarkerInfo(1, src.MData702.StartDateTime, src.MData702.Longitude, src.MData702.Latitude, ((CommonEnum.ConcLevels702)src.MData702.PeekLevel).ToText(), src.MData702.PeekLevel));
                     }
                     dest.MeasureEndDate = src.MData702.EndDateTime;
                     dest.WarningCount = src.MData702.WarningCount;
