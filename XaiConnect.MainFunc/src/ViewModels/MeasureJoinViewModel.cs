@@ -145,10 +145,10 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.SearchJoinMeasureList();
 
             //地図表示用ファイルを出力
-            MapFileExporter.ExportMapFiles(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonConstants.Const_106);
+            MapFileExporter.ExportMapFiles(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonConstants.LineInfoHtml);
 
             //地図画像
-            Uri = Path.Combine(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonConstants.Const_106);
+            Uri = Path.Combine(this.appInfo.TerminalConfigInfo.HtmlFolderPath, CommonConstants.LineInfoHtml);
 
             // 地図表示
             DispMapList();
@@ -199,7 +199,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // line lists stay in MapHost for the page to pick up.
             if (wbMap.Document != null)
             {
-                wbMap.InvokeScript(CommonConstants.Const_107);
+                wbMap.InvokeScript(CommonConstants.InitializeTipMapScript);
             }
         }
 
@@ -209,7 +209,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         public void RedrawMap()
         {
             //地図上のルート線を削除
-            wbMap.InvokeScript(CommonConstants.Const_108);
+            wbMap.InvokeScript(CommonConstants.ClearTipMapScript);
 
             //地図を再表示
             DispMapList();
@@ -225,7 +225,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             //クリックした地図情報のMeasureKeyで該当行を色付けする
             MeasureMapHost sendClass = (MeasureMapHost)sender;
             string propertyName = e.PropertyName;
-            if (propertyName == CommonConstants.Const_109)
+            if (propertyName == CommonConstants.SelectKeyPropertyName)
             {
                 SetDGWithLocus(sendClass.StrSelectKey);
             }
@@ -446,13 +446,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if(selectedMeasureInfo == null)
             {
                 // 計測結合対象を選択して下さい。
-                msgDispInfo.MessageId = CommonConstants.Const_510;
+                msgDispInfo.MessageId = CommonConstants.NoSelectionMessageId;
                 commonLibrary.ShowMessage(msgDispInfo);
                 return false;
             }
 
             // 結合するか確認する
-            msgDispInfo.MessageId = CommonConstants.Const_519;
+            msgDispInfo.MessageId = CommonConstants.JoinConfirmMessageId;
             if(commonLibrary.ShowMessage(msgDispInfo) != FrmResults.Ok)
             {
                 //戻る場合
@@ -466,7 +466,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             SearchJoinMeasureList();
 
             // 計測結合が完了
-            msgDispInfo.MessageId = CommonConstants.Const_511;
+            msgDispInfo.MessageId = CommonConstants.JoinCompletedMessageId;
             commonLibrary.ShowMessage(msgDispInfo);
 
             return true;
@@ -611,7 +611,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // This temporary entry only draws the connecting segment between the two sessions. It
             // is never saved.
             MeasureInfo mergeInfo = new MeasureInfo();
-            mergeInfo.MeasureKey = CommonConstants.Const_512;
+            mergeInfo.MeasureKey = CommonConstants.JoinLineKey;
             if(m707Select != null)
             {
                 //現在計測中と選択行の地図を結合した仮データを作る
@@ -649,15 +649,15 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     // passed by reference, all candidates on both sides form one continuous list
                     // with no leading separator.
                     if(cnt != 0)
-                        strb.Append(CommonConstants.Const_513);
+                        strb.Append(CommonConstants.DataBorder);
 
                     cnt++;
 
-                    strb.Append(CommonConstants.Const_514);
+                    strb.Append(CommonConstants.NodeBegin);
                     // Point numbers are 1-based positions in the original record list, including
                     // records skipped for missing coordinates.
-                    strb.AppendFormat(CommonConstants.Const_515, data.Longitude, data.Latitude, addInfo.MeasureKey, (j + 1).ToString());
-                    strb.Append(CommonConstants.Const_516);
+                    strb.AppendFormat(CommonConstants.NodeMapData, data.Longitude, data.Latitude, addInfo.MeasureKey, (j + 1).ToString());
+                    strb.Append(CommonConstants.NodeEnd);
                 }
             }
         }

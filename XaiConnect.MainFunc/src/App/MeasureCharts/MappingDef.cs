@@ -8,29 +8,29 @@ namespace App.MeasureCharts
         #region グラフ
 
         /// <summary>グラフ領域名</summary>
-        public const string CHART_010 = "GRAPH";
+        public const string CHART_AREA_NAME = "GRAPH";
         /// <summary>横軸タイトル</summary>
-        public const string CHART_020 = "経過時間(秒)";
+        public const string CHART_AXIS_X_TITLE = "経過時間(秒)";
         /// <summary>縦軸タイトル</summary>
-        public const string CHART_030 = "鳴動レベル";
+        public const string CHART_AXIS_Y_TITLE = "鳴動レベル";
         /// <summary>鳴動レベル1の目盛</summary>
-        public const string CHART_040 = "0";
+        public const string CHART_LEVEL1_LABEL = "0";
         /// <summary>鳴動レベル2の目盛</summary>
-        public const string CHART_050 = "1/5";
+        public const string CHART_LEVEL2_LABEL = "1/5";
         /// <summary>鳴動レベル3の目盛</summary>
-        public const string CHART_060 = "1";
+        public const string CHART_LEVEL3_LABEL = "1";
         /// <summary>鳴動レベル4の目盛</summary>
-        public const string CHART_070 = "2";
+        public const string CHART_LEVEL4_LABEL = "2";
         /// <summary>鳴動レベル5の目盛</summary>
-        public const string CHART_080 = "3";
+        public const string CHART_LEVEL5_LABEL = "3";
         /// <summary>凡例：警報</summary>
-        public const string CHART_090 = "警報";
+        public const string CHART_ALARM_LEGEND = "警報";
         /// <summary>凡例：監視</summary>
-        public const string CHART_100 = "監視";
+        public const string CHART_MONITOR_LEGEND = "監視";
         /// <summary>グラフ画像ファイル名の前置き（報告書PDFが読むファイル名）</summary>
-        public const string CHART_110 = PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_FILENAME_MONITOR;
+        public const string CHART_IMAGE_FILE_PREFIX = PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_FILENAME_MONITOR;
         /// <summary>グラフ画像ファイル名の末尾と拡張子（報告書PDFが読むファイル名）</summary>
-        public const string CHART_120 = PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_CHART_SUM + PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_IMAGE_EXTENSION;
+        public const string CHART_IMAGE_FILE_SUFFIX = PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_CHART_SUM + PeltaLio.XaiConnect.CommonXaiConnect.Resource.IDS_PDF_IMAGE_EXTENSION;
 
         #endregion
 
@@ -53,19 +53,19 @@ namespace App.MeasureCharts
         /// <summary>測定キーとIDの区切り</summary>
         public const string MEASURE_ID_SEPARATOR = "_";
         /// <summary>地図データの開始</summary>
-        public const string MAP_CALC_010 = "{";
+        public const string MAP_DATA_BEGIN = "{";
         /// <summary>マーカーの項目（キー, ID, 経度, 緯度, ラベル, 選択, 日時, 利用者, 機種, 種別, S/N, 比較資料）</summary>
-        public const string MAP_CALC_020 = "\"key\":\"{0}\",\"id\":{1},\"lon\":{2},\"lat\":{3},\"label\":\"{4}\",\"select\":{5},\"date\":\"{6}\",\"user\":\"{7}\",\"model\":\"{8}\",\"kind\":\"{9}\",\"serial\":\"{10}\",\"option\":{11}";
+        public const string MAP_MARKER_FORMAT = "\"key\":\"{0}\",\"id\":{1},\"lon\":{2},\"lat\":{3},\"label\":\"{4}\",\"select\":{5},\"date\":\"{6}\",\"user\":\"{7}\",\"model\":\"{8}\",\"kind\":\"{9}\",\"serial\":\"{10}\",\"option\":{11}";
         /// <summary>マーカーのラベルの前置き</summary>
-        public const string MAP_CALC_030 = "レベル：";
+        public const string MAP_MARKER_LABEL_PREFIX = "レベル：";
         /// <summary>マーカーのラベルの前置き（707）</summary>
-        public const string MAP_CALC_040 = "ピーク";
+        public const string MAP_MARKER_LABEL_PREFIX_707 = "ピーク";
         /// <summary>地図データの区切り</summary>
-        public const string MAP_CALC_050 = ",";
+        public const string MAP_DATA_SEPARATOR = ",";
         /// <summary>地図データの終了</summary>
-        public const string MAP_CALC_060 = "}";
+        public const string MAP_DATA_END = "}";
         /// <summary>ラインの項目（経度, 緯度, キー, ライン）</summary>
-        public const string MAP_CALC_070 = "\"lon\":{0},\"lat\":{1},\"key\":\"{2}\",\"line\":\"{3}\"";
+        public const string MAP_LINE_FORMAT = "\"lon\":{0},\"lat\":{1},\"key\":\"{2}\",\"line\":\"{3}\"";
         /// <summary>通常ラインのライン名</summary>
         public const string AL = "AL";
 

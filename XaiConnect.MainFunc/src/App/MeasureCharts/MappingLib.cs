@@ -91,11 +91,11 @@ namespace App.MeasureCharts
             }
 
             chart.ChartAreas.Clear();
-            chart.ChartAreas.Add(MappingDef.CHART_010);
+            chart.ChartAreas.Add(MappingDef.CHART_AREA_NAME);
 
-            ChartArea chartArea = chart.ChartAreas[MappingDef.CHART_010];
-            chartArea.AxisX.Title = MappingDef.CHART_020;
-            chartArea.AxisY.Title = MappingDef.CHART_030;
+            ChartArea chartArea = chart.ChartAreas[MappingDef.CHART_AREA_NAME];
+            chartArea.AxisX.Title = MappingDef.CHART_AXIS_X_TITLE;
+            chartArea.AxisY.Title = MappingDef.CHART_AXIS_Y_TITLE;
 
             // This is the total time span of the recording: monitoring interval times non-warning
             // records, plus alarm interval times warning records. SetWarningCountCalc runs inside
@@ -120,15 +120,15 @@ namespace App.MeasureCharts
             chartArea.AxisY.Maximum = 5.90;
             chartArea.AxisY.Interval = 1;
             CustomLabel customLabel;
-            customLabel = new CustomLabel(0.5, 1.5, MappingDef.CHART_040, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+            customLabel = new CustomLabel(0.5, 1.5, MappingDef.CHART_LEVEL1_LABEL, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
             chartArea.AxisY.CustomLabels.Add(customLabel);
-            customLabel = new CustomLabel(1.5, 2.5, MappingDef.CHART_050, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+            customLabel = new CustomLabel(1.5, 2.5, MappingDef.CHART_LEVEL2_LABEL, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
             chartArea.AxisY.CustomLabels.Add(customLabel);
-            customLabel = new CustomLabel(2.5, 3.5, MappingDef.CHART_060, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+            customLabel = new CustomLabel(2.5, 3.5, MappingDef.CHART_LEVEL3_LABEL, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
             chartArea.AxisY.CustomLabels.Add(customLabel);
-            customLabel = new CustomLabel(3.5, 4.5, MappingDef.CHART_070, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+            customLabel = new CustomLabel(3.5, 4.5, MappingDef.CHART_LEVEL4_LABEL, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
             chartArea.AxisY.CustomLabels.Add(customLabel);
-            customLabel = new CustomLabel(4.5, 5.5, MappingDef.CHART_080, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
+            customLabel = new CustomLabel(4.5, 5.5, MappingDef.CHART_LEVEL5_LABEL, 0, LabelMarkStyle.None, GridTickTypes.Gridline);
             chartArea.AxisY.CustomLabels.Add(customLabel);
 
             chartArea.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
@@ -187,11 +187,11 @@ namespace App.MeasureCharts
             chart.Legends.Clear();
 
             // 凡例更新
-            alarmSeries.Name = MappingDef.CHART_090;
-            monitorSeries.Name = MappingDef.CHART_100;
+            alarmSeries.Name = MappingDef.CHART_ALARM_LEGEND;
+            monitorSeries.Name = MappingDef.CHART_MONITOR_LEGEND;
             Legend legend = new Legend();
 
-            legend.DockedToChartArea = MappingDef.CHART_010;
+            legend.DockedToChartArea = MappingDef.CHART_AREA_NAME;
             legend.Alignment = StringAlignment.Near; // 左詰め
 
             chart.Legends.Add(legend);
@@ -199,7 +199,7 @@ namespace App.MeasureCharts
             if (chartshot)
             {
                 // グラフ画像をテンポラリフォルダに出力
-                string strOutPath = _appInfo.TerminalConfigInfo.TempFolderPath + MappingDef.CHART_110 + measData.MeasureKey + MappingDef.CHART_120;
+                string strOutPath = _appInfo.TerminalConfigInfo.TempFolderPath + MappingDef.CHART_IMAGE_FILE_PREFIX + measData.MeasureKey + MappingDef.CHART_IMAGE_FILE_SUFFIX;
                 // The image is saved at the fixed 1080 x 400 size set above, not at screen size.
                 chart.SaveImage(strOutPath, ChartImageFormat.Png);
             }
@@ -495,7 +495,7 @@ namespace App.MeasureCharts
                     {
                         if (checkCount != 0)
                         {
-                            htmlLog.Append(MappingDef.MAP_CALC_050);
+                            htmlLog.Append(MappingDef.MAP_DATA_SEPARATOR);
                         }
                         checkCount++;
 
@@ -512,9 +512,9 @@ namespace App.MeasureCharts
                         // text.
                         isInboundMeas = measData.DataType == DATA_TYPE_707;
 
-                        htmlLog.Append(MappingDef.MAP_CALC_010);
-                        htmlLog.AppendFormat(MappingDef.MAP_CALC_020, measData.MeasureKey, item.Id, item.Lon, item.Lat, MappingDef.MAP_CALC_030 + (isInboundMeas ? MappingDef.MAP_CALC_040 : string.Empty) + item.PeekValueLabel, (measData.IsSelect ? 1 : 0), item.AlertDateTime, measData.UserName, measData.StrDetectorModelName, measData.StrDataKind, measData.SerialNo, (isOptionData ? 1 : 0));
-                        htmlLog.Append(MappingDef.MAP_CALC_060);
+                        htmlLog.Append(MappingDef.MAP_DATA_BEGIN);
+                        htmlLog.AppendFormat(MappingDef.MAP_MARKER_FORMAT, measData.MeasureKey, item.Id, item.Lon, item.Lat, MappingDef.MAP_MARKER_LABEL_PREFIX + (isInboundMeas ? MappingDef.MAP_MARKER_LABEL_PREFIX_707 : string.Empty) + item.PeekValueLabel, (measData.IsSelect ? 1 : 0), item.AlertDateTime, measData.UserName, measData.StrDetectorModelName, measData.StrDataKind, measData.SerialNo, (isOptionData ? 1 : 0));
+                        htmlLog.Append(MappingDef.MAP_DATA_END);
                     }
                 }
 
@@ -540,16 +540,16 @@ namespace App.MeasureCharts
                                     {
                                         if (checkLineCount != 0)
                                         {
-                                            htmlLine.Append(MappingDef.MAP_CALC_050);
+                                            htmlLine.Append(MappingDef.MAP_DATA_SEPARATOR);
                                         }
                                         checkLineCount++;
 
-                                        htmlLine.Append(MappingDef.MAP_CALC_010);
+                                        htmlLine.Append(MappingDef.MAP_DATA_BEGIN);
                                         // The track number is the alarm list index counted from 1.
                                         // Empty lists still use up a number, so numbers follow the
                                         // detector's display order.
-                                        htmlLine.AppendFormat(MappingDef.MAP_CALC_070, item.Lon, item.Lat, measData.MeasureKey, (cntLine + 1).ToString());
-                                        htmlLine.Append(MappingDef.MAP_CALC_060);
+                                        htmlLine.AppendFormat(MappingDef.MAP_LINE_FORMAT, item.Lon, item.Lat, measData.MeasureKey, (cntLine + 1).ToString());
+                                        htmlLine.Append(MappingDef.MAP_DATA_END);
                                     }
                                 }
                             }
@@ -568,15 +568,15 @@ namespace App.MeasureCharts
                                 {
                                     if (checkNormalLineCount != 0)
                                     {
-                                        htmlNormalLine.Append(MappingDef.MAP_CALC_050);
+                                        htmlNormalLine.Append(MappingDef.MAP_DATA_SEPARATOR);
                                     }
                                     checkNormalLineCount++;
 
-                                    htmlNormalLine.Append(MappingDef.MAP_CALC_010);
+                                    htmlNormalLine.Append(MappingDef.MAP_DATA_BEGIN);
                                     // Normal track points all share one fixed group label rather
                                     // than a number.
-                                    htmlNormalLine.AppendFormat(MappingDef.MAP_CALC_070, item.Lon, item.Lat, measData.MeasureKey, MappingDef.AL);
-                                    htmlNormalLine.Append(MappingDef.MAP_CALC_060);
+                                    htmlNormalLine.AppendFormat(MappingDef.MAP_LINE_FORMAT, item.Lon, item.Lat, measData.MeasureKey, MappingDef.AL);
+                                    htmlNormalLine.Append(MappingDef.MAP_DATA_END);
                                 }
                             }
                         }
@@ -609,13 +609,13 @@ namespace App.MeasureCharts
                                         {
                                             if (checkFlagCount != 0)
                                             {
-                                                htmlFlag.Append(MappingDef.MAP_CALC_050);
+                                                htmlFlag.Append(MappingDef.MAP_DATA_SEPARATOR);
                                             }
                                             checkFlagCount++;
 
-                                            htmlFlag.Append(MappingDef.MAP_CALC_010);
-                                            htmlFlag.AppendFormat(MappingDef.MAP_CALC_070, item.Lon, item.Lat, measData.MeasureKey, (cntFlag + 1).ToString());
-                                            htmlFlag.Append(MappingDef.MAP_CALC_060);
+                                            htmlFlag.Append(MappingDef.MAP_DATA_BEGIN);
+                                            htmlFlag.AppendFormat(MappingDef.MAP_LINE_FORMAT, item.Lon, item.Lat, measData.MeasureKey, (cntFlag + 1).ToString());
+                                            htmlFlag.Append(MappingDef.MAP_DATA_END);
 
                                             // 初回からの経過時間
                                             cntTime = 0;
