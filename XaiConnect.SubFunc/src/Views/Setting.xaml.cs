@@ -859,26 +859,26 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // CheckInputData, SetInputDataToProfileInfo and getStateOsk all rely on that index
             // order.
             SettingListInfo.Clear();
-            SetListInfo(DataInputDisplayName.ManagerCode, profileInfo.ManagerCode, out ObservableCollection<string> comboList);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.ManagerCodeName, value = profileInfo.ManagerCode, comboList = comboList });
+            SetListInfo(DataInputDisplayName.ManagerCode, profileInfo.ManagerCode, out ObservableCollection<string> managerCodeList);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.ManagerCodeName, value = profileInfo.ManagerCode, comboList = managerCodeList });
             id++;
-            SetListInfo(DataInputDisplayName.UserInfo1, profileInfo.UserInfo1, out ObservableCollection<string> comboList2);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo1Name, value = profileInfo.UserInfo1, comboList = comboList2 });
+            SetListInfo(DataInputDisplayName.UserInfo1, profileInfo.UserInfo1, out ObservableCollection<string> userInfo1List);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo1Name, value = profileInfo.UserInfo1, comboList = userInfo1List });
             id++;
-            SetListInfo(DataInputDisplayName.UserInfo2, profileInfo.UserInfo2, out ObservableCollection<string> comboList3);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo2Name, value = profileInfo.UserInfo2, comboList = comboList3 });
+            SetListInfo(DataInputDisplayName.UserInfo2, profileInfo.UserInfo2, out ObservableCollection<string> userInfo2List);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo2Name, value = profileInfo.UserInfo2, comboList = userInfo2List });
             id++;
-            SetListInfo(DataInputDisplayName.UserInfo3, profileInfo.UserInfo3, out ObservableCollection<string> comboList4);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo3Name, value = profileInfo.UserInfo3, comboList = comboList4 });
+            SetListInfo(DataInputDisplayName.UserInfo3, profileInfo.UserInfo3, out ObservableCollection<string> userInfo3List);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo3Name, value = profileInfo.UserInfo3, comboList = userInfo3List });
             id++;
-            SetListInfo(DataInputDisplayName.UserInfo4, profileInfo.UserInfo4, out ObservableCollection<string> comboList5);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo4Name, value = profileInfo.UserInfo4, comboList = comboList5 });
+            SetListInfo(DataInputDisplayName.UserInfo4, profileInfo.UserInfo4, out ObservableCollection<string> userInfo4List);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserInfo4Name, value = profileInfo.UserInfo4, comboList = userInfo4List });
             id++;
-            SetListInfo(DataInputDisplayName.UserMailAddress, profileInfo.UserMailAddress, out ObservableCollection<string> comboList6);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserMailAddressName, value = profileInfo.UserMailAddress, comboList = comboList6 });
+            SetListInfo(DataInputDisplayName.UserMailAddress, profileInfo.UserMailAddress, out ObservableCollection<string> userMailAddressList);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.UserMailAddressName, value = profileInfo.UserMailAddress, comboList = userMailAddressList });
             id++;
-            SetListInfo(DataInputDisplayName.ManagerMailAddress, profileInfo.ManagerMailAddress, out ObservableCollection<string> comboList7);
-            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.ManagerMailAddressName, value = profileInfo.ManagerMailAddress, comboList = comboList7 });
+            SetListInfo(DataInputDisplayName.ManagerMailAddress, profileInfo.ManagerMailAddress, out ObservableCollection<string> managerMailAddressList);
+            SettingListInfo.Add(new SettingListInfo() { id = id, name = DataInputDisplayName.ManagerMailAddressName, value = profileInfo.ManagerMailAddress, comboList = managerMailAddressList });
             id++;
 
 
@@ -924,34 +924,34 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // CheckInputData and SetProfileInfoXa717 expect the same layout.
             if (GetSoftwareVer(profileInfo) < 1.13)
             {
-                Specific707 specific1 = Specific707.OverSpeedErrorFlg;
-                SetListInfo(specific1, profileInfo.Specific[3], id);
+                Specific707 overSpeedError = Specific707.OverSpeedErrorFlg;
+                SetListInfo(overSpeedError, profileInfo.Specific[3], id);
                 id++;
             }
             else
             {
-                Specific707 specific1 = Specific707.OverSpeedErrorFlg2;
-                int Value1 = GetBit(profileInfo.Specific[3], 0, 0);
-                SetListInfo(specific1, Value1, id);
+                Specific707 overSpeedError = Specific707.OverSpeedErrorFlg2;
+                int overSpeedErrorValue = GetBit(profileInfo.Specific[3], 0, 0);
+                SetListInfo(overSpeedError, overSpeedErrorValue, id);
                 id++;
 
-                Specific707 specific2 = Specific707.SensorSpeedErrorFlg;
-                int Value2 = GetBit(profileInfo.Specific[3], 4, 4);
-                SetListInfo(specific2, Value2, id);
+                Specific707 sensorSpeedError = Specific707.SensorSpeedErrorFlg;
+                int sensorSpeedErrorValue = GetBit(profileInfo.Specific[3], 4, 4);
+                SetListInfo(sensorSpeedError, sensorSpeedErrorValue, id);
                 id++;
             }
 
             for (int index = 4; index < CommonConst.ArrayMaxIndex10; index++)
             {
                 Specific707 specific = (Specific707)index;
-                bool none = false;
+                bool isReadOnly = false;
                 // For GpsLogFlg, the row is read-only when AppStartingMode is below 8.
                 if (appInfo.AppConfigInfo.AppStartingMode < 8
                     && specific == Specific707.GpsLogFlg)
                 {
-                    none = true;
+                    isReadOnly = true;
                 }
-                SetListInfo(specific, profileInfo.Specific[index], id, none);
+                SetListInfo(specific, profileInfo.Specific[index], id, isReadOnly);
                 id++;
             }
         }
@@ -968,19 +968,19 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 id++;
             }
 
-            Specific304 specific31 = Specific304.Display;
-            int Value3 = GetBit(profileInfo.Specific[3], 0, 0);
-            SetListInfo(specific31, Value3, id);
+            Specific304 display = Specific304.Display;
+            int displayValue = GetBit(profileInfo.Specific[3], 0, 0);
+            SetListInfo(display, displayValue, id);
             id++;
 
-            Specific304 specific32 = Specific304.BacklightLightingMode;
-            int Value4 = GetBit(profileInfo.Specific[3], 1, 1);
-            SetListInfo(specific32, Value4, id);
+            Specific304 backlightLightingMode = Specific304.BacklightLightingMode;
+            int backlightLightingModeValue = GetBit(profileInfo.Specific[3], 1, 1);
+            SetListInfo(backlightLightingMode, backlightLightingModeValue, id);
             id++;
 
-            Specific304 specific33 = Specific304.FixedModeVOL;
-            int Value5 = GetBit(profileInfo.Specific[3], 2, 2);
-            SetListInfo(specific33, Value5, id);
+            Specific304 fixedModeVol = Specific304.FixedModeVOL;
+            int fixedModeVolValue = GetBit(profileInfo.Specific[3], 2, 2);
+            SetListInfo(fixedModeVol, fixedModeVolValue, id);
             id++;
 
             for (int index = 4; index < CommonConst.ArrayMaxIndex10; index++)
@@ -1082,10 +1082,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             int index = 0;
 
             // 管理コード
-            SettingListInfo item = SettingListInfo[index];
+            SettingListInfo managerCode = SettingListInfo[index];
             // An empty manager code only asks for confirmation when AppStartingMode is 1 or more.
             // Any other entry must have exactly InputLimitLength3 characters, all single-byte.
-            if (item.value.Length == 0)
+            if (managerCode.value.Length == 0)
             {
                 if (appInfo.AppConfigInfo.AppStartingMode >= 1)
                 {
@@ -1099,49 +1099,49 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     }
                 }
             }
-            else if (!IsValidLength(item, CommonConst.InputLimitLength3, CommonConst.InputLimitLength3))
+            else if (!IsValidLength(managerCode, CommonConst.InputLimitLength3, CommonConst.InputLimitLength3))
             {
                 return false;
             }
 
             // ユーザー情報1
             index++;
-            SettingListInfo item2 = SettingListInfo[index];
+            SettingListInfo userInfo1 = SettingListInfo[index];
             // The limit is in characters, checked as Shift_JIS bytes at twice that count. Example:
             // a limit of 30 allows 60 bytes, which is 30 double-byte or 60 single-byte characters.
-            if (!IsValidLength(item2, CommonConst.InputLimitLength30))
+            if (!IsValidLength(userInfo1, CommonConst.InputLimitLength30))
             {
                 return false;
             }
 
             // ユーザー情報2
             index++;
-            SettingListInfo item3 = SettingListInfo[index];
-            if (!IsValidLength(item3, CommonConst.InputLimitLength60))
+            SettingListInfo userInfo2 = SettingListInfo[index];
+            if (!IsValidLength(userInfo2, CommonConst.InputLimitLength60))
             {
                 return false;
             }
 
             // ユーザー情報3
             index++;
-            SettingListInfo item4 = SettingListInfo[index];
-            if (!IsValidLength(item4, CommonConst.InputLimitLength25))
+            SettingListInfo userInfo3 = SettingListInfo[index];
+            if (!IsValidLength(userInfo3, CommonConst.InputLimitLength25))
             {
                 return false;
             }
 
             // ユーザー情報4
             index++;
-            SettingListInfo item5 = SettingListInfo[index];
-            if (!IsValidLength(item5, CommonConst.InputLimitLength5))
+            SettingListInfo userInfo4 = SettingListInfo[index];
+            if (!IsValidLength(userInfo4, CommonConst.InputLimitLength5))
             {
                 return false;
             }
 
             // 使用者メールアドレス
             index++;
-            SettingListInfo item6 = SettingListInfo[index];
-            if (item6.value.Length == CommonConst.ArrayMinIndex0)
+            SettingListInfo userMailAddress = SettingListInfo[index];
+            if (userMailAddress.value.Length == CommonConst.ArrayMinIndex0)
             {
                 if (appInfo.AppConfigInfo.AppStartingMode >= 1)
                 {
@@ -1155,15 +1155,15 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     }
                 }
             }
-            else if (!IsValidLength(item6, CommonConst.ArrayMinIndex0, CommonConst.InputLimitLength255))
+            else if (!IsValidLength(userMailAddress, CommonConst.ArrayMinIndex0, CommonConst.InputLimitLength255))
             {
                 return false;
             }
 
             // 管理者メールアドレス
             index++;
-            SettingListInfo item7 = SettingListInfo[index];
-            if (item7.value.Length == CommonConst.ArrayMinIndex0)
+            SettingListInfo managerMailAddress = SettingListInfo[index];
+            if (managerMailAddress.value.Length == CommonConst.ArrayMinIndex0)
             {
                 if (appInfo.AppConfigInfo.AppStartingMode >= 1)
                 {
@@ -1177,7 +1177,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     }
                 }
             }
-            else if (!IsValidLength(item7, CommonConst.ArrayMinIndex0, CommonConst.InputLimitLength255))
+            else if (!IsValidLength(managerMailAddress, CommonConst.ArrayMinIndex0, CommonConst.InputLimitLength255))
             {
                 return false;
             }
@@ -1188,14 +1188,14 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             switch ((DataTypes)profileData.DetectorType)
             {
                 case DataTypes.Type702:
-                    SettingListInfo item8 = SettingListInfo[index];
-                    if (!IsValidRange(item8, CommonConst.InputLimitLength4, CommonConst.limitLength255))
+                    SettingListInfo monitoringInterval702 = SettingListInfo[index];
+                    if (!IsValidRange(monitoringInterval702, CommonConst.InputLimitLength4, CommonConst.limitLength255))
                     {
                         return false;
                     }
                     index++;
-                    SettingListInfo item9 = SettingListInfo[index];
-                    if (!IsValidRange(item9, CommonConst.InputLimitLength4, CommonConst.limitLength255))
+                    SettingListInfo alarmInterval702 = SettingListInfo[index];
+                    if (!IsValidRange(alarmInterval702, CommonConst.InputLimitLength4, CommonConst.limitLength255))
                     {
                         return false;
                     }
@@ -1203,13 +1203,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                     // The first Specific value must be greater than or equal to the second.
                     // Example: 50 and 30 pass, 30 and 50 are rejected.
-                    if (!CheckLimitSpecific1(item8, item9))
+                    if (!CheckLimitSpecific1(monitoringInterval702, alarmInterval702))
                     {
                         return false;
                     }
 
-                    SettingListInfo item10 = SettingListInfo[index];
-                    if (!IsValidRange(item10, CommonConst.ArrayMinIndex0, CommonConst.limitLength2Bit))
+                    SettingListInfo loggingStart702 = SettingListInfo[index];
+                    if (!IsValidRange(loggingStart702, CommonConst.ArrayMinIndex0, CommonConst.limitLength2Bit))
                     {
                         return false;
                     }
@@ -1217,8 +1217,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                     for (int i = 4; i <= CommonConst.ArrayMaxIndex10; i++)
                     {
-                        SettingListInfo item11 = SettingListInfo[index];
-                        if (!IsValidRange(item11, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
+                        SettingListInfo specificItem = SettingListInfo[index];
+                        if (!IsValidRange(specificItem, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
                         {
                             return false;
                         }
@@ -1227,27 +1227,27 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     break;
 
                 case DataTypes.Type707:
-                    SettingListInfo item12 = SettingListInfo[index];
-                    if (!IsValidRange(item12, CommonConst.InputLimitLength4, CommonConst.limitLength255))
+                    SettingListInfo monitoringInterval707 = SettingListInfo[index];
+                    if (!IsValidRange(monitoringInterval707, CommonConst.InputLimitLength4, CommonConst.limitLength255))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item13 = SettingListInfo[index];
-                    if (!IsValidRange(item13, CommonConst.InputLimitLength4, CommonConst.limitLength255))
+                    SettingListInfo alarmInterval707 = SettingListInfo[index];
+                    if (!IsValidRange(alarmInterval707, CommonConst.InputLimitLength4, CommonConst.limitLength255))
                     {
                         return false;
                     }
                     index++;
 
-                    if (!CheckLimitSpecific1(item12, item13))
+                    if (!CheckLimitSpecific1(monitoringInterval707, alarmInterval707))
                     {
                         return false;
                     }
 
-                    SettingListInfo item14 = SettingListInfo[index];
-                    if (!IsValidRange(item14, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
+                    SettingListInfo loggingDestination = SettingListInfo[index];
+                    if (!IsValidRange(loggingDestination, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
                     {
                         return false;
                     }
@@ -1255,8 +1255,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
 
                     if (GetSoftwareVer(profileData) < 1.13)
                     {
-                        SettingListInfo item15 = SettingListInfo[index];
-                        if (!IsValidRange(item15, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                        SettingListInfo overSpeedError = SettingListInfo[index];
+                        if (!IsValidRange(overSpeedError, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                         {
                             return false;
                         }
@@ -1264,58 +1264,58 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     }
                     else
                     {
-                        SettingListInfo item15 = SettingListInfo[index];
-                        if (!IsValidRange(item15, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                        SettingListInfo overSpeedError = SettingListInfo[index];
+                        if (!IsValidRange(overSpeedError, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                         {
                             return false;
                         }
                         index++;
 
-                        SettingListInfo item15b = SettingListInfo[index];
-                        if (!IsValidRange(item15b, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                        SettingListInfo sensorSpeedError = SettingListInfo[index];
+                        if (!IsValidRange(sensorSpeedError, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                         {
                             return false;
                         }
                         index++;
                     }
 
-                    SettingListInfo item16 = SettingListInfo[index];
-                    if (!IsValidRange(item16, CommonConst.ArrayMinIndex0, CommonConst.limitLength4Bit))
+                    SettingListInfo showLcd = SettingListInfo[index];
+                    if (!IsValidRange(showLcd, CommonConst.ArrayMinIndex0, CommonConst.limitLength4Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item17 = SettingListInfo[index];
-                    if (!IsValidRange(item17, CommonConst.ArrayMinIndex0, CommonConst.limitLength30Bit))
+                    SettingListInfo srangeAlarmThreshold = SettingListInfo[index];
+                    if (!IsValidRange(srangeAlarmThreshold, CommonConst.ArrayMinIndex0, CommonConst.limitLength30Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item18 = SettingListInfo[index];
-                    if (!IsValidRange(item18, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo buzzer = SettingListInfo[index];
+                    if (!IsValidRange(buzzer, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item19 = SettingListInfo[index];
-                    if (!IsValidRange(item19, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo gpsLog = SettingListInfo[index];
+                    if (!IsValidRange(gpsLog, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item20 = SettingListInfo[index];
-                    if (!IsValidRange(item20, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo speedLog = SettingListInfo[index];
+                    if (!IsValidRange(speedLog, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item21 = SettingListInfo[index];
-                    if (!IsValidRange(item21, CommonConst.ArrayMinIndex0, CommonConst.limitLength2Bit))
+                    SettingListInfo restMode = SettingListInfo[index];
+                    if (!IsValidRange(restMode, CommonConst.ArrayMinIndex0, CommonConst.limitLength2Bit))
                     {
                         return false;
                     }
@@ -1323,71 +1323,71 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     break;
 
                 case DataTypes.Type333:
-                    SettingListInfo item22 = SettingListInfo[index];
-                    if (!IsValidRange(item22, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
+                    SettingListInfo dummy1 = SettingListInfo[index];
+                    if (!IsValidRange(dummy1, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item23 = SettingListInfo[index];
-                    if (!IsValidRange(item23, CommonConst.ArrayMinIndex0, CommonConst.limitLength4Bit))
+                    SettingListInfo lcdBrightness = SettingListInfo[index];
+                    if (!IsValidRange(lcdBrightness, CommonConst.ArrayMinIndex0, CommonConst.limitLength4Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item24 = SettingListInfo[index];
-                    if (!IsValidRange(item24, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
+                    SettingListInfo dummy3 = SettingListInfo[index];
+                    if (!IsValidRange(dummy3, CommonConst.ArrayMinIndex0, CommonConst.limitLength255))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item25 = SettingListInfo[index];
-                    if (!IsValidRange(item25, 25, 180))
+                    SettingListInfo peakTime = SettingListInfo[index];
+                    if (!IsValidRange(peakTime, 25, 180))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item26 = SettingListInfo[index];
-                    if (!IsValidRange(item26, 25, 180))
+                    SettingListInfo averageTime = SettingListInfo[index];
+                    if (!IsValidRange(averageTime, 25, 180))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item27 = SettingListInfo[index];
-                    if (!IsValidRange(item27, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo showLedIndicator = SettingListInfo[index];
+                    if (!IsValidRange(showLedIndicator, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item28 = SettingListInfo[index];
-                    if (!IsValidRange(item28, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
+                    SettingListInfo judgeMode = SettingListInfo[index];
+                    if (!IsValidRange(judgeMode, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item29 = SettingListInfo[index];
-                    if (!IsValidRange(item29, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo monitoringBacklight = SettingListInfo[index];
+                    if (!IsValidRange(monitoringBacklight, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item30 = SettingListInfo[index];
-                    if (!IsValidRange(item30, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo monitoringAlarm = SettingListInfo[index];
+                    if (!IsValidRange(monitoringAlarm, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item31 = SettingListInfo[index];
-                    if (!IsValidRange(item31, 1, 200))
+                    SettingListInfo monitoringAlarmThreshold = SettingListInfo[index];
+                    if (!IsValidRange(monitoringAlarmThreshold, 1, 200))
                     {
                         return false;
                     }
@@ -1395,45 +1395,45 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     break;
 
                 case DataTypes.Type304:
-                    SettingListInfo item_xt1_0 = SettingListInfo[index];
-                    if (!IsValidRange(item_xt1_0, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
+                    SettingListInfo backlightBrightness = SettingListInfo[index];
+                    if (!IsValidRange(backlightBrightness, CommonConst.ArrayMinIndex0, CommonConst.ArrayMaxIndex3))
                     {
                         return false;
                     }
                     index++;
 
                     // For these rows only the listed values are accepted, not a range.
-                    int[] mesureInterval0 = new int[] { 1, 5, 10, 30, 60 };
-                    SettingListInfo item_xt1_1 = SettingListInfo[index];
-                    if (!CheckLimitMeasureInterval(item_xt1_1, mesureInterval0))
+                    int[] graphCycles = new int[] { 1, 5, 10, 30, 60 };
+                    SettingListInfo graphCycleMode = SettingListInfo[index];
+                    if (!CheckLimitMeasureInterval(graphCycleMode, graphCycles))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item_xt1_2 = SettingListInfo[index];
-                    if (!CheckLimitMeasureInterval(item_xt1_2, mesureInterval0))
+                    SettingListInfo graphCycleLog = SettingListInfo[index];
+                    if (!CheckLimitMeasureInterval(graphCycleLog, graphCycles))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item_xt1_3 = SettingListInfo[index];
-                    if (!IsValidRange(item_xt1_3, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo display = SettingListInfo[index];
+                    if (!IsValidRange(display, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item_xt1_4 = SettingListInfo[index];
-                    if (!IsValidRange(item_xt1_4, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo backlightLightingMode = SettingListInfo[index];
+                    if (!IsValidRange(backlightLightingMode, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
                     index++;
 
-                    SettingListInfo item_xt1_5 = SettingListInfo[index];
-                    if (!IsValidRange(item_xt1_5, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
+                    SettingListInfo fixedModeVol = SettingListInfo[index];
+                    if (!IsValidRange(fixedModeVol, CommonConst.ArrayMinIndex0, CommonConst.limitLength1Bit))
                     {
                         return false;
                     }
@@ -1578,12 +1578,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
         /// <returns>設定可能な値の場合はtrue</returns>
         bool CheckLimitMeasureInterval(SettingListInfo item, int[] interval)
         {
-            bool isBool;
+            bool isNumber;
             bool isHit = false;
             int result;
 
-            isBool = int.TryParse(item.value, out result);
-            if (isBool)
+            isNumber = int.TryParse(item.value, out result);
+            if (isNumber)
             {
                 for (int i = 0; i < interval.Length; i++)
                 {
@@ -1594,20 +1594,20 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                     }
                 }
             }
-            if (!isBool || !isHit)
+            if (!isNumber || !isHit)
             {
-                string str = CommonConst.EMPTY_STRING;
+                string choices = CommonConst.EMPTY_STRING;
                 for (int i = 0; i < interval.Length; i++)
                 {
                     // Builds a list that begins with a comma, and Substring(1) then removes that
                     // first comma. This assumes COM_Comma is one character.
-                    str += CommonConst.COM_Comma + interval[i];
+                    choices += CommonConst.COM_Comma + interval[i];
                 }
                 MessageDispInfo messageInfo = new MessageDispInfo();
                 messageInfo.MessageId = MessageConst.E_COM009;
                 messageInfo.Separator = '_';
                 messageInfo.BeforeString = CommonConst.COM_CannotSetForCancel;
-                messageInfo.AfterString = item.name + CommonConst.COM_SetValue + str.Substring(1) + CommonConst.COM_AddRanges;
+                messageInfo.AfterString = item.name + CommonConst.COM_SetValue + choices.Substring(1) + CommonConst.COM_AddRanges;
                 commonLibrary.ShowMessage(messageInfo);
                 return false;
             }
@@ -1617,17 +1617,17 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
         /// <summary>
         /// 設定値指定１のガス濃度の設定値を比較しメッセージダイアログを表示する
         /// </summary>
-        /// <param name="item1">アイテム最小</param>
-        /// <param name="item2">アイテム最大</param>
-        /// <returns>item1がitem2以上の場合はtrue</returns>
-        bool CheckLimitSpecific1(SettingListInfo item1, SettingListInfo item2)
+        /// <param name="monitoringInterval">アイテム最小</param>
+        /// <param name="alarmInterval">アイテム最大</param>
+        /// <returns>monitoringIntervalがalarmInterval以上の場合はtrue</returns>
+        bool CheckLimitSpecific1(SettingListInfo monitoringInterval, SettingListInfo alarmInterval)
         {
             int min;
             int max;
             // A value that fails to parse counts as 0. The range checks before this call have
             // already rejected such values.
-            int.TryParse(item1.value, out min);
-            int.TryParse(item2.value, out max);
+            int.TryParse(monitoringInterval.value, out min);
+            int.TryParse(alarmInterval.value, out max);
             if (min < max)
             {
                 MessageDispInfo messageInfo = new MessageDispInfo();
@@ -1647,42 +1647,42 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             int index = 0;
 
             /// 管理コード
-            SettingListInfo item = SettingListInfo[index];
-            if (item.value.Length == 0)
+            SettingListInfo managerCode = SettingListInfo[index];
+            if (managerCode.value.Length == 0)
             {
-                item.value = CommonConst.DEFAULT_MANAGER_CODE;
+                managerCode.value = CommonConst.DEFAULT_MANAGER_CODE;
             }
-            profileInfo.ManagerCode = item.value;
+            profileInfo.ManagerCode = managerCode.value;
 
             /// ユーザー情報1
             index++;
-            SettingListInfo item2 = SettingListInfo[index];
-            profileInfo.UserInfo1 = item2.value;
+            SettingListInfo userInfo1 = SettingListInfo[index];
+            profileInfo.UserInfo1 = userInfo1.value;
 
             /// ユーザー情報2
             index++;
-            SettingListInfo item3 = SettingListInfo[index];
-            profileInfo.UserInfo2 = item3.value;
+            SettingListInfo userInfo2 = SettingListInfo[index];
+            profileInfo.UserInfo2 = userInfo2.value;
 
             /// ユーザー情報3
             index++;
-            SettingListInfo item4 = SettingListInfo[index];
-            profileInfo.UserInfo3 = item4.value;
+            SettingListInfo userInfo3 = SettingListInfo[index];
+            profileInfo.UserInfo3 = userInfo3.value;
 
             /// ユーザー情報4
             index++;
-            SettingListInfo item5 = SettingListInfo[index];
-            profileInfo.UserInfo4 = item5.value;
+            SettingListInfo userInfo4 = SettingListInfo[index];
+            profileInfo.UserInfo4 = userInfo4.value;
 
             /// 使用者メールアドレス
             index++;
-            SettingListInfo item6 = SettingListInfo[index];
-            profileInfo.UserMailAddress = item6.value;
+            SettingListInfo userMailAddress = SettingListInfo[index];
+            profileInfo.UserMailAddress = userMailAddress.value;
 
             /// 管理者メールアドレス
             index++;
-            SettingListInfo item7 = SettingListInfo[index];
-            profileInfo.ManagerMailAddress = item7.value;
+            SettingListInfo managerMailAddress = SettingListInfo[index];
+            profileInfo.ManagerMailAddress = managerMailAddress.value;
             index++;
 
             // 機器毎にSpecificの扱いを変更
@@ -1700,10 +1700,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 default:
                     for (int i = 0; i < CommonConst.ArrayMaxIndex10; i++)
                     {
-                        SettingListInfo SpecificItem = SettingListInfo[index];
+                        SettingListInfo specificItem = SettingListInfo[index];
                         // Convert.ToByte throws on values outside 0 to 255. CheckInputData runs
                         // first and limits each row to that range.
-                        profileInfo.Specific.Add(Convert.ToByte(SpecificItem.value));
+                        profileInfo.Specific.Add(Convert.ToByte(specificItem.value));
                         index++;
                     }
                     break;
@@ -1821,12 +1821,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             else
             {
                 Specific707 specific31C = Specific707.OverSpeedErrorFlg2;
-                int Value1 = GetBit(profileInfo.Specific[3], 0, 0);
-                SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), Value1.ToString());
+                int overSpeedErrorValue = GetBit(profileInfo.Specific[3], 0, 0);
+                SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), overSpeedErrorValue.ToString());
 
                 Specific707 specific32C = Specific707.SensorSpeedErrorFlg;
-                int Value2 = GetBit(profileInfo.Specific[3], 4, 4);
-                SetDropDownItem(DataInputDisplayName.Specific + specific32C.ToString(), Value2.ToString());
+                int sensorSpeedErrorValue = GetBit(profileInfo.Specific[3], 4, 4);
+                SetDropDownItem(DataInputDisplayName.Specific + specific32C.ToString(), sensorSpeedErrorValue.ToString());
             }
 
             for (int index = 4; index < CommonConst.ArrayMaxIndex10; index++)
@@ -1849,16 +1849,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             }
 
             Specific304 specific31C = Specific304.Display;
-            int Value3 = GetBit(profileInfo.Specific[3], 0, 0);
-            SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), Value3.ToString());
+            int displayValue = GetBit(profileInfo.Specific[3], 0, 0);
+            SetDropDownItem(DataInputDisplayName.Specific + specific31C.ToString(), displayValue.ToString());
 
             Specific304 specific32C = Specific304.BacklightLightingMode;
-            int Value4 = GetBit(profileInfo.Specific[3], 1, 1);
-            SetDropDownItem(DataInputDisplayName.Specific + specific32C.ToString(), Value4.ToString());
+            int backlightLightingModeValue = GetBit(profileInfo.Specific[3], 1, 1);
+            SetDropDownItem(DataInputDisplayName.Specific + specific32C.ToString(), backlightLightingModeValue.ToString());
 
             Specific304 specific33C = Specific304.FixedModeVOL;
-            int Value5 = GetBit(profileInfo.Specific[3], 2, 2);
-            SetDropDownItem(DataInputDisplayName.Specific + specific33C.ToString(), Value5.ToString());
+            int fixedModeVolValue = GetBit(profileInfo.Specific[3], 2, 2);
+            SetDropDownItem(DataInputDisplayName.Specific + specific33C.ToString(), fixedModeVolValue.ToString());
 
 
             for (int index = 4; index < CommonConst.ArrayMaxIndex10; index++)
