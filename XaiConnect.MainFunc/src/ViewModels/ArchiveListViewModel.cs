@@ -344,7 +344,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                             string detectorModelName = measure.Profile.DetectorModelName;
                             // For detector type 3 the gas kind derived from the model is appended
                             // to the name.
-                            if(measure.Profile.DetectorType == 3)
+                            if(measure.Profile.DetectorType == (int)CommonEnum.DataTypes.Type702)
                             {
                                 detectorModelName += CommonXaiConnectUtil.getStrGasKind702(measure.Profile.DetectorModel);
                             }

@@ -336,7 +336,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             get
             {
                 string ret = this.DetectorModelName;
-                if (this.DataType == 3)
+                if (this.DataType == (int)CommonEnum.DataTypes.Type702)
                 {
                     // For DataType 3 the gas-kind text derived from DetectorModel is appended to
                     // the model name, in both the CSV and the display.
@@ -580,7 +580,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             {
                 // Only DataType 3 has a recalculated count. Other types show the A() resource text
                 // in that column.
-                if (this.DataType == 3)
+                if (this.DataType == (int)CommonEnum.DataTypes.Type702)
                 {
                     return this.WarningCountCalc.ToString() + AppResources.ResourceKeys.WarningCountUnit();
                 }
@@ -825,7 +825,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             bool readError = false;
 
             // 検知器機種に応じて、画面に読み込む
-            if (this.DataType == 3)
+            if (this.DataType == (int)CommonEnum.DataTypes.Type702)
             {
                 if (measureInfo.MData702 != null)
                 {
@@ -836,7 +836,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     readError = true;
                 }
             }
-            else if (this.DataType == 1)
+            else if (this.DataType == (int)CommonEnum.DataTypes.Type707)
             {
                 if (measureInfo.MData707 != null)
                 {
@@ -1623,7 +1623,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             // Only DataType 3 and 1 produce a CSV. Any other value returns null, and callers treat
             // null or empty as a failed export. The matching MData702 or MData707 is assumed
             // non-null here.
-            if (this.DataType == 3)
+            if (this.DataType == (int)CommonEnum.DataTypes.Type702)
             {
                 Csv702Profile profile = new Csv702Profile();
                 profile.measureInfo = measureInfo;
@@ -1644,7 +1644,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 return this.fileOperatorLibrary.WriteMeasureCsv(tmpFileName, this, profile, csv, details);
             }
-            else if (this.DataType == 1)
+            else if (this.DataType == (int)CommonEnum.DataTypes.Type707)
             {
                 Csv707Profile profile = new Csv707Profile();
                 profile.measureInfo = measureInfo;

@@ -189,7 +189,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 MeasureRecord record = new MeasureRecord(appInfo, true);
                 // Only detector type 8 records are shown. Other keys are skipped and get no Id,
                 // and save drops them from the report's key list.
-                if (mInfo.Profile.DetectorType == 8)
+                if (mInfo.Profile.DetectorType == (int)CommonEnum.DataTypes.Type304)
                 {
                     MapFileExporter exporter = new MapFileExporter();
                     // A record that fails to populate is still added; the flag only triggers one
@@ -230,22 +230,22 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo save(string key)
         {
             //会社名文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionCompanyField(), CompanyName, 30, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionCompanyField(), CompanyName, CommonConst.InputLimitLength30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // 担当者名の文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionRapporteurField(), RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionRapporteurField(), RapporteurName, CommonConst.InputLimitLength25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             //部署名文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionDivisionField(), DivisionName, 60, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionDivisionField(), DivisionName, CommonConst.InputLimitLength60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
             // 社員番号の文字数チェック
-            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionEmployeeCodeField(), EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(AppResources.ResourceKeys.AttentionEmployeeCodeField(), EmployeeCode, CommonConst.InputLimitLength5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }

@@ -238,7 +238,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 MeasureRecord mr = new MeasureRecord(this.appInfo, true);
 
                 // 333の場合
-                if (measure.Profile.DetectorType == 2)
+                if (measure.Profile.DetectorType == (int)CommonEnum.DataTypes.Type333)
                 {
                     MapFileExporter helper = new MapFileExporter();
                     // A false result means the record could not be filled completely, and a single
@@ -292,28 +292,28 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         {
             // 会社名チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionCompanyField()
-                    , this.CompanyName, 30, false) == CommonEnum.CheckResults.Err)
+                    , this.CompanyName, CommonConst.InputLimitLength30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 立案者チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionRapporteurField()
-                    , this.RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
+                    , this.RapporteurName, CommonConst.InputLimitLength25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 部署名チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionDivisionField()
-                    , this.DivisionName, 60, false) == CommonEnum.CheckResults.Err)
+                    , this.DivisionName, CommonConst.InputLimitLength60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             // 社員番号チェック
             if (this.checkLib.CheckText(AppResources.ResourceKeys.AttentionEmployeeCodeField()
-                    , this.EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
+                    , this.EmployeeCode, CommonConst.InputLimitLength5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }

@@ -306,7 +306,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo EditReportInfo(string reportKey)
         {
             //会社名チェック
-            if( this.checkLib.CheckText(this.environmentMessages.CompanyNameCLm, this.CompanyName, 30, false) == CommonEnum.CheckResults.Err )
+            if( this.checkLib.CheckText(this.environmentMessages.CompanyNameCLm, this.CompanyName, CommonConst.InputLimitLength30, false) == CommonEnum.CheckResults.Err )
             {
                 // Each validation failure returns null before any file is touched. Callers treat
                 // null as "stop without saving".
@@ -314,19 +314,19 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             }
 
             //報告書姓名チェック
-            if (this.checkLib.CheckText(this.environmentMessages.RapporteurCLm, this.RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
+            if (this.checkLib.CheckText(this.environmentMessages.RapporteurCLm, this.RapporteurName, CommonConst.InputLimitLength25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             //報告書部署名チェック
-            if (this.checkLib.CheckText(this.environmentMessages.DivisionCLm, this.DivisionName, 60, false) == CommonEnum.CheckResults.Err)
+            if (this.checkLib.CheckText(this.environmentMessages.DivisionCLm, this.DivisionName, CommonConst.InputLimitLength60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
 
             //報告書社員番号チェック
-            if (this.checkLib.CheckText(this.environmentMessages.EmployeeCodeCLm, this.EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
+            if (this.checkLib.CheckText(this.environmentMessages.EmployeeCodeCLm, this.EmployeeCode, CommonConst.InputLimitLength5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }

@@ -484,19 +484,19 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
         private ReportInfo saveReportInfo(String outputReportKey)
         {
             // 入力チェック
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_COMPANYNAME, CompanyName, 30, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_COMPANYNAME, CompanyName, CommonConst.InputLimitLength30, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_RAPPORTEURNAME, RapporteurName, 25, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_RAPPORTEURNAME, RapporteurName, CommonConst.InputLimitLength25, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_DIVISIONNAME, DivisionName, 60, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_DIVISIONNAME, DivisionName, CommonConst.InputLimitLength60, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }
-            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_EMPLOYEECODE, EmployeeCode, 5, false) == CommonEnum.CheckResults.Err)
+            if (checkLib.CheckText(CommonString.XAP10080707_ITEM_EMPLOYEECODE, EmployeeCode, CommonConst.InputLimitLength5, false) == CommonEnum.CheckResults.Err)
             {
                 return null;
             }

@@ -97,7 +97,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 }
 
                 // 歩行サーベイ表示変更（1：歩行）
-                if (viewModel.DataType == 1)
+                if (viewModel.DataType == (int)CommonEnum.DataTypes.Type707)
                 {
                     // Data type 1 is the walking survey, which has no chart, so both the chart and
                     // the no-chart notice are hidden.

@@ -184,7 +184,7 @@ namespace App.MeasureCharts
 			}
 			// Display screen 4 always fills the whole column in the last series, whatever the
 			// reading.
-			if (dt304Detail.DisplayScreen == 4)
+			if (dt304Detail.DisplayScreen == (int)CommonEnum.DisplayScreens.Error)
 			{
 				seriesIndex = 5;
 				val304 = 100;
