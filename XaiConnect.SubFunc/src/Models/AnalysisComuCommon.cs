@@ -75,22 +75,22 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public string GetVersion(byte[] value, int startIndex)
         {
             int ret = LittleToUInt16(value, startIndex);
-            string str = string.Empty;
+            string version = string.Empty;
 
             // A raw value of 0 does not produce a version number. It returns the BatteryUnlink
             // text instead.
             if (ret == 0)
             {
-                str = MessageId.BatteryUnlink;
+                version = MessageId.BatteryUnlink;
             }
             else
             {
                 // The raw value holds the version times 100, e.g. 110 gives the prefix followed by
                 // 1.10 in the configured format.
-                str = MessageId.SettingSoftwork + ((double)ret / 100).ToString(MessageId.SettingSoftworkFormat);
+                version = MessageId.SettingSoftwork + ((double)ret / 100).ToString(MessageId.SettingSoftworkFormat);
             }
 
-            return str;
+            return version;
         }
 
         /// <summary>
@@ -647,18 +647,18 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <returns>対応する10進数</returns>
         public int GetBytePart(byte data, int startBit, int endBit)
         {
-            int i = 0xFF;
+            int mask = 0xFF;
 
             //指定数字全部取り出し
-            int l = data >> (7 - endBit);
+            int shifted = data >> (7 - endBit);
 
             //３つのbitを取り出して残りを消す
-            int n = endBit - startBit;
+            int width = endBit - startBit;
             // The mask keeps endBit-startBit+1 low bits, e.g. for bits 0 to 3 it is 0xFF>>4 =
             // 0x0F.
-            i = i >> (7 - n);
+            mask = mask >> (7 - width);
 
-            return l & i;
+            return shifted & mask;
         }
 
         /// <summary>
@@ -670,16 +670,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <returns>対応する10進数(反転判定有り)</returns>
         public int GetBytePartReverse(byte data, int startBit, int endBit)
         {
-            int i = 0xFF;
+            int mask = 0xFF;
 
             //指定数字全部取り出し
-            int l = data >> startBit;
+            int shifted = data >> startBit;
 
             //３つのbitを取り出して残りを消す
-            int n = endBit - startBit;
-            i = i >> (7 - n);
+            int width = endBit - startBit;
+            mask = mask >> (7 - width);
 
-            return l & i;
+            return shifted & mask;
         }
 
         /// <summary>

@@ -65,16 +65,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Int32 counts = data.Length / 16;
             // One buffer is reused for every record, and the parsers copy values out of it before
             // the next record is read.
-            Byte[] work1 = new Byte[16];
+            Byte[] record = new Byte[16];
             sts = AnalysisDefine.StatusFlag.First;
 
             for (Int32 i = 0; i <= counts - 1; i++)
             {
                 // 記録単位のデータ抽出
-                Array.Copy(data, (i * 16), work1, 0, 16);
+                Array.Copy(data, (i * 16), record, 0, 16);
 
                 //レコードSUM値の有効性チェック
-                ret = this.s_Common.CheckSum(work1, 0, 16 - 1, work1[16 - 1]);
+                ret = this.s_Common.CheckSum(record, 0, 16 - 1, record[16 - 1]);
 
                 // Byte 15 is the check value for bytes 0 to 14. One failure aborts the whole
                 // buffer, keeping the measurements already completed.
@@ -84,11 +84,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckError,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckText1,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                     return ret;
                 }
 
-                switch ((AnalysisDefine.DataClass304)work1[0])
+                switch ((AnalysisDefine.DataClass304)record[0])
                 {
                     case AnalysisDefine.DataClass304.Header1:
 
@@ -109,7 +109,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                 // it without checking for null.
                                 data_org.DataRecords = new List<Data304Detail>();
                                 // ヘッダー１解析
-                                ret = GetHeader1_304(work1, ref data_org);
+                                ret = GetHeader1_304(record, ref data_org);
 
                                 sts = AnalysisDefine.StatusFlag.Header1;
                                 break;
@@ -118,7 +118,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                                 return false;
                         }
                         break;
@@ -131,11 +131,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                              XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                              XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader2,
                                              XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                             work1);
+                                             record);
                             return false;
                         }
                         // ヘッダー２解析
-                        ret = GetHeader2_304(work1, ref data_org);
+                        ret = GetHeader2_304(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Header2;
                         break;
@@ -152,12 +152,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader2,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                                work1);
+                                                record);
                                 return false;
                         }
 
                         // データ解析１
-                        ret = GetDataSub1(work1, ref data_org);
+                        ret = GetDataSub1(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Data;
                         break;
@@ -174,12 +174,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                                work1);
+                                                record);
                                 return false;
                         }
 
                         // フッター解析
-                        ret = GetDataSub2(work1, ref data_org);
+                        ret = GetDataSub2(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Footer;
 
@@ -191,7 +191,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                         XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckError,
                                         XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckText2,
                                         XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                        work1);
+                                        record);
                         return false;
                 }
             }

@@ -78,7 +78,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Int32 counts = data.Length / 20;
             // One buffer is reused for every record, so each parse must copy out what it needs
             // before the next Array.Copy overwrites it.
-            Byte[] work1 = new Byte[20];
+            Byte[] record = new Byte[20];
             sts = AnalysisDefine.StatusFlag.First;
 
             // Records are handled strictly in stream order. The first failing record stops
@@ -86,10 +86,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             for (Int32 i = 0; i <= counts - 1; i++)
             {
                 // 記録単位のデータ抽出
-                Array.Copy(data, (i * 20), work1, 0, 20);
+                Array.Copy(data, (i * 20), record, 0, 20);
 
                 //レコードSUM値の有効性チェック
-                ret = this.s_Common.CheckSum(work1, 0, 20 - 1, work1[20 - 1]);
+                ret = this.s_Common.CheckSum(record, 0, 20 - 1, record[20 - 1]);
 
                 // Byte 19 of each record carries the check value over bytes 0 to 18. One bad
                 // record aborts the whole buffer, not just that record.
@@ -99,7 +99,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                     XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckError,
                                     XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckText1,
                                     XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                    work1);
+                                    record);
                     // Returns false while keeping any measurements already completed by earlier
                     // footers.
                     return ret;
@@ -107,7 +107,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
                 // Byte 0 is the record type. A value that is not a known DataClass333 falls
                 // through to the default branch and aborts the parse.
-                switch ((AnalysisDefine.DataClass333)work1[0])
+                switch ((AnalysisDefine.DataClass333)record[0])
                 {
                     // A new Header1 starts a new measurement, and it is accepted from the start or
                     // after any data or footer state.
@@ -133,7 +133,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                                work1);
+                                                record);
                                 return false;
                         }
 
@@ -142,7 +142,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         data_org = new Data333();
 
                         // ヘッダー１解析
-                        ret = GetHeader1333(work1, ref data_org);
+                        ret = GetHeader1333(record, ref data_org);
 
                         // The next record must be Header2, because Header2 accepts only this
                         // state.
@@ -158,11 +158,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader2,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                             return false;
                         }
                         // ヘッダー２解析
-                        ret = GetHeader2333(work1, ref data_org);
+                        ret = GetHeader2333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Header2;
                         break;
@@ -174,11 +174,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader3,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                             return false;
                         }
                         // ヘッダー３解析
-                        ret = GetHeader3333(work1, ref data_org);
+                        ret = GetHeader3333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Header3;
                         break;
@@ -190,11 +190,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader4,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                             return false;
                         }
                         // ヘッダー４解析
-                        ret = GetHeader4333(work1, ref data_org);
+                        ret = GetHeader4333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Header4;
                         break;
@@ -212,12 +212,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader4,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                                work1);
+                                                record);
                                 return false;
                         }
 
                         // データ解析１
-                        ret = GetData1_333(work1, ref data_org);
+                        ret = GetData1_333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Data1;
                         break;
@@ -231,11 +231,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader4,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                             return false;
                         }
                         // データ解析２
-                        ret = GetData2_333(work1, ref data_org);
+                        ret = GetData2_333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Data2;
                         break;
@@ -249,11 +249,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader4,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                             return false;
                         }
                         // データ解析３
-                        ret = GetData3_333(work1, ref data_org);
+                        ret = GetData3_333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Data3;
                         break;
@@ -266,11 +266,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                             XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader4,
                                             XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                            work1);
+                                            record);
                             return false;
                         }
                         // データ解析４
-                        ret = GetData4_333(work1, ref data_org);
+                        ret = GetData4_333(record, ref data_org);
 
                         sts = AnalysisDefine.StatusFlag.Data4;
                         break;
@@ -291,12 +291,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoData,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.Comu_NoDataHeader,
                                                 XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                                work1);
+                                                record);
                                 return false;
                         }
 
                         // フッター解析
-                        ret = GetData5_333(work1, ref data_org);
+                        ret = GetData5_333(record, ref data_org);
 
                         // Setting Footer lets the next record open a new measurement with Header1.
                         sts = AnalysisDefine.StatusFlag.Footer;
@@ -311,7 +311,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                         XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckError,
                                         XaiConnect.SubFunc.Resources.SubFuncString.Comu_SumCheckText2,
                                         XaiConnect.SubFunc.Resources.SubFuncString.MessageResize,
-                                        work1);
+                                        record);
                         return false;
                 }
             }
@@ -414,11 +414,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // Readings sit in 3-byte slots starting at byte 4: a 2-byte little-endian value
             // followed by a temperature byte. The slots start at bytes 4, 7, 10, 13 and 16.
             Int32 addr;
-            String tim;
+            String alertTime;
             data.DataMode = CommonEnum.DataModes333.Monitor;
 
             // アラーム発報時刻
-            tim = this.s_Common.LittleToTimeStringBcd(value, 1);
+            alertTime = this.s_Common.LittleToTimeStringBcd(value, 1);
 
             // Up to five readings per record. The last slot, at bytes 16 to 18, ends just before
             // the checksum at byte 19.
@@ -442,7 +442,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 detail.Id = (Int32)data.DataRecords.Count + 1;
 
                 // アラーム発報時刻
-                detail.AlertTime = tim;
+                detail.AlertTime = alertTime;
 
                 // 測定値表示
                 detail.MeasuredValue = (Int32)this.s_Common.LittleToInt16(value, addr);

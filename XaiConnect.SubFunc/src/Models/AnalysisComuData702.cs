@@ -46,26 +46,26 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             }
 
             int count = data.Length / 16;
-            byte[] wRetu = new byte[16];
+            byte[] record = new byte[16];
             sFlag = AnalysisDefine.StatusFlag.First;
 
             // Each pass takes one 16-byte record; byte 0 is the record class, bytes 0-14 are
             // summed and byte 15 is the expected sum.
             for(int i = 0; i <= count - 1; i++)
             {
-                Array.Copy(data, (int)(i * 16), wRetu, 0, 16);
+                Array.Copy(data, (int)(i * 16), record, 0, 16);
 
                 // サム値チェック
-                ret = this.Common.CheckSum(wRetu, 0, 15, wRetu[15]);
+                ret = this.Common.CheckSum(record, 0, 15, record[15]);
                 // A single bad checksum aborts the whole download, and sessions already collected
                 // in continuousList are still handed back through the out parameter.
                 if (ret == false)
                 {
-                    this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisCheckSumError_503, Info.Message.Message_D_analysisCheckSumError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                    this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisCheckSumError_503, Info.Message.Message_D_analysisCheckSumError_503, Info.Message.LogLevel_E_Analysis503, record);
                     return false;
                 }
 
-                switch((AnalysisDefine.DataClass702)wRetu[0])
+                switch((AnalysisDefine.DataClass702)record[0])
                 {
                     case AnalysisDefine.DataClass702.Header1:
                         switch(sFlag)
@@ -85,12 +85,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                 // Analysis702Data numbers details from its Count.
                                 data702 = new CommonXaiConnect.Class.DataInfo.Data702();
                                 data702.DataRecords = new List<CommonXaiConnect.Class.DataInfo.Data702Detail>();
-                                ret = this.Analysis702Header1(wRetu, ref data702);
+                                ret = this.Analysis702Header1(record, ref data702);
 
                                 sFlag = AnalysisDefine.StatusFlag.Header1;
                                 break;
                             default:
-                                this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisStepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                                this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisStepError_503, Info.Message.LogLevel_E_Analysis503, record);
                                 return false;
                         }
                         break;
@@ -99,37 +99,37 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         // the download.
                         if(sFlag != AnalysisDefine.StatusFlag.Header1)
                         {
-                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH2StepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH2StepError_503, Info.Message.LogLevel_E_Analysis503, record);
                             return false;
                         }
-                        ret = this.Analysis702Header2(wRetu, ref data702);
+                        ret = this.Analysis702Header2(record, ref data702);
                         sFlag = AnalysisDefine.StatusFlag.Header2;
                         break;
                     case AnalysisDefine.DataClass702.Header3:
                         if (sFlag != AnalysisDefine.StatusFlag.Header2)
                         {
-                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH3StepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH3StepError_503, Info.Message.LogLevel_E_Analysis503, record);
                             return false;
                         }
-                        ret = this.Analysis702Header3(wRetu, ref data702);
+                        ret = this.Analysis702Header3(record, ref data702);
                         sFlag = AnalysisDefine.StatusFlag.Header3;
                         break;
                     case AnalysisDefine.DataClass702.Header4:
                         if (sFlag != AnalysisDefine.StatusFlag.Header3)
                         {
-                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH4StepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH4StepError_503, Info.Message.LogLevel_E_Analysis503, record);
                             return false;
                         }
-                        ret = this.Analysis702Header4(wRetu, ref data702);
+                        ret = this.Analysis702Header4(record, ref data702);
                         sFlag = AnalysisDefine.StatusFlag.Header4;
                         break;
                     case AnalysisDefine.DataClass702.Header5:
                         if (sFlag != AnalysisDefine.StatusFlag.Header4)
                         {
-                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH5StepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                            this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisH5StepError_503, Info.Message.LogLevel_E_Analysis503, record);
                             return false;
                         }
-                        ret = this.Analysis702Header5(wRetu, ref data702);
+                        ret = this.Analysis702Header5(record, ref data702);
                         sFlag = AnalysisDefine.StatusFlag.Header5;
                         break;
                     case AnalysisDefine.DataClass702.Data:
@@ -140,11 +140,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             case AnalysisDefine.StatusFlag.Header2:
                             case AnalysisDefine.StatusFlag.Header5:
                             case AnalysisDefine.StatusFlag.Data:
-                                ret = this.Analysis702Data(wRetu, ref data702);
+                                ret = this.Analysis702Data(record, ref data702);
                                 sFlag = AnalysisDefine.StatusFlag.Data;
                                 break;
                             default:
-                                this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisDataStepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                                this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisDataStepError_503, Info.Message.LogLevel_E_Analysis503, record);
                                 return false;
                         }
                         break;
@@ -156,19 +156,19 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             case AnalysisDefine.StatusFlag.Data:
                                 // The footer closes the session and stores it; a later Header1 in
                                 // Footer state will not add it again.
-                                ret = this.Analysis702Footer(wRetu, ref data702);
+                                ret = this.Analysis702Footer(record, ref data702);
                                 sFlag = AnalysisDefine.StatusFlag.Footer;
                                 continuousList.Add(data702);    // 継続分の格納
                                 break;
                             default:
-                                this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisFooterStepError_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                                this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisStepError_503, Info.Message.Message_D_analysisFooterStepError_503, Info.Message.LogLevel_E_Analysis503, record);
                                 return false;
                         }
                         break;
                     default:
                         // An unknown class byte is treated as a fatal error, unlike the 707 parser
                         // which logs it and continues.
-                        this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisErrorLengthNo_503, Info.Message.Message_D_analysisErrorLengthNo_503, Info.Message.LogLevel_E_Analysis503, wRetu);
+                        this.Common.OutputErrorLogBytes(Info.Message.Message_E_analysisErrorLengthNo_503, Info.Message.Message_D_analysisErrorLengthNo_503, Info.Message.LogLevel_E_Analysis503, record);
                         return false;
                 }
             }
@@ -317,7 +317,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <returns>解析結果</returns>
         private bool Analysis702Data(byte[] recvData, ref CommonXaiConnect.Class.DataInfo.Data702 getDat)
         {
-            int p = 0;
+            int offset = 0;
 
             // One time value is shared by all up to five samples in this record.
             string logTime = Common.LittleToTimeStringBcd(recvData, 1);
@@ -331,10 +331,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             for (int i = 0; i < 5; i++)
             {
                 // 初期値準備
-                p = 4 + (i * 2);
+                offset = 4 + (i * 2);
 
                 // 濃度値と終了と判断するとき
-                if (recvData[p] == 0xFF && recvData[p + 1] == 0xFF)
+                if (recvData[offset] == 0xFF && recvData[offset + 1] == 0xFF)
                 {
                     return true;
                 }
@@ -349,13 +349,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 dataDetail.AlertTime = logTime;
 
                 // 濃度値
-                dataDetail.ConcentrationLevel = Common.GetBytePartReverse(recvData[p], 0, 2);
+                dataDetail.ConcentrationLevel = Common.GetBytePartReverse(recvData[offset], 0, 2);
 
                 // 感度値
-                dataDetail.SensitivityLevel = Common.GetBytePartReverse(recvData[p], 3, 5);
+                dataDetail.SensitivityLevel = Common.GetBytePartReverse(recvData[offset], 3, 5);
 
                 // 温度
-                dataDetail.Temperature = (double)Common.GetTemperature(recvData[p + 1]);
+                dataDetail.Temperature = (double)Common.GetTemperature(recvData[offset + 1]);
 
                 // データ追加
                 getDat.DataRecords.Add(dataDetail);
@@ -385,21 +385,21 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private void WriteData702LoggingOutput(ref List<CommonXaiConnect.Class.DataInfo.Data702> data702List)
         {
             // Peak starts at 0, so a session with no samples, or only negative levels, reports 0.
-            foreach (var item in data702List)
+            foreach (var session in data702List)
             {
                 int peekLevel = 0;
-                foreach (var item2 in item.DataRecords)
+                foreach (var detail in session.DataRecords)
                 {
-                    if (peekLevel < item2.ConcentrationLevel)
+                    if (peekLevel < detail.ConcentrationLevel)
                     {
-                        peekLevel = item2.ConcentrationLevel;
+                        peekLevel = detail.ConcentrationLevel;
                     }
                 }
 
                 // Peak is set before the warning count calculation, which runs once per session.
-                item.PeekLevel = peekLevel;
+                session.PeekLevel = peekLevel;
                 // 警報回数のセット
-                item.SetWarningCountCalc();
+                session.SetWarningCountCalc();
             }
         }
     }

@@ -46,24 +46,24 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             }
 
             int count = data.Length / 23;
-            byte[] wRetu = new byte[23];
+            byte[] record = new byte[23];
             sFlag = AnalysisDefine.StatusFlag.First;
 
             for (int i = 0; i <= count - 1; i++)
             {
-                Array.Copy(data, (int)(i * 23), wRetu, 0, 23);
+                Array.Copy(data, (int)(i * 23), record, 0, 23);
 
                 // サム値チェック
-                ret = this.Common.CheckSum(wRetu, 0, 22, wRetu[22]);
+                ret = this.Common.CheckSum(record, 0, 22, record[22]);
                 if (ret == false)
                 {
-                    this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisCheckSumError, ReceiveMessage.D_analysisCheckSumError, ReceiveMessage.LogLevel_E_Analysis707, wRetu);
+                    this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisCheckSumError, ReceiveMessage.D_analysisCheckSumError, ReceiveMessage.LogLevel_E_Analysis707, record);
                     // A checksum failure here only skips that record and keeps parsing, unlike the
                     // 702 parser.
                     continue;
                 }
 
-                switch ((AnalysisDefine.DataClass707)wRetu[0])
+                switch ((AnalysisDefine.DataClass707)record[0])
                 {
                     case AnalysisDefine.DataClass707.Header1:
                         {
@@ -81,7 +81,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             };
 
                             // 読み込んだ電文を解析する
-                            this.Analysis707Header1(wRetu, ref data707);
+                            this.Analysis707Header1(record, ref data707);
 
                             sFlag = AnalysisDefine.StatusFlag.Header1;
                         }
@@ -90,11 +90,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         {
                             if (sFlag != AnalysisDefine.StatusFlag.Header1)
                             {
-                                this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisStepError, ReceiveMessage.D_analysisH2StepError, ReceiveMessage.LogLevel_E_Analysis707, wRetu);
+                                this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisStepError, ReceiveMessage.D_analysisH2StepError, ReceiveMessage.LogLevel_E_Analysis707, record);
                                 return false;
                             }
                             // 読み込んだ電文を解析する
-                            ret = this.Analysis707Header2(wRetu, ref data707);
+                            ret = this.Analysis707Header2(record, ref data707);
                             sFlag = AnalysisDefine.StatusFlag.Header2;
                             break;
                         }
@@ -103,11 +103,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             // Data may follow Header1 directly; Header2 is optional.
                             if (sFlag != AnalysisDefine.StatusFlag.Header1 && sFlag != (AnalysisDefine.StatusFlag.Header2) && sFlag != AnalysisDefine.StatusFlag.Data)
                             {
-                                this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisStepError, ReceiveMessage.D_analysisDataStepError, ReceiveMessage.LogLevel_E_Analysis707, wRetu);
+                                this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisStepError, ReceiveMessage.D_analysisDataStepError, ReceiveMessage.LogLevel_E_Analysis707, record);
                                 return false;
                             }
                             // 読み込んだ電文を解析する
-                            ret = this.Analysis707Data(wRetu, ref data707);
+                            ret = this.Analysis707Data(record, ref data707);
                             sFlag = AnalysisDefine.StatusFlag.Data;
                             break;
                         }
@@ -116,7 +116,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                             // A footer out of place is skipped silently, with no log entry.
                             if (sFlag != AnalysisDefine.StatusFlag.Header1 && sFlag != (AnalysisDefine.StatusFlag.Header2) && sFlag != AnalysisDefine.StatusFlag.Data) { continue; }
                             // 読み込んだ電文を解析する
-                            ret = this.Analysis707Footer(wRetu, ref data707);
+                            ret = this.Analysis707Footer(record, ref data707);
                             // Adds the session whether or not data was received;
                             // PacketAdjustAndData fills in missing start or end times.
                             this.PacketAdjustAndData(ref moveList, data707);    // ダウンロード分の確定
@@ -125,7 +125,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         }
                     default:
                         // 不正な状態であればエラーログを吐いてループ継続
-                        this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisErrorLengthNo, ReceiveMessage.D_analysisErrorLengthNo, ReceiveMessage.LogLevel_E_Analysis707, wRetu);
+                        this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisErrorLengthNo, ReceiveMessage.D_analysisErrorLengthNo, ReceiveMessage.LogLevel_E_Analysis707, record);
                         // Unknown record classes are logged and skipped, so parsing goes on.
                         break;
                 }
@@ -283,7 +283,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         {
             // A one-byte placeholder is passed because the error log call takes bytes but no
             // record applies here.
-            byte[] b = new byte[1];
+            byte[] noRecord = new byte[1];
 
             // A missing start time is rebuilt from the records, and the key is then regenerated
             // from it; without records or an end time the session is dropped.
@@ -291,14 +291,14 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             {
                 if (string.IsNullOrEmpty(data707.EndDateTime))
                 {
-                    this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisPackets, ReceiveMessage.Data707_PacketDateGetErr, ReceiveMessage.LogLevel_E_Analysis707, b);
+                    this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisPackets, ReceiveMessage.Data707_PacketDateGetErr, ReceiveMessage.LogLevel_E_Analysis707, noRecord);
                     return;
                 }
 
                 long index = data707.DataRecords.Count;
                 if (index == 0)
                 {
-                    this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisPackets, ReceiveMessage.Data707_PacketEmpty, ReceiveMessage.LogLevel_E_Analysis707, b);
+                    this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisPackets, ReceiveMessage.Data707_PacketEmpty, ReceiveMessage.LogLevel_E_Analysis707, noRecord);
                     return;
                 }
 

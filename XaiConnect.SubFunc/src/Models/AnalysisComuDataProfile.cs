@@ -446,11 +446,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public bool GetByteProfileInfo702Infrared(ProfileInfo profile, out byte[] data)　//　XG-700_vol1_Rev1.58対応
         {
             //2バイトデータ
-            byte[] detectorSn = new byte[2];
+            byte[] wordBytes = new byte[2];
             //機器製造日
             byte[] mdate = new byte[3];
             //年月日時データ
-            byte[] lotNo = new byte[6];
+            byte[] dateTimeBytes = new byte[6];
 
             //data[0]        プロファイル仕様書書込フラグ
             //data[1]        プロファイル詳細情報書込フラグ
@@ -531,12 +531,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             // Concentrations are cast to Int16 before writing, so values above 32767 wrap; the
             // bytes still match the UInt16 the parser reads back.
-            detectorSn = mCommon.LittleGetBytes((Int16)profile.BumpTest1GasConc);
-            data[24] = detectorSn[0];                           // data[24]-[25]  バンプテストガス濃度１
-            data[25] = detectorSn[1];
-            detectorSn = mCommon.LittleGetBytes((Int16)profile.BumpTest2GasConc);
-            data[26] = detectorSn[0];                           // data[26]-[27]  バンプテストガス濃度２
-            data[27] = detectorSn[1];
+            wordBytes = mCommon.LittleGetBytes((Int16)profile.BumpTest1GasConc);
+            data[24] = wordBytes[0];                            // data[24]-[25]  バンプテストガス濃度１
+            data[25] = wordBytes[1];
+            wordBytes = mCommon.LittleGetBytes((Int16)profile.BumpTest2GasConc);
+            data[26] = wordBytes[0];                            // data[26]-[27]  バンプテストガス濃度２
+            data[27] = wordBytes[1];
             byte[] bytPumpSN = mCommon.GetByteEncodingAscii(profile.PumpSN);
             // The profile read cuts these fields at their first NUL, so pump, sensor and lot
             // number are padded back with zeros to 10, 10 and 20 bytes before the copies.
@@ -552,9 +552,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             {
                 data[38 + i] = bytSensorSN[i];
             }
-            detectorSn = mCommon.GetByteVersion(profile.SoftwareVer);
-            data[48] = detectorSn[0];                           // data[48]-[49]  機器ソフトバージョン
-            data[49] = detectorSn[1];
+            wordBytes = mCommon.GetByteVersion(profile.SoftwareVer);
+            data[48] = wordBytes[0];                            // data[48]-[49]  機器ソフトバージョン
+            data[49] = wordBytes[1];
             byte[] bytLotNo = mCommon.GetByteEncodingAscii(profile.LotNo);
             Array.Resize(ref bytLotNo, 20);
 
@@ -575,39 +575,39 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 data[76 + i] = mdate[i];
             }
             data[79] = (byte)profile.FinalBumpTestResult;       //data[79]       最終バンプテスト結果
-            lotNo = mCommon.GetByteDateTimeBcd(profile.FinalBumpTestDate);
+            dateTimeBytes = mCommon.GetByteDateTimeBcd(profile.FinalBumpTestDate);
 
             for (int i = 0; i < 6; i++)                         // data[80]-[85]  最終バンプテスト年月日
             {
-                data[80 + i] = lotNo[i];
+                data[80 + i] = dateTimeBytes[i];
             }
             data[86] = (byte)profile.FinalProofreadingResult;   // data[86]       最終校正結果
-            lotNo = mCommon.GetByteDateTimeBcd(profile.FinalProofreadingDate);
+            dateTimeBytes = mCommon.GetByteDateTimeBcd(profile.FinalProofreadingDate);
 
             for (int i = 0; i < 6; i++)                         // data[87]-[92]  最終校正年月日
             {
-                data[87 + i] = lotNo[i];
+                data[87 + i] = dateTimeBytes[i];
             }
             data[93] = (byte)profile.ProfileSp.Gas1FinalProofreadingResult;     // data[93]       最終ガス１校正結果
-            lotNo = mCommon.GetByteDateTimeBcd(profile.ProfileSp.Gas1FinalProofreadingDate);
+            dateTimeBytes = mCommon.GetByteDateTimeBcd(profile.ProfileSp.Gas1FinalProofreadingDate);
 
             for (int i = 0; i < 6; i++)                         // data[94]-[99]  最終ガス１校正年月日
             {
-                data[94 + i] = lotNo[i];
+                data[94 + i] = dateTimeBytes[i];
             }
             data[100] = (byte)profile.ProfileSp.Gas2FinalProofreadingResult;    // data[100]      最終ガス２校正結果
-            lotNo = mCommon.GetByteDateTimeBcd(profile.ProfileSp.Gas2FinalProofreadingDate);
+            dateTimeBytes = mCommon.GetByteDateTimeBcd(profile.ProfileSp.Gas2FinalProofreadingDate);
 
             for (int i = 0; i < 6; i++)                         // data[101]-[106]最終ガス２校正年月日
             {
-                data[101 + i] = lotNo[i];
+                data[101 + i] = dateTimeBytes[i];
             }
             data[107] = (byte)profile.ProfileSp.PumpFinalProofreadingResult;    // data[107]      最終ポンプ校正結果
-            lotNo = mCommon.GetByteDateTimeBcd(profile.ProfileSp.PumpFinalProofreadingDate);
+            dateTimeBytes = mCommon.GetByteDateTimeBcd(profile.ProfileSp.PumpFinalProofreadingDate);
 
             for (int i = 0; i < 6; i++)  // data[108]-[113]最終ポンプ校正年月日
             {
-                data[108 + i] = lotNo[i];
+                data[108 + i] = dateTimeBytes[i];
             }
             // Takes only the first 3 encoded bytes of the manager code; a code shorter than 3
             // bytes throws.

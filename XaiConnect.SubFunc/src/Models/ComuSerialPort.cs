@@ -691,8 +691,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 // Runs every 100 ms, and only while a request is waiting. sendTime is reset by
                 // Init, by each read, and by the retry paths, so the elapsed time is measured from
                 // the last activity.
-                TimeSpan ts = DateTime.Now.Subtract(sendTime);
-                if (IsTimeout(ts))
+                TimeSpan elapsed = DateTime.Now.Subtract(sendTime);
+                if (IsTimeout(elapsed))
                 {
                     // A wired timeout may be retried once over infrared through CommandCheck. An
                     // infrared timeout may resend the saved command once through
@@ -844,16 +844,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                         try
                         {
                             // サイズ取得 受信バイト数
-                            int n = serialPort.BytesToRead;
+                            int bytesToRead = serialPort.BytesToRead;
 
                             // 読み込んだデータの配列
-                            byte[] bytes = new byte[n];
+                            byte[] bytes = new byte[bytesToRead];
 
                             // 取得済みのバイト数
                             int size = 0;
 
                             // 受信バイト数以上データが来るまで受信を待つ
-                            while (size < n)
+                            while (size < bytesToRead)
                             {
                                 // 制現在時刻を保存
                                 this.sendTime = DateTime.Now;
@@ -861,20 +861,20 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                                 // Read blocks until data arrives or ReadTimeout expires; sendTime
                                 // is refreshed before each read so the timer does not count a
                                 // frame that is still arriving as a timeout.
-                                int readByte = this.serialPort.Read(bytes, size, (n - size));
+                                int readByte = this.serialPort.Read(bytes, size, (bytesToRead - size));
                                 size += readByte;
                             }
                             // Received is called again while it returns false. Each false return
                             // leaves bytes holding the leftover tail after the completed frame, so
                             // several frames arriving in one read are handled one by one.
-                            if (n > 0)
+                            if (bytesToRead > 0)
                             {
-                                bool bret;
+                                bool finished;
                                 do
                                 {
                                     // 残ったデータがあれば再起で解析
-                                    bret = Received(ref bytes);
-                                } while (!bret);
+                                    finished = Received(ref bytes);
+                                } while (!finished);
                             }
                         }
                         catch (Exception ex)
@@ -907,11 +907,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             }
             else
             {
-                int no = this.cache.Length;
+                int cachedLength = this.cache.Length;
                 // Appends the new chunk after the bytes already cached. For example, a 6-byte
                 // cache plus a 4-byte chunk gives a 10-byte cache with the chunk at offset 6.
                 Array.Resize(ref this.cache, this.cache.Length + bdata.Length);
-                Array.Copy(bdata, 0, this.cache, no, bdata.Length);
+                Array.Copy(bdata, 0, this.cache, cachedLength, bdata.Length);
             }
 
             // バイトデータ長でない場合
@@ -944,11 +944,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // 残りデータがある場合 [データ再解析]
             if (this.cache.Length > (int)size)
             {
-                int n = (int)(this.cache.Length - size);
+                int leftoverLength = (int)(this.cache.Length - size);
 
                 // 余ったデータを取得
-                Array.Resize(ref bdata, n);
-                Array.Copy(this.cache, (int)size, bdata, 0, n);
+                Array.Resize(ref bdata, leftoverLength);
+                Array.Copy(this.cache, (int)size, bdata, 0, leftoverLength);
 
                 // バッファサイズで切断
                 Array.Resize(ref this.cache, (int)size);
@@ -1845,23 +1845,23 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     this.eepromSetData.Value = chk;
 
                     byte[] addrNew;
-                    bool bRet;
+                    bool hasNext;
                     // Data304 has its own address sequence; every other column follows the
                     // detector type.
                     if (this.eepromGetColumn == CommonEnum.EepromColumn.Data304)
                     {
-                        bRet = this.managerAddress.GetEepromNext304(addrOld,
+                        hasNext = this.managerAddress.GetEepromNext304(addrOld,
                                                                     this.eepromSetData.Value, out addrNew);
                     }
                     else
                     {
-                        bRet = this.managerAddress.GetEepromNext(this.detectorType,
+                        hasNext = this.managerAddress.GetEepromNext(this.detectorType,
                                                                  addrOld,
                                                                  this.eepromSetData.Value, out addrNew);
                     }
                     // More addresses remain, so the next read goes out over the same link mode
                     // that answered.
-                    if (bRet == true)
+                    if (hasNext == true)
                     {
                         if (comuMode == AnalysisDefine.ComuModes.Infrared)
                         {
@@ -1882,11 +1882,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
                     // The handler gets a copy so that changes it makes to the list do not alter
                     // eepromsOld, which is the baseline for the next set request.
-                    List<EepromInfo> et = new List<EepromInfo>(this.eepromsOld);
+                    List<EepromInfo> eepromsCopy = new List<EepromInfo>(this.eepromsOld);
 
                     // 正常
                     comuStatus = AnalysisDefine.ComuStatus.None;
-                    this.eepromGetReceived(et);
+                    this.eepromGetReceived(eepromsCopy);
                     break;
 
                 default:

@@ -351,19 +351,19 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     {
                         if (isBCD)
                         {
-                            int day1 = this.analysisCommon.GetDatePartBcd(values[0]);
-                            int day2 = this.analysisCommon.GetDatePartBcd(values[1]);
-                            int day3 = this.analysisCommon.GetDatePartBcd(values[2]);
+                            int year = this.analysisCommon.GetDatePartBcd(values[0]);
+                            int month = this.analysisCommon.GetDatePartBcd(values[1]);
+                            int day = this.analysisCommon.GetDatePartBcd(values[2]);
                             eeprom.Value =
-                                CommonConst.prefixYear + string.Format(ResMainWindow.CalDateFormat, day1, day2, day3);
+                                CommonConst.prefixYear + string.Format(ResMainWindow.CalDateFormat, year, month, day);
                         }
                         else
                         {
-                            int day1 = values[0];
-                            int day2 = values[1];
-                            int day3 = values[2];
+                            int year = values[0];
+                            int month = values[1];
+                            int day = values[2];
                             eeprom.Value =
-                                CommonConst.prefixYear + string.Format(ResMainWindow.CalDateFormat, day1, day2, day3);
+                                CommonConst.prefixYear + string.Format(ResMainWindow.CalDateFormat, year, month, day);
                         }
                     }
                     else
@@ -392,7 +392,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// </summary>
         private bool JudgeErrorGet(byte errorCode)
         {
-            bool role = false;
+            bool isSuccess = false;
 
             switch (errorCode)
             {
@@ -405,11 +405,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     break;
 
                 default:
-                    role = true;
+                    isSuccess = true;
                     break;
             }
 
-            return role;
+            return isSuccess;
         }
 
 
@@ -419,7 +419,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// </summary>
         private bool JudgeError(byte errorCode)
         {
-            bool role = false;
+            bool isSuccess = false;
 
             switch (errorCode)
             {
@@ -436,11 +436,11 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     break;
 
                 default:
-                    role = true;
+                    isSuccess = true;
                     break;
             }
 
-            return role;
+            return isSuccess;
         }
 
         /// <summary>

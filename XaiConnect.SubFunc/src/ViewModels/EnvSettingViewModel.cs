@@ -344,9 +344,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.ViewModels {
             // The same collection is cleared and refilled, never replaced, so the bound combo
             // keeps its source; each item uses the name as both key and label.
             this.Stamps.Clear();
-            foreach(var s in sorted) {
-                var n = s.StampName;
-                this.Stamps.Add(new ComboItemInfo(n, n));
+            foreach(var stamp in sorted) {
+                var name = stamp.StampName;
+                this.Stamps.Add(new ComboItemInfo(name, name));
             }
             // Set after the rebuild so the selected name is present in the list when the combo
             // resolves it.
