@@ -31,21 +31,21 @@ namespace PeltaLio.XaiConnect.MainFunc.Class {
 
         #region メッセージID
 
-        public const string I012 = "REPORTLIST_MEASUREMISSING_W01_1";       // 測定ファイルが見つからない報告書があります
-        public const string I015 = "REPORTLIST_PDFNOSELECT_I01_1";          // PDF保存する報告書が選択されていません
-        public const string F006 = "REPORTLIST_PDFCOPY_E01_1";              // PDFファイルの保存に失敗しました
-        public const string I017 = "REPORTLIST_PDFSAVED_I01_1";             // PDFファイルを保存しました
-        public const string I020 = "REPORTLIST_MAILNOSELECT_I01_1";         // 送信する報告書が選択されていません
-        public const string I019 = "REPORTLIST_MAILCONFIRM_Q01_4";          // 送信してよろしいですか
-        public const string I018 = "REPORTLIST_MAILSENT_I01_1";             // 送信しました
+        public const string MeasureMissing = "REPORTLIST_MEASUREMISSING_W01_1"; // 測定ファイルが見つからない報告書があります
+        public const string PdfNoSelect = "REPORTLIST_PDFNOSELECT_I01_1";   // PDF保存する報告書が選択されていません
+        public const string PdfCopyError = "REPORTLIST_PDFCOPY_E01_1";      // PDFファイルの保存に失敗しました
+        public const string PdfSaved = "REPORTLIST_PDFSAVED_I01_1";         // PDFファイルを保存しました
+        public const string MailNoSelect = "REPORTLIST_MAILNOSELECT_I01_1"; // 送信する報告書が選択されていません
+        public const string MailConfirm = "REPORTLIST_MAILCONFIRM_Q01_4";   // 送信してよろしいですか
+        public const string MailSent = "REPORTLIST_MAILSENT_I01_1";         // 送信しました
         public const string SendMailError = "REPORTLIST_MAILSEND_E01_1";    // 送信に失敗しました
-        public const string I005 = "REPORTLIST_EDITNOSELECT_I01_1";         // 編集する報告書が選択されていません
-        public const string I040 = "REPORTLIST_ARCHIVENOSELECT_I01_1";      // アーカイブする報告書が選択されていません
-        public const string I004 = "REPORTLIST_ARCHIVECONFIRM_Q01_4";       // アーカイブに移動してよろしいですか
-        public const string I039 = "REPORTLIST_ARCHIVED_I01_1";             // アーカイブに移動しました
-        public const string I006 = "REPORTLIST_DELETENOSELECT_I01_1";       // 削除する報告書が選択されていません
-        public const string I010 = "REPORTLIST_DELETECONFIRM_Q01_4";        // 削除してよろしいですか
-        public const string I007 = "REPORTLIST_DELETED_I01_1";              // 削除しました
+        public const string EditNoSelect = "REPORTLIST_EDITNOSELECT_I01_1"; // 編集する報告書が選択されていません
+        public const string ArchiveNoSelect = "REPORTLIST_ARCHIVENOSELECT_I01_1"; // アーカイブする報告書が選択されていません
+        public const string ArchiveConfirm = "REPORTLIST_ARCHIVECONFIRM_Q01_4"; // アーカイブに移動してよろしいですか
+        public const string Archived = "REPORTLIST_ARCHIVED_I01_1";         // アーカイブに移動しました
+        public const string DeleteNoSelect = "REPORTLIST_DELETENOSELECT_I01_1"; // 削除する報告書が選択されていません
+        public const string DeleteConfirm = "REPORTLIST_DELETECONFIRM_Q01_4"; // 削除してよろしいですか
+        public const string Deleted = "REPORTLIST_DELETED_I01_1";           // 削除しました
 
         #endregion
     }

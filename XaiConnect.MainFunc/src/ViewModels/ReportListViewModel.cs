@@ -355,7 +355,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if(isEmptyFile)
             {
                 MessageDispInfo messageDisp = new MessageDispInfo();
-                messageDisp.MessageId = LC.I012;
+                messageDisp.MessageId = LC.MeasureMissing;
                 this.commonLibrary.ShowMessage(messageDisp);
             }
         }
@@ -409,7 +409,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 if (rRecordSelectList.Count == 0)
                 {
                     MessageDispInfo message = new MessageDispInfo();
-                    message.MessageId = LC.I015;
+                    message.MessageId = LC.PdfNoSelect;
                     this.commonLibrary.ShowMessage(message);
                     return;
                 }
@@ -430,7 +430,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                     isSuccess = this.fileOperatorLibrary.CopyFile(this.fileOperatorLibrary.getReportPdfFilePath(reportKey), saveFile.FileName, true);
                     if (!isSuccess)
                     {
-                        messageDisp.MessageId = LC.F006;
+                        messageDisp.MessageId = LC.PdfCopyError;
                         this.commonLibrary.ShowMessage(messageDisp);
                     }
                     appInfo.PreviousInfo.ReportSaveFolder = System.IO.Path.GetDirectoryName(saveFile.FileName);
@@ -451,7 +451,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                         string savePath = folderDlg.SelectedPath + "\\" + reportKey + ".pdf";
                         if (!this.fileOperatorLibrary.CopyFile(this.fileOperatorLibrary.getReportPdfFilePath(reportKey), savePath, true))
                         {
-                            messageDisp.MessageId = LC.F006;
+                            messageDisp.MessageId = LC.PdfCopyError;
                             this.commonLibrary.ShowMessage(messageDisp);
                             isSuccess = false;
                         }
@@ -464,7 +464,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
 
                 if (isSuccess)
                 {
-                    messageDisp.MessageId = LC.I017;
+                    messageDisp.MessageId = LC.PdfSaved;
                     this.commonLibrary.ShowMessage(messageDisp);
                 }
             }
@@ -485,13 +485,13 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (rRecordSelectList.Count == 0)
             {
                 MessageDispInfo messageDisp = new MessageDispInfo();
-                messageDisp.MessageId = LC.I020;
+                messageDisp.MessageId = LC.MailNoSelect;
                 this.commonLibrary.ShowMessage(messageDisp);
                 return;
             }
 
             MessageDispInfo messageDispSend = new MessageDispInfo();
-            messageDispSend.MessageId = LC.I019;
+            messageDispSend.MessageId = LC.MailConfirm;
             if (this.commonLibrary.ShowMessage(messageDispSend) != CommonEnum.FrmResults.Ok) { return; }
 
             List<string> reportKeyList = rRecordSelectList.ConvertAll(x => x.ReportKey);
@@ -528,7 +528,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
                 }
                 this.GetReportList();
 
-                message.MessageId = LC.I018;
+                message.MessageId = LC.MailSent;
                 this.commonLibrary.ShowMessage(message);
             }
             else
@@ -552,7 +552,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (this.ReportRecords.Where(u => u.IsSelect).ToList().Count == 0)
             {
                 MessageDispInfo messageDisp = new MessageDispInfo();
-                messageDisp.MessageId = LC.I005;
+                messageDisp.MessageId = LC.EditNoSelect;
                 this.commonLibrary.ShowMessage(messageDisp);
                 return false;
             }
@@ -570,7 +570,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (selectRecord == null)
             {
                 MessageDispInfo messageDisp = new MessageDispInfo();
-                messageDisp.MessageId = LC.I005;
+                messageDisp.MessageId = LC.EditNoSelect;
                 this.commonLibrary.ShowMessage(messageDisp);
                 return false;
             }
@@ -619,7 +619,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (selectRecord == null)
             {
                 MessageDispInfo messageDisp = new MessageDispInfo();
-                messageDisp.MessageId = LC.I040;
+                messageDisp.MessageId = LC.ArchiveNoSelect;
                 this.commonLibrary.ShowMessage(messageDisp);
                 return;
             }
@@ -642,7 +642,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.AllRecord = false;
 
             MessageDispInfo messageDispMove = new MessageDispInfo();
-            messageDispMove.MessageId = LC.I004;
+            messageDispMove.MessageId = LC.ArchiveConfirm;
             if (this.commonLibrary.ShowMessage(messageDispMove) != CommonEnum.FrmResults.Ok) { return; }
 
             this.fileOperatorLibrary.MoveReportToArchive(selectReportKey);
@@ -650,7 +650,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.RefreshFilter();
 
             MessageDispInfo messageDispDone = new MessageDispInfo();
-            messageDispDone.MessageId = LC.I039;
+            messageDispDone.MessageId = LC.Archived;
             this.commonLibrary.ShowMessage(messageDispDone);
         }
 
@@ -667,7 +667,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             if (selectRecord == null)
             {
                 MessageDispInfo messageDisp = new MessageDispInfo();
-                messageDisp.MessageId = LC.I006;
+                messageDisp.MessageId = LC.DeleteNoSelect;
                 this.commonLibrary.ShowMessage(messageDisp);
                 return;
             }
@@ -690,7 +690,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.AllRecord = false;
 
             MessageDispInfo messageDispDelete = new MessageDispInfo();
-            messageDispDelete.MessageId = LC.I010;
+            messageDispDelete.MessageId = LC.DeleteConfirm;
             if (this.commonLibrary.ShowMessage(messageDispDelete) != CommonEnum.FrmResults.Ok) { return; }
 
             foreach (string measKey in selectRecord.MeasureKeyList)
@@ -708,7 +708,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.ViewModels
             this.RefreshFilter();
 
             MessageDispInfo messageDispDone = new MessageDispInfo();
-            messageDispDone.MessageId = LC.I007;
+            messageDispDone.MessageId = LC.Deleted;
             this.commonLibrary.ShowMessage(messageDispDone);
         }
 
