@@ -62,7 +62,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 // selections and filters held by the view model survive. A first visit builds a
                 // new view model instead.
                 if (appInfo.AppKeyInfo.IsBack)
-                { //Screen 設計書.Xlsx　md005『戻る』（3-7-1）
+                { //『戻る』
                     // On this branch the view model must already exist from an earlier load of
                     // this same page instance; it is not created here.
                     viewModel.GetMeasureList(true);
@@ -79,7 +79,6 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     Browser.Navigate(new Uri(viewModel.Uri));
                 }
 
-                //Screen 設計書.Xlsx　mca00501-4_002,007
                 if (appInfo.AppKeyInfo.IsBack == false ||
                     appInfo.AppKeyInfo.BfrClassName.Equals(nameof(Map)) ||
                     appInfo.AppKeyInfo.BfrClassName.Equals(nameof(ReportEdit707)) ||
@@ -91,7 +90,6 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                     //遷移直後にスタイル設定
                     CommonStyles.setMainDataGridStyle(DataGrid);
 
-                    //Screen BaseWindow.Xlsx mca00501-4_002,007
                     viewModel.RefreshFilter();
                 }
 
@@ -206,7 +204,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //自動選択を無効化する　Screen 設計書.Xlsx　md005_自動選択
+        //自動選択を無効化する
         private void DataGrid_SelectedCellsChanged(object sender, SelectedCellsChangedEventArgs e)
         {
             try
@@ -221,7 +219,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_メニュー『全て』（3-1-1）
+        //メニュー『全て』
         private void At_All(object sender, RoutedEventArgs e)
         {
             // The page cursor is saved and restored here rather than the global override, so only
@@ -243,7 +241,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 Cursor = prevCursor;
             }
         }
-        //Screen BaseWindow.Xlsx md005_地図用コマンド『＋』（3-5-2）
+        //地図用コマンド『＋』
         private void Btn_Plus(object sender, RoutedEventArgs e)
         {
             try
@@ -257,7 +255,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_地図用コマンド『－』（3-5-3）
+        //地図用コマンド『－』
         private void Btn_Minus(object sender, RoutedEventArgs e)
         {
             try
@@ -269,12 +267,12 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_CSV出力処理（３－1－３）
+        //CSV出力処理
         private void GoTo_CSVOutput(object sender, RoutedEventArgs e)
         {
             try
             {
-                //CSVファイルに計測データと写真データを保存　Screen BaseWindow.Xlsx md005_CSV出力処理（３－1－３）
+                //CSVファイルに計測データと写真データを保存
                 viewModel.SaveCsv();
             }
             catch (Exception ex)
@@ -282,7 +280,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_メール送信「CSV」（３－２－３５）
+        //メール送信「CSV」
         private void GoTo_Mail(object sender, RoutedEventArgs e)
         {
             try
@@ -298,7 +296,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_計測編集メニュー『計測編集』（３－６－１）
+        //計測編集メニュー『計測編集』
         private void GoTo_MeasureEdit_Report_Edit(object sender, RoutedEventArgs e)
         {
             try
@@ -352,7 +350,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
         }
 
-        //Screen BaseWindow.Xlsx md005_計測編集メニュー『計測編集』（３－６－１）
+        //計測編集メニュー『計測編集』
         private void GoTo_MeasureEdit_Measure(object sender, RoutedEventArgs e)
         {
             try
@@ -400,7 +398,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             }
         }
 
-        //Screen BaseWindow.Xlsx md005_地図出力メニュー『地図出力』（３－４－１）
+        //地図出力メニュー『地図出力』
         private void GoTo_Map(object sender, RoutedEventArgs e)
         {
             try
@@ -417,7 +415,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_アーカイブボタン「アーカイブへ遷移」（３－１－５）
+        //アーカイブボタン「アーカイブへ遷移」
         private void GoTo_ArchiveMeasureList(object sender, RoutedEventArgs e)
         {
             try
@@ -433,7 +431,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 commonLibrary.ExecException(ex, Constants.NEW_LINE + Constants.VCMN_005_METHOD);
             }
         }
-        //Screen BaseWindow.Xlsx md005_閉じる（３－７－１）
+        //閉じる
         private void At_Back(object sender, RoutedEventArgs e)
         {
             try
@@ -460,7 +458,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 Shutdown();
             }
         }
-        //Screen BaseWindow.Xlsx md005_アーカイブボタン「移動」（３－１－６）
+        //アーカイブボタン「移動」
         private void MoveArchive(object sender, RoutedEventArgs e)
         {
             try
@@ -479,7 +477,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
                 Mouse.OverrideCursor = null;
             }
         }
-        //Screen BaseWindow.Xlsx md005_一覧削除ボタン「削除」（３－１－８）
+        //一覧削除ボタン「削除」
         private void DeleteSelectRecord(object sender, RoutedEventArgs e)
         {
             try
