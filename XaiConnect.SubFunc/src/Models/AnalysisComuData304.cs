@@ -228,13 +228,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             //計測開始時刻
             data.StartDateTime = this.s_Common.LittleToDateTimeStringBcd(value, 1);
             // 記録種別
-            data.LogKind = (Int32)value[7];
+            data.LogKind = value[7];
 
             // 曜日
-            data.DayNo = (Int32)value[8];
+            data.DayNo = value[8];
 
             // ＦＷバージョン
-            data.FWVersion = (Int32)this.s_Common.LittleToUInt16(value, 9);
+            data.FWVersion = this.s_Common.LittleToUInt16(value, 9);
 
             return true;
         }
@@ -246,14 +246,14 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <param name="data">Data304セット</param>
         private Boolean GetHeader2_304(byte[] value, ref Data304 data)
         {
-            data.FinalBumpTestResult = (Int32)value[1];
+            data.FinalBumpTestResult = value[1];
             data.FinalBumpTestDate = this.s_Common.LittleToDateTimeStringBcd(value, 2);
             // An all-zero test date means no bump test, and the result is then set to -1.
             if (data.FinalBumpTestDate.Equals(XaiConnect.SubFunc.Resources.SubFuncString.Text_TestDateZero))
             {
                 data.FinalBumpTestResult = -1;
             }
-            data.FinalProofreadingResult = (Int32)value[8];
+            data.FinalProofreadingResult = value[8];
             data.FinalProofreadingDate = this.s_Common.LittleToDateTimeStringBcd(value, 9);
 
             return true;
@@ -269,7 +269,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             Data304Detail detail = new Data304Detail();
             // IDs are numbered from 1 within each session, since the list is recreated for every
             // Header1.
-            detail.Id = (Int32)data.DataRecords.Count + 1;
+            detail.Id = data.DataRecords.Count + 1;
 
             // 時刻表示
             detail.AlertTime = this.s_Common.LittleToTimeStringBcd(value, 1);
@@ -295,7 +295,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             detail.ConcentrationValueOxygen = detail.ConcentrationValueOxygen * 0.1;
 
             // 濃度値ガス
-            detail.ConcentrationValueGas = (Int32)value[7];
+            detail.ConcentrationValueGas = value[7];
 
             // 警報判定結果LEL
             detail.IdentificationResultLEL = this.s_Common.GetBytePartReverse(value[8], 5, 7);
@@ -310,19 +310,19 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             detail.ConversionStatusLPG = this.s_Common.GetBytePartReverse(value[8], 0, 0);
 
             // 濃度値センサ　メイン（LEL時）
-            detail.ConcentrationValueSensorML = (Int32)value[9];
+            detail.ConcentrationValueSensorML = value[9];
 
             // 濃度値センサ　メイン（LEL時）
-            detail.ConcentrationValueSensorML2 = (Int32)value[10];
+            detail.ConcentrationValueSensorML2 = value[10];
 
             // 濃度値センサ　サブ（LEL時）
-            detail.ConcentrationValueSensorSL = (Int32)value[11];
+            detail.ConcentrationValueSensorSL = value[11];
 
             // 濃度値センサ　メイン（VOL時）
-            detail.ConcentrationValueSensorMV = (Int32)value[12];
+            detail.ConcentrationValueSensorMV = value[12];
 
             // 濃度値センサ　サブ（VOL時）
-            detail.ConcentrationValueSensorSV = (Int32)value[13];
+            detail.ConcentrationValueSensorSV = value[13];
 
             // 温度
             detail.Temperature = this.s_Common.GetTemperature(value[14]);
@@ -357,16 +357,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             data.EndReason = this.s_Common.GetBytePartReverse(value[8], 2, 3);
 
             //濃度値センサ　メイン（LEL時）
-            data.LastValueSensorML = (Int32)value[9];
+            data.LastValueSensorML = value[9];
             // Bytes 9 to 11 and 12 to 14 each hold the last, peak and average readings, as raw
             // single-byte values.
-            data.PeakValueSensorML = (Int32)value[10];
-            data.AverageValueSensorML = (Int32)value[11];
+            data.PeakValueSensorML = value[10];
+            data.AverageValueSensorML = value[11];
 
             //濃度値センサ　メイン（VOL時）
-            data.LastValueSensorMV = (Int32)value[12];
-            data.PeakValueSensorMV = (Int32)value[13];
-            data.AverageValueSensorMV = (Int32)value[14];
+            data.LastValueSensorMV = value[12];
+            data.PeakValueSensorMV = value[13];
+            data.AverageValueSensorMV = value[14];
             return true;
         }
 

@@ -350,9 +350,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             }
             data.StartDateTime = this.s_Common.LittleToDateTimeStringBcd(value, 1);
             // Bytes 7 to 9 are single raw bytes, so each value is in the range 0 to 255.
-            data.LoggingInterval1 = (int)value[7];
-            data.LoggingInterval2 = (int)value[8];
-            data.GasKindId = (int)value[9];
+            data.LoggingInterval1 = value[7];
+            data.LoggingInterval2 = value[8];
+            data.GasKindId = value[9];
             return true;
         }
 
@@ -363,7 +363,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <param name="data">Data333セット</param>
         private Boolean GetHeader2333(byte[] value, ref Data333 data)
         {
-            data.FinalBumpTestResult = (int)value[1];
+            data.FinalBumpTestResult = value[1];
             data.FinalBumpTestDate = this.s_Common.LittleToDateTimeStringBcd(value, 2);
             // An all-zero bump test date means no test was recorded, and the result is then forced
             // to -1 to mark it as absent.
@@ -373,7 +373,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             }
             // Proofreading uses the same layout as the bump test: a result byte, then a BCD date
             // and time six bytes later.
-            data.FinalProofreadingResult = (int)value[8];
+            data.FinalProofreadingResult = value[8];
             data.FinalProofreadingDate = this.s_Common.LittleToDateTimeStringBcd(value, 9);
             return true;
         }
@@ -385,9 +385,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <param name="data">Data333セット</param>
         private Boolean GetHeader3333(byte[] value, ref Data333 data)
         {
-            data.FinalHighConcentrationResult = (int)value[1];
+            data.FinalHighConcentrationResult = value[1];
             data.FinalHighConcentrationDate = this.s_Common.LittleToDateTimeStringBcd(value, 2);
-            data.FinalLowConcentrationResult = (int)value[8];
+            data.FinalLowConcentrationResult = value[8];
             data.FinalLowConcentrationDate = this.s_Common.LittleToDateTimeStringBcd(value, 9);
             return true;
         }
@@ -399,7 +399,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         /// <param name="data">Data333セット</param>
         private Boolean GetHeader4333(byte[] value, ref Data333 data)
         {
-            data.FinalPumpConcentrationResult = (int)value[1];
+            data.FinalPumpConcentrationResult = value[1];
             data.FinalPumpConcentrationDate = this.s_Common.LittleToDateTimeStringBcd(value, 2);
             return true;
         }
@@ -439,16 +439,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 Data333Detail1 detail = new Data333Detail1();
                 // IDs run on across repeated Data1 records. For example, if two full records come
                 // in, the IDs are 1 to 10.
-                detail.Id = (Int32)data.DataRecords.Count + 1;
+                detail.Id = data.DataRecords.Count + 1;
 
                 // アラーム発報時刻
                 detail.AlertTime = alertTime;
 
                 // 測定値表示
-                detail.MeasuredValue = (Int32)this.s_Common.LittleToInt16(value, addr);
+                detail.MeasuredValue = this.s_Common.LittleToInt16(value, addr);
 
                 // 温度表示
-                detail.Temperature = (Double)this.s_Common.GetTemperature(value[addr + 2]);
+                detail.Temperature = this.s_Common.GetTemperature(value[addr + 2]);
 
                 // DataRecords must already exist on a new Data333, because nothing here creates
                 // the list.
@@ -474,10 +474,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             data.DataRecordPeek.AlertTime = this.s_Common.LittleToTimeStringBcd(value, 1);
 
             // 測定値表示
-            data.DataRecordPeek.MeasuredValue = (Int32)this.s_Common.LittleToInt16(value, 4);
+            data.DataRecordPeek.MeasuredValue = this.s_Common.LittleToInt16(value, 4);
 
             // 温度表示
-            data.DataRecordPeek.Temperature = (Double)this.s_Common.GetTemperature(value[6]);
+            data.DataRecordPeek.Temperature = this.s_Common.GetTemperature(value[6]);
             // Each Data2 record replaces any earlier peak reading, so only the last one is kept.
             return true;
         }
@@ -499,13 +499,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             data.DataRecordAverage.AlertTime = this.s_Common.LittleToTimeStringBcd(value, 1);
 
             // 測定値表示
-            data.DataRecordAverage.MeasuredValue = (Int32)this.s_Common.LittleToInt16(value, 4);
+            data.DataRecordAverage.MeasuredValue = this.s_Common.LittleToInt16(value, 4);
 
             // 温度表示
-            data.DataRecordAverage.Temperature = (Double)this.s_Common.GetTemperature(value[6]);
+            data.DataRecordAverage.Temperature = this.s_Common.GetTemperature(value[6]);
 
             //--判定情報
-            data.DataRecordAverage.JudgeInfo = (Int32)value[7];
+            data.DataRecordAverage.JudgeInfo = value[7];
             // Byte 7 is stored raw and not decoded here.
             return true;
         }
@@ -530,30 +530,30 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             data.DataRecordDecision1.AlertTime = this.s_Common.LittleToTimeStringBcd(value, 1);
 
             // 測定値表示
-            data.DataRecordDecision1.MeasuredValue = (Int32)this.s_Common.LittleToInt16(value, 4);
+            data.DataRecordDecision1.MeasuredValue = this.s_Common.LittleToInt16(value, 4);
 
             // 温度表示
-            data.DataRecordDecision1.Temperature = (Double)this.s_Common.GetTemperature(value[6]);
+            data.DataRecordDecision1.Temperature = this.s_Common.GetTemperature(value[6]);
 
             //--判定情報
-            data.DataRecordDecision1.JudgeInfo = (Int32)value[7];
+            data.DataRecordDecision1.JudgeInfo = value[7];
 
             // 対象機器を表す記号
-            data.DataRecordDecision2.TargetDeviceNotation = (Int32)value[8];
+            data.DataRecordDecision2.TargetDeviceNotation = value[8];
             // 防爆機能の有無
-            data.DataRecordDecision2.WithPreventionFunction = (Int32)value[9];
+            data.DataRecordDecision2.WithPreventionFunction = value[9];
             // 製造年
-            data.DataRecordDecision2.ManufacturingDate = (Int32)value[10];
+            data.DataRecordDecision2.ManufacturingDate = value[10];
             // 測定モード
-            data.DataRecordDecision2.MeasurementMode = (Int32)value[11];
+            data.DataRecordDecision2.MeasurementMode = value[11];
             // 継続時間
-            data.DataRecordDecision2.MeasurementTime = (Int32)value[12];
+            data.DataRecordDecision2.MeasurementTime = value[12];
 
             // exDecision2.目標機器設定値
-            data.DataRecordDecision2.DeterminationThresholdAL1 = (Int32)this.s_Common.LittleToUInt16(value, 13);
+            data.DataRecordDecision2.DeterminationThresholdAL1 = this.s_Common.LittleToUInt16(value, 13);
             // The thresholds are unsigned 16-bit little-endian values. For example, bytes 0x10
             // 0x27 give 10000.
-            data.DataRecordDecision2.DeterminationThresholdAL2 = (Int32)this.s_Common.LittleToUInt16(value, 15);
+            data.DataRecordDecision2.DeterminationThresholdAL2 = this.s_Common.LittleToUInt16(value, 15);
             return true;
         }
 

@@ -53,7 +53,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // summed and byte 15 is the expected sum.
             for(int i = 0; i <= count - 1; i++)
             {
-                Array.Copy(data, (int)(i * 16), record, 0, 16);
+                Array.Copy(data, i * 16, record, 0, 16);
 
                 // サム値チェック
                 ret = this.Common.CheckSum(record, 0, 15, record[15]);
@@ -211,13 +211,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             getDat.StartDateTime = Common.LittleToDateTimeStringBcd(recvData, 1);
 
             // モニタ間隔
-            getDat.LoggingIntervalMonitoring = (int)recvData[7];
+            getDat.LoggingIntervalMonitoring = recvData[7];
 
             // アラーム間隔
-            getDat.LoggingIntervalAlarm = (int)recvData[8];
+            getDat.LoggingIntervalAlarm = recvData[8];
 
             // ガス種
-            getDat.GasKindId = (int)recvData[9];
+            getDat.GasKindId = recvData[9];
 
             return true;
         }
@@ -248,7 +248,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private bool Analysis702Header3(byte[] recvData, ref CommonXaiConnect.Class.DataInfo.Data702 getDat)
         {
             // 防爆係わり最終動作確認試験結果
-            getDat.FinalBumpTestResult = (int)recvData[1];
+            getDat.FinalBumpTestResult = recvData[1];
 
             // 防爆係わり最終動作確認試験日時
             getDat.FinalBumpTestDate = Common.LittleToDateTimeStringBcd(recvData, 2);
@@ -261,7 +261,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             }
 
             // 最終校正結果
-            getDat.FinalProofreadingResult = (int)recvData[8];
+            getDat.FinalProofreadingResult = recvData[8];
 
             // 最終校正日時
             getDat.FinalProofreadingDate = Common.LittleToDateTimeStringBcd(recvData, 9);
@@ -278,13 +278,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private bool Analysis702Header4(byte[] recvData, ref CommonXaiConnect.Class.DataInfo.Data702 getDat)
         {
             // 第1ガス最終校正結果
-            getDat.Gas1FinalProofreadingResult = (int)recvData[1];
+            getDat.Gas1FinalProofreadingResult = recvData[1];
 
             // 第1ガス最終校正日時
             getDat.Gas1FinalProofreadingDate = Common.LittleToDateTimeStringBcd(recvData, 2);
 
             // 第2ガス最終校正結果
-            getDat.Gas2FinalProofreadingResult = (int)recvData[8];
+            getDat.Gas2FinalProofreadingResult = recvData[8];
 
             // 第2ガス最終校正日時
             getDat.Gas2FinalProofreadingDate = Common.LittleToDateTimeStringBcd(recvData, 9);
@@ -301,7 +301,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         private bool Analysis702Header5(byte[] recvData, ref CommonXaiConnect.Class.DataInfo.Data702 getDat)
         {
             // ポンプ調整結果
-            getDat.PumpFinalProofreadingResult = (int)recvData[1];
+            getDat.PumpFinalProofreadingResult = recvData[1];
 
             // ポンプ調整日時
             getDat.PumpFinalProofreadingDate = Common.LittleToDateTimeStringBcd(recvData, 2);
@@ -355,7 +355,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 dataDetail.SensitivityLevel = Common.GetBytePartReverse(recvData[offset], 3, 5);
 
                 // 温度
-                dataDetail.Temperature = (double)Common.GetTemperature(recvData[offset + 1]);
+                dataDetail.Temperature = Common.GetTemperature(recvData[offset + 1]);
 
                 // データ追加
                 getDat.DataRecords.Add(dataDetail);

@@ -51,7 +51,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             for (int i = 0; i <= count - 1; i++)
             {
-                Array.Copy(data, (int)(i * 23), record, 0, 23);
+                Array.Copy(data, i * 23, record, 0, 23);
 
                 // サム値チェック
                 ret = this.Common.CheckSum(record, 0, 22, record[22]);
@@ -160,10 +160,10 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             getDat.StartDateTime = this.Common.LittleToDateTimeStringBcd(recvData, 1);
 
             // モニタ間隔
-            getDat.LoggingIntervalMonitoring = (int)recvData[7];
+            getDat.LoggingIntervalMonitoring = recvData[7];
 
             // アラーム間隔
-            getDat.LoggingIntervalAlarm = (int)recvData[8];
+            getDat.LoggingIntervalAlarm = recvData[8];
 
             return true;
         }
@@ -178,7 +178,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         {
             // 防爆確認結果
             
-            getDat.FinalBumpTestResult = (int)recvData[1];
+            getDat.FinalBumpTestResult = recvData[1];
             // 防爆確認日時
             getDat.FinalBumpTestDate = Common.LittleToDateTimeStringBcd(recvData, 2);
             if (getDat.FinalBumpTestDate.Equals(Info.Message.DateKeyErrorYear))
@@ -189,7 +189,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
 
             // 最終較正結果
-            getDat.FinalProofreadingResult = (int)recvData[8];
+            getDat.FinalProofreadingResult = recvData[8];
             // 最終較正日時
             getDat.FinalProofreadingDate = Common.LittleToDateTimeStringBcd(recvData, 9);
 
@@ -225,13 +225,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             dataDetail.Temperature = Common.GetTemperature(recvData[5]);
 
             // 濃度Ａ／Ｄ１
-            dataDetail.ConcentrationAD1 = (int)recvData[6];
+            dataDetail.ConcentrationAD1 = recvData[6];
 
             // 濃度Ａ／Ｄ２
-            dataDetail.ConcentrationAD2 = (int)recvData[7];
+            dataDetail.ConcentrationAD2 = recvData[7];
 
             // 警報回数
-            dataDetail.WarningCount = (int)recvData[8];
+            dataDetail.WarningCount = recvData[8];
 
             // 始点GPS位置（緯度）
             dataDetail.Latitude = Common.GetLatLon(recvData, 9);
@@ -243,7 +243,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             dataDetail.SpeedGps = Common.GetSpeed(recvData, 17);
 
             // 始点ＧＰＳ水平精度
-            dataDetail.AccuracyHorizon = (int)recvData[18];
+            dataDetail.AccuracyHorizon = recvData[18];
 
             // 始点ＧＰＳ方向
             dataDetail.DirectionGps = Common.GetDirection(recvData, 19);
@@ -295,8 +295,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                     return;
                 }
 
-                long index = data707.DataRecords.Count;
-                if (index == 0)
+                if (data707.DataRecords.Count == 0)
                 {
                     this.Common.OutputErrorLogBytes(ReceiveMessage.E_analysisPackets, ReceiveMessage.Data707_PacketEmpty, ReceiveMessage.LogLevel_E_Analysis707, noRecord);
                     return;

@@ -73,9 +73,9 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             //ブートソフトバージョン
             checker.BootVersion = mCommon.GetVersion(data, 10);
             //電池残量
-            checker.BatteryPower = (int)data[12];
+            checker.BatteryPower = data[12];
             //電池残量エラーフラグ
-            checker.BatteryPowerError = (CheckerInfo.BatteryPowerErrorFlg)(int)data[13];
+            checker.BatteryPowerError = (CheckerInfo.BatteryPowerErrorFlg)data[13];
 
             return true;
         }
@@ -198,23 +198,23 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             if (profile.DetectorType != (int)CommonEnum.DataTypes.Type707)
             {
                 //対象ガス種１
-                profile.ProfileSp.TargetGasKind1 = (int)data[offset];
+                profile.ProfileSp.TargetGasKind1 = data[offset];
                 offset += 1;
                 //対象ガス種２
-                profile.ProfileSp.TargetGasKind2 = (int)data[offset];
+                profile.ProfileSp.TargetGasKind2 = data[offset];
                 offset += 1;
             }
             //バンプテストガス種１
-            profile.BumpTest1GasKind = (int)data[offset];
+            profile.BumpTest1GasKind = data[offset];
             offset += 1;
             //バンプテストガス種２
-            profile.BumpTest2GasKind = (int)data[offset];
+            profile.BumpTest2GasKind = data[offset];
             offset += 1;
             //バンプテストガス濃度１
-            profile.BumpTest1GasConc = (int)mCommon.LittleToUInt16(data, offset);
+            profile.BumpTest1GasConc = mCommon.LittleToUInt16(data, offset);
             offset += 2;
             //バンプテストガス濃度２
-            profile.BumpTest2GasConc = (int)mCommon.LittleToUInt16(data, offset);
+            profile.BumpTest2GasConc = mCommon.LittleToUInt16(data, offset);
             offset += 2;
             if (profile.DetectorType == (int)CommonEnum.DataTypes.Type304)
             {
@@ -259,13 +259,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             profile.ManufactureDate = mCommon.LittleToDateStringBcd(data, offset);
             offset += 3;
             //最終バンプテスト結果
-            profile.FinalBumpTestResult = (int)data[offset];
+            profile.FinalBumpTestResult = data[offset];
             offset += 1;
             //最終バンプテスト年月日
             profile.FinalBumpTestDate = mCommon.LittleToDateTimeStringBcd(data, offset);
             offset += 6;
             //最終校正結果
-            profile.FinalProofreadingResult = (int)data[offset];
+            profile.FinalProofreadingResult = data[offset];
             offset += 1;
             //最終校正年月日
             profile.FinalProofreadingDate = mCommon.LittleToDateTimeStringBcd(data, offset);
@@ -274,19 +274,19 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             if (profile.DetectorType != (int)CommonEnum.DataTypes.Type707)
             {
                 //ガス１最終校正結果
-                profile.ProfileSp.Gas1FinalProofreadingResult = (int)data[offset];
+                profile.ProfileSp.Gas1FinalProofreadingResult = data[offset];
                 offset += 1;
                 //ガス１最終校正年月日
                 profile.ProfileSp.Gas1FinalProofreadingDate = mCommon.LittleToDateTimeStringBcd(data, offset);
                 offset += 6;
                 //ガス２最終校正結果
-                profile.ProfileSp.Gas2FinalProofreadingResult = (int)data[offset];
+                profile.ProfileSp.Gas2FinalProofreadingResult = data[offset];
                 offset += 1;
                 //ガス２最終校正年月日
                 profile.ProfileSp.Gas2FinalProofreadingDate = mCommon.LittleToDateTimeStringBcd(data, offset);
                 offset += 6;
                 //ポンプ最終校正結果
-                profile.ProfileSp.PumpFinalProofreadingResult = (int)data[offset];
+                profile.ProfileSp.PumpFinalProofreadingResult = data[offset];
                 offset += 1;
                 //ポンプ最終校正年月日
                 profile.ProfileSp.PumpFinalProofreadingDate = mCommon.LittleToDateTimeStringBcd(data, offset);
@@ -296,12 +296,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             profile.ManagerCode = mCommon.GetStringEncodingAscii(data, offset, 3);
             // The six length bytes follow the manager code directly, in the same order as the text
             // fields read below.
-            int lengthUser1 = (int)data[offset + 3];
-            int lengthUser2 = (int)data[offset + 4];
-            int lengthUser3 = (int)data[offset + 5];
-            int lengthUser4 = (int)data[offset + 6];
-            int lengthUserMailAddress = (int)data[offset + 7];
-            int lengthManagerMailAddress = (int)data[offset + 8];
+            int lengthUser1 = data[offset + 3];
+            int lengthUser2 = data[offset + 4];
+            int lengthUser3 = data[offset + 5];
+            int lengthUser4 = data[offset + 6];
+            int lengthUserMailAddress = data[offset + 7];
+            int lengthManagerMailAddress = data[offset + 8];
             // Skips the 3-byte manager code and the six length bytes together; the lengths were
             // read by their fixed positions above.
             offset += 4 + 5;
@@ -355,12 +355,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             //プロファイル管理者コード変更
             profile.ManagerCode = mCommon.GetStringEncodingSJIS(data, 0, 3);
 
-            int lengthUser1 = (int)data[3];
-            int lengthUser2 = (int)data[4];
-            int lengthUser3 = (int)data[5];
-            int lengthUser4 = (int)data[6];
-            int lengthUserMailAddress = (int)data[7];
-            int lengthManagerMailAddress = (int)data[8];
+            int lengthUser1 = data[3];
+            int lengthUser2 = data[4];
+            int lengthUser3 = data[5];
+            int lengthUser4 = data[6];
+            int lengthUserMailAddress = data[7];
+            int lengthManagerMailAddress = data[8];
             int offset = 9;
             // With all lengths at zero the check passes at 9 bytes and every text field is decoded
             // from zero bytes.
@@ -668,7 +668,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // past the tenth are ignored.
             for (int i = 0; i < 10; i++)
             {
-                data[i] = (byte)(profile.Specific[i]);
+                data[i] = profile.Specific[i];
             }
 
             return true;
@@ -696,7 +696,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 return false;
             }
             //レスポンスデータからエラー番号を取得。
-            errorNo = (int)data[0];
+            errorNo = data[0];
 
             return true;
         }

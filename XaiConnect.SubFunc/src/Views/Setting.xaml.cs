@@ -706,7 +706,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
         {
             // Binding the grid is posted back to the UI thread through Invoke, so the DataContext
             // is always set on the UI thread.
-            Task task = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 pDataGrid.Dispatcher.Invoke(() =>
                 {
@@ -1030,7 +1030,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
         /// </summary>
         void SetListInfo(string name, string value, string defValue, int id, bool isReadOnly)
         {
-            ObservableCollection<string> comboList = new ObservableCollection<string>();
+            ObservableCollection<string> comboList;
             SetListInfo(value, defValue, out comboList);
             SettingListInfo.Add(new SettingListInfo() { id = id, name = name, value = defValue, isReadOnly = isReadOnly.ToString(), isHitTestVisible = (!isReadOnly).ToString(), isTabStop = (!isReadOnly).ToString(), comboList = comboList });
         }
