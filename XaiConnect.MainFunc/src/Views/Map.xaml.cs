@@ -188,7 +188,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             try
             {
                 // Clears the route layers through a script call in the same way.
-                MapBrowser.InvokeScript(AppResources.ResourceKeys.addGpxAfter());
+                MapBrowser.InvokeScript(AppResources.ResourceKeys.ClearGpxScript());
             }
             catch (Exception ex)
             {
@@ -221,7 +221,7 @@ namespace PeltaLio.XaiConnect.MainFunc.Class.Views
             try
             {
                 // Clears the CSV layers through the page script.
-                MapBrowser.InvokeScript(AppResources.ResourceKeys.addCsvAfter());
+                MapBrowser.InvokeScript(AppResources.ResourceKeys.ClearCsvScript());
             }
             catch (Exception ex)
             {

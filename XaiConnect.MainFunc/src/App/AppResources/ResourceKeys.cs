@@ -642,13 +642,13 @@ namespace AppResources {
         public static string addGpx() { return "addGpx"; }
 
         /// <summary>地図：重ねたGPXを消すスクリプト関数名</summary>
-        public static string addGpxAfter() { return "clearGpx"; }
+        public static string ClearGpxScript() { return "clearGpx"; }
 
         /// <summary>地図：CSVを重ねるスクリプト関数名</summary>
         public static string addCsv() { return "addCsv"; }
 
         /// <summary>地図：重ねたCSVを消すスクリプト関数名</summary>
-        public static string addCsvAfter() { return "clearCsv"; }
+        public static string ClearCsvScript() { return "clearCsv"; }
 
         /// <summary>地図エクスポート：地図を拡大するスクリプト関数名</summary>
         public static string ZoomInScript() { return "zoomIn"; }
