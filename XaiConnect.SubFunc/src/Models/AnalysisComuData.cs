@@ -69,7 +69,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // it is always body + 8 bytes. With id 0x30 and body 10 20 the sum is
             // 0x02+0x30+0x10+0x20=0x62, and the frame is 02 02 00 00 30 10 20 62 0D 03.
             command = new byte[data.Length + 8];
-            command[0] = 0x02;
+            command[0] = AnalysisDefine.STX;
             command[1] = bLength[0];
             command[2] = bLength[1];
             command[3] = bLength[2];
@@ -77,8 +77,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             for (int idx = 0; idx < data.Length; idx++)
                 command[idx + 5] = data[idx];
             command[data.Length + 5] = sum;
-            command[data.Length + 6] = 0x0D;
-            command[data.Length + 7] = 0x03;
+            command[data.Length + 6] = AnalysisDefine.CR;
+            command[data.Length + 7] = AnalysisDefine.ETX;
 
             return true;
         }
@@ -111,16 +111,16 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // This frame is also body + 8 bytes: STX, 0x01, length(2), id, body, sum, CR, ETX. The
             // marker takes the place of the third length byte.
             command = new byte[data.Length + 8];
-            command[0] = 0x02;
-            command[1] = 0x01;
+            command[0] = AnalysisDefine.STX;
+            command[1] = AnalysisDefine.FIX01;
             command[2] = bLength[0];
             command[3] = bLength[1];
             command[4] = (byte)id;
             for (int idx = 0; idx < data.Length; idx++)
                 command[idx + 5] = data[idx];
             command[data.Length + 5] = sum;
-            command[data.Length + 6] = 0x0D;
-            command[data.Length + 7] = 0x03;
+            command[data.Length + 6] = AnalysisDefine.CR;
+            command[data.Length + 7] = AnalysisDefine.ETX;
 
             return true;
         }
@@ -196,7 +196,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 return AnalysisDefine.ResponseError.ErrorSTX;
             }
 
-            if (response[0] != 0x02)
+            if (response[0] != AnalysisDefine.STX)
             { //SOHエラー
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorSOH, AnalysisString.DataExpandStart, response);
                 return AnalysisDefine.ResponseError.ErrorSTX;
@@ -240,12 +240,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             // The footer checks come after the checksum check, so a frame with both a bad sum and
             // a bad CR reports ErrorCheckSum.
-            if (response[response.Length - 2] != 0x0D)
+            if (response[response.Length - 2] != AnalysisDefine.CR)
             { //CRエラー
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorCR, AnalysisString.DataExpandStart, response);
                 return AnalysisDefine.ResponseError.ErrorCR;
             }
-            if (response[response.Length - 1] != 0x03)
+            if (response[response.Length - 1] != AnalysisDefine.ETX)
             { //ETXエラー
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorETX, AnalysisString.DataExpandStart, response);
                 return AnalysisDefine.ResponseError.ErrorETX;
@@ -273,7 +273,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 return AnalysisDefine.ResponseError.ErrorSTX;
             }
 
-            if (response[0] != 0x02)
+            if (response[0] != AnalysisDefine.STX)
             { //SOHエラー
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorSOH, AnalysisString.DataExpandStartInfrared, response);
                 return AnalysisDefine.ResponseError.ErrorSTX;
@@ -281,7 +281,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
 
             // Index 1 must be the 0x01 infrared marker. Any other value is rejected as ErrorSTX,
             // the same code used for a bad STX.
-            if (response[1] != 0x01)
+            if (response[1] != AnalysisDefine.FIX01)
             { //SOHエラー(赤外線)
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorComTypeInfrared, AnalysisString.DataExpandStartInfrared, response);
                 return AnalysisDefine.ResponseError.ErrorSTX;
@@ -318,12 +318,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 return AnalysisDefine.ResponseError.ErrorCheckSum;
             }
 
-            if (response[response.Length - 2] != 0x0D)
+            if (response[response.Length - 2] != AnalysisDefine.CR)
             { //CRエラー
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorCR, AnalysisString.DataExpandStartInfrared, response);
                 return AnalysisDefine.ResponseError.ErrorCR;
             }
-            if (response[response.Length - 1] != 0x03)
+            if (response[response.Length - 1] != AnalysisDefine.ETX)
             { //ETXエラー
                 _comuCom.OutputErrorLogBytes(AnalysisString.OutputLogId, AnalysisString.ErrorETX, AnalysisString.DataExpandStartInfrared, response);
                 return AnalysisDefine.ResponseError.ErrorETX;
@@ -361,7 +361,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public int GetSizeProfileInfo(byte[] data)
         {
             //全体Sizeが必要なため
-            int size = 98;
+            int size = AnalysisDefine.PROFILE_FIX_SIZE;
             // The profile data must be at least 98 bytes long. The result is 98 plus the six byte
             // values at indices 92 to 97, e.g. bytes 10,0,0,0,0,2 give 110.
             for (int idx = 92; idx < 98; idx++)

@@ -158,8 +158,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 return false;
             }
             //検知器製造番号
-            profile.DetectorSN = mCommon.GetStringEncodingAscii(data, offset, 10);
-            offset += 10;
+            profile.DetectorSN = mCommon.GetStringEncodingAscii(data, offset, DefineEeprom.SIZE_DETECTOR_SN);
+            offset += DefineEeprom.SIZE_DETECTOR_SN;
 
             //検知器製造番号はオブジェクトに保存しているので、キー用に文字を付加して保存する
             profile.ProfileKey = CommonDefine.SENSORMANAGERPROFILEPREFIX + profile.DetectorSN;
@@ -167,8 +167,8 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             //検知器タイプ
             profile.DetectorType = (int)mCommon.GetDataType(data[offset]);
             //検知器型番
-            profile.DetectorModel = mCommon.LittleToHexString(data, offset, 8);
-            offset += 8;
+            profile.DetectorModel = mCommon.LittleToHexString(data, offset, DefineEeprom.SIZE_DETECTOR_MODEL);
+            offset += DefineEeprom.SIZE_DETECTOR_MODEL;
 
             // DetectorModel is the 8 model bytes as a hex string, so it is parsed back as base 16
             // to look up the model enum; any value outside the enum comes back from ToText in
@@ -293,7 +293,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                 offset += 6;
             }
             //プロファイル管理者コード変更
-            profile.ManagerCode = mCommon.GetStringEncodingAscii(data, offset, 3);
+            profile.ManagerCode = mCommon.GetStringEncodingAscii(data, offset, DefineEeprom.SIZE_MANAGER_CODE);
             // The six length bytes follow the manager code directly, in the same order as the text
             // fields read below.
             int lengthUser1 = data[offset + 3];
@@ -353,7 +353,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             profile = new ProfileInfo();
 
             //プロファイル管理者コード変更
-            profile.ManagerCode = mCommon.GetStringEncodingSJIS(data, 0, 3);
+            profile.ManagerCode = mCommon.GetStringEncodingSJIS(data, 0, DefineEeprom.SIZE_MANAGER_CODE);
 
             int lengthUser1 = data[3];
             int lengthUser2 = data[4];
@@ -512,7 +512,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             {
                 data[2 + i] = bytDetectorSN[i];
             }
-            for (int i = bytDetectorSN.Length; i < 10; i++)
+            for (int i = bytDetectorSN.Length; i < DefineEeprom.SIZE_DETECTOR_SN; i++)
             {
                 data[2 + i] = 0;
             }

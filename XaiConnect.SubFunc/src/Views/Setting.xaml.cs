@@ -946,7 +946,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
                 Specific707 specific = (Specific707)index;
                 bool isReadOnly = false;
                 // For GpsLogFlg, the row is read-only when AppStartingMode is below 8.
-                if (appInfo.AppConfigInfo.AppStartingMode < 8
+                if (appInfo.AppConfigInfo.AppStartingMode < (int)AppStartingModes.Mente
                     && specific == Specific707.GpsLogFlg)
                 {
                     isReadOnly = true;
@@ -1087,7 +1087,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             // Any other entry must have exactly InputLimitLength3 characters, all single-byte.
             if (managerCode.value.Length == 0)
             {
-                if (appInfo.AppConfigInfo.AppStartingMode >= 1)
+                if (appInfo.AppConfigInfo.AppStartingMode >= (int)AppStartingModes.Normal)
                 {
                     _messageDispInfo.MessageId = MessageConst.Q_COM012;
                     _messageDispInfo.BeforeString = CommonConst.COM_SettingItem;
@@ -1143,7 +1143,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             SettingListInfo userMailAddress = SettingListInfo[index];
             if (userMailAddress.value.Length == CommonConst.ArrayMinIndex0)
             {
-                if (appInfo.AppConfigInfo.AppStartingMode >= 1)
+                if (appInfo.AppConfigInfo.AppStartingMode >= (int)AppStartingModes.Normal)
                 {
                     _messageDispInfo.MessageId = MessageConst.Q_COM012;
                     _messageDispInfo.BeforeString = CommonConst.COM_SettingItem;
@@ -1165,7 +1165,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Views
             SettingListInfo managerMailAddress = SettingListInfo[index];
             if (managerMailAddress.value.Length == CommonConst.ArrayMinIndex0)
             {
-                if (appInfo.AppConfigInfo.AppStartingMode >= 1)
+                if (appInfo.AppConfigInfo.AppStartingMode >= (int)AppStartingModes.Normal)
                 {
                     _messageDispInfo.MessageId = MessageConst.Q_COM012;
                     _messageDispInfo.BeforeString = CommonConst.COM_SettingItem;
