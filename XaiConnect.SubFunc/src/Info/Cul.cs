@@ -10,7 +10,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Info
         /// <summary>
         /// 読込エラー（ログの出力元名を兼ねる）
         /// </summary>
-        public const string CLF0571 = "INPUTFILE_READ_E01_1";
+        public const string ReadErrorMessageId = "INPUTFILE_READ_E01_1";
 
         #endregion
 
@@ -19,12 +19,12 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Info
         /// <summary>
         /// フォルダ選択の説明
         /// </summary>
-        public const string CLF0573 = "測定データファイルのあるフォルダを選択してください。";
+        public const string FolderDialogDescription = "測定データファイルのあるフォルダを選択してください。";
 
         /// <summary>
         /// 測定データファイルの検索パターン
         /// </summary>
-        public const string CLF0574 = "*.dat";
+        public const string MeasureFilePattern = "*.dat";
 
         #endregion
 
@@ -33,32 +33,32 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Info
         /// <summary>
         /// ログの出力元名
         /// </summary>
-        public const string CLF0575 = "InputFileMeasure";
+        public const string LogSourceName = "InputFileMeasure";
 
         /// <summary>
         /// 
         /// </summary>
-        public const string CLF0576 = "測定データフォルダ「";
+        public const string LogFolderSelectedBefore = "測定データフォルダ「";
 
         /// <summary>
         /// 
         /// </summary>
-        public const string CLF0577 = "」を選択しました。";
+        public const string LogFolderSelectedAfter = "」を選択しました。";
 
         /// <summary>
         /// 
         /// </summary>
-        public const string CLF0578 = "測定データファイルを読み込みます：";
+        public const string LogFileReading = "測定データファイルを読み込みます：";
 
         /// <summary>
         /// 
         /// </summary>
-        public const string CLF0579 = "測定データファイルを読み込みました。";
+        public const string LogFileRead = "測定データファイルを読み込みました。";
 
         /// <summary>
         /// 
         /// </summary>
-        public const string CLF0580 = "測定データファイルを解析しました。";
+        public const string LogFileAnalyzed = "測定データファイルを解析しました。";
 
         #endregion
     }
