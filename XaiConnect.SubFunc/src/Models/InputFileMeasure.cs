@@ -32,7 +32,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         public InputFileMeasure(AppInfo appInfo, Window owner)
         {
             applicationInfo = appInfo;
-            commonLibrary = new CommonLibrary(applicationInfo, owner, Cul.ReadErrorMessageId);
+            commonLibrary = new CommonLibrary(applicationInfo, owner, InputFileStrings.ReadErrorMessageId);
             analysisData = new AnalysisComuData(commonLibrary);
         }
         //********************************************************************
@@ -46,7 +46,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
         {
             fileNames = null;
             System.Windows.Forms.FolderBrowserDialog folderDialog = new System.Windows.Forms.FolderBrowserDialog();
-            folderDialog.Description = Cul.FolderDialogDescription;
+            folderDialog.Description = InputFileStrings.FolderDialogDescription;
             folderDialog.ShowNewFolderButton = false;
             // Starts the dialog at the folder chosen last time.
             folderDialog.SelectedPath = applicationInfo.PreviousInfo.SdSelectedFolder;
@@ -59,14 +59,14 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             // Searches the chosen folder and all of its subfolders, so files in nested folders are
             // included as well.
             fileNames = Directory.GetFiles(
-                                            folderDialog.SelectedPath, Cul.MeasureFilePattern, SearchOption.AllDirectories);
+                                            folderDialog.SelectedPath, InputFileStrings.MeasureFilePattern, SearchOption.AllDirectories);
             // The folder is remembered only after the user confirms, so the dialog opens there
             // next time.
             applicationInfo.PreviousInfo.SdSelectedFolder = folderDialog.SelectedPath;
             dirName = folderDialog.SelectedPath;
-            OutputLogLibrary logLibrary = new OutputLogLibrary(applicationInfo, Cul.LogSourceName);
+            OutputLogLibrary logLibrary = new OutputLogLibrary(applicationInfo, InputFileStrings.LogSourceName);
             OutputLogInfo logInfo = new OutputLogInfo();
-            logInfo.DebugString = Cul.LogFolderSelectedBefore + dirName + Cul.LogFolderSelectedAfter;
+            logInfo.DebugString = InputFileStrings.LogFolderSelectedBefore + dirName + InputFileStrings.LogFolderSelectedAfter;
             logLibrary.WriteDebugLog(logInfo);
             return true;
         }
@@ -87,19 +87,19 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             lastMsgDispInfo.MessageId = string.Empty;
             byte[] fileData;
             OutputLogInfo logInfo = new OutputLogInfo();
-            logInfo.DebugString = Cul.LogFileReading + fileName;
+            logInfo.DebugString = InputFileStrings.LogFileReading + fileName;
             commonLibrary.OutputDebugLog(logInfo);
             if (!ReadFileData(fileName, out fileData))
             {
                 return false;
             }
-            logInfo.DebugString = Cul.LogFileRead;
+            logInfo.DebugString = InputFileStrings.LogFileRead;
             commonLibrary.OutputDebugLog(logInfo);
             if (!AnalyzeData(fileData, ref measureInfos))
             {
                 return false;
             }
-            logInfo.DebugString = Cul.LogFileAnalyzed;
+            logInfo.DebugString = InputFileStrings.LogFileAnalyzed;
             commonLibrary.OutputDebugLog(logInfo);
             return true;
         }
@@ -163,7 +163,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             {
                 // Both parse failures set the same message id, which callers read through
                 // LastMsgDispInfo.
-                lastMsgDispInfo.MessageId = Cul.ReadErrorMessageId;
+                lastMsgDispInfo.MessageId = InputFileStrings.ReadErrorMessageId;
                 return false;
             }
             return true;
@@ -183,7 +183,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
             if (!analysisData.GetDataMeasure707(
                                         stream, out dataList))
             {
-                lastMsgDispInfo.MessageId = Cul.ReadErrorMessageId;
+                lastMsgDispInfo.MessageId = InputFileStrings.ReadErrorMessageId;
                 return false;
             }
             // A successful parse with no list adds no entries and still counts as success.

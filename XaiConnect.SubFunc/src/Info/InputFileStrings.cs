@@ -3,7 +3,7 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Info
     /// <summary>
     /// 測定データファイル（SDカード）取込のログ文とメッセージID
     /// </summary>
-    public class Cul
+    public class InputFileStrings
     {
         #region メッセージID
 
