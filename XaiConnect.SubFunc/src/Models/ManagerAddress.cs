@@ -323,7 +323,6 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
                else if (ChkAdr(value, addr, 408, 528, 529, out adrNew)) { }
                else if (ChkAdr(value, addr, 529, 579, 580, out adrNew)) { }
                else if (ChkAdr(value, addr, 580, 590, 591, out adrNew)) { }
-               else if (846 == addr) { adrNew = analysisComuCommon.UInt32ToAddress(1792); }
                else if (ChkAdr(value, addr, 591, 846, 1792, out adrNew)) { }
                else if (ChkAdr(value, addr, 1792, 2047, 2048, out adrNew)) { }
                else if (2048 <= addr && addr < 2050) { adrNew = analysisComuCommon.UInt32ToAddress(addr + 1); }
@@ -521,13 +520,13 @@ namespace PeltaLio.XaiConnect.SubFunc.Class.Models
           {
                addr2 = null;
                // The range is inclusive at both ends. dataType1 is the byte just read, not a data
-               // type: zero means the block has ended.
-               if (addr >= checklow && addr <= checkHigh && dataType1 != 0)
+               // type: zero means the block has ended, and so does its last address.
+               if (addr >= checklow && addr < checkHigh && dataType1 != 0)
                {
                     addr2 = analysisComuCommon.UInt32ToAddress(addr + 1);
                     return true;
                }
-               else if (addr >= checklow && addr <= checkHigh && dataType1 == 0)//終了時
+               else if (addr >= checklow && addr <= checkHigh)//終了時
                {
                     addr2 = analysisComuCommon.UInt32ToAddress(affAddr);
                     return true;
