@@ -24,8 +24,10 @@ namespace PeltaLio.XaiConnect.Common.Class {
       // A null proxy makes the request connect directly, ignoring any system proxy.
       ftpRequest.Proxy = null;          // Proxy使わない
 
-      using (Stream reqStream = ftpRequest.GetRequestStream()) {
-        using (FileStream fs = new FileStream(uploadFilePath, FileMode.Open, FileAccess.Read)) {
+      // The local file is opened before the request stream, so a file that cannot be read
+      // throws before the upload starts and leaves the server's file as it was.
+      using (FileStream fs = new FileStream(uploadFilePath, FileMode.Open, FileAccess.Read)) {
+        using (Stream reqStream = ftpRequest.GetRequestStream()) {
           int len = 0;
           byte[] buff = new byte[1024];
           while ((len = fs.Read(buff, 0, buff.Length)) != 0) {

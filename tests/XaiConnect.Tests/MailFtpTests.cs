@@ -91,6 +91,10 @@ namespace PeltaLio.XaiConnect.Tests
             new FtpUtil().BinaryUploadOnly(ftpUri, tempfile, "xaiuser", "xaipass");
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(this.served, "XaiIntegrationApp", "ledger", "123456C20240102.log")));
 
+            // A local file that cannot be read leaves the stored file as it was.
+            Assert.Throws<FileNotFoundException>(() => new FtpUtil().BinaryUploadOnly(ftpUri, tempfile + ".missing", "xaiuser", "xaipass"));
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(this.served, "XaiIntegrationApp", "ledger", "123456C20240102.log")));
+
             // UploadFtp logs ((FtpWebResponse)WebException.Response).StatusDescription.
             var we = Assert.Throws<WebException>(() => new FtpUtil().BinaryUploadOnly(ftpUri, tempfile, "xaiuser", "wrong"));
             Assert.Equal(FtpStatusCode.NotLoggedIn, ((FtpWebResponse)we.Response).StatusCode);
