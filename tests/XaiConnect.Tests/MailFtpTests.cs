@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using PeltaLio.XaiConnect.Common.Class;
@@ -66,7 +67,8 @@ namespace PeltaLio.XaiConnect.Tests
                 From = "admin@example.com",
                 To = new List<string> { "user1@example.com", "user2@example.com" },
                 Subject = "ガス検知器データ送信 測定データ一覧",
-                Body = "測定データ一覧を送信します。\r\nご確認ください。",
+                // Longer than one SMTP line (998 characters) once base64-encoded.
+                Body = "測定データ一覧を送信します。" + string.Concat(Enumerable.Repeat("\r\nご確認ください。", 60)),
                 FilePath = new List<string> { file },
             };
             new Smtp { SmtpServer = "127.0.0.1", SmtpPort = port, AuthMethod = SmtpAuthMethod.None }.Send(mail);

@@ -347,7 +347,8 @@ namespace PeltaLio.XaiConnect.Common.Class.SendMail {
       sb.Append("--").Append(boundary).Append("\r\n");
       sb.Append("Content-Transfer-Encoding: base64\r\n");
       sb.Append("Content-Type: text/plain; charset=" + _encoding.BodyName + "\r\n\r\n");
-      sb.Append(GetBase64String(mail.Body.Replace("\r\n.\r\n", "\r\n..\r\n")));
+      // The body is wrapped every 76 characters, as the attachments are, to stay within SMTP's line limit.
+      sb.Append(Convert.ToBase64String(_encoding.GetBytes(mail.Body.Replace("\r\n.\r\n", "\r\n..\r\n")), Base64FormattingOptions.InsertLineBreaks));
       sb.Append("\r\n");
 
       //添付ファイル付きの場合
