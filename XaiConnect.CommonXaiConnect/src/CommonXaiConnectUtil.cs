@@ -669,7 +669,7 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class
                     tempfile = appInfo.TerminalConfigInfo.TempFolderPath + CommonConst.BackSlash + fileName + CommonConst.DotLog;
 
                     //FTP送信
-                    FtpUtils.BinaryUploadOnly(ftpUri + fileName + CommonConst.DotLog, tempfile, CommonConst.ftpUser, CommonConst.ftpPassword);
+                    FtpUtils.BinaryUploadOnly(ftpUri + fileName + CommonConst.DotLog, tempfile, appInfo.AppConfigInfo.FtpUser, appInfo.AppConfigInfo.FtpPassword);
                 }
                 catch (WebException we)
                 {

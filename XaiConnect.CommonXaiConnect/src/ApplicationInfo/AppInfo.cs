@@ -1,4 +1,5 @@
 using PeltaLio.XaiConnect.CommonXaiConnect.Class.DataInfo;
+using PeltaLio.XaiConnect.CommonXaiConnect.Class.Definition;
 
 using System.Collections.Generic;
 using System.IO.Ports;
@@ -89,6 +90,14 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo
 		[XmlElement("FtpServer")]
 		public string FtpServer { get; set; }
 
+		// FTP ユーザー
+		[XmlElement("FtpUser")]
+		public string FtpUser { get; set; }
+
+		// FTP パスワード
+		[XmlElement("FtpPassword")]
+		public string FtpPassword { get; set; }
+
 		// サーバー URL
 		[XmlElement("ServerUrl")]
 		public string ServerUrl { get; set; }
@@ -157,6 +166,9 @@ namespace PeltaLio.XaiConnect.CommonXaiConnect.Class.ApplicationInfo
 			// Compression is on unless the file sets XmlZipMode to 0.
 			XmlZipMode = 1;
 			FtpServer = string.Empty;
+			// The FTP login is read from AppConfig.xml; without it the built-in account stays.
+			FtpUser = CommonConst.ftpUser;
+			FtpPassword = CommonConst.ftpPassword;
 			ServerUrl = string.Empty;
 			// MailInfo is not created here, so it stays null when AppConfig.xml has no MailInfo
 			// element; check it before reading SMTP fields.
